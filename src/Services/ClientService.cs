@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using Dravitec.Models;
 using Dravitec.Helpers;
 using System.Configuration;
-using Dravitec.CustomControls;
 using Dravitec.Views;
 using System.Windows;
 using System.IO;

@@ -1,8 +1,6 @@
 using System;
 using Dravitec.Helpers;
 using Dravitec.Models;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 namespace Dravitec.Services
 {

@@ -1,16 +1,10 @@
 using System.Windows;
-using Dravitec.Core.UI;
-using Dravitec.Core.Models;
 using System;
-using Dravitec.Core.DTO;
-using Dravitec.Core.ViewModels;
 using Dravitec.Models;
 using Dravitec.Helpers;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Schema;
-using Dravitec.EntityFramework;
-using Dravitec.Reports;
 
 namespace Dravitec.Services
 {

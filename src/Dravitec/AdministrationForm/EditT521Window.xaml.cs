@@ -1,8 +1,6 @@
-using Dravitec.Exceptions;
 using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;
-using Dravitec.Views.ClientTree;
 using System;
 using System.Windows;
 using System.Windows.Controls;

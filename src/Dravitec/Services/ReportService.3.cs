@@ -3,9 +3,7 @@ using System.Linq;
 using System.Text;
 using Dravitec.Models;
 using Dravitec.Helpers;
-using Dravitec.Dal;
 using System.IO;
-using Dravitec.Dal.ReportTableAdapters;
 using System.Data.SqlClient;
 
 namespace Dravitec.Services

@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
-using Dravitec.Entity;
 using Dravitec.Models;
 using Dravitec.Helpers;
 using Microsoft.VisualBasic;
-using System.Data.Entity;
 
 namespace Dravitec.Services
 {

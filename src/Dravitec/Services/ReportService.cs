@@ -1,6 +1,5 @@
 using System;
 using Dravitec.Models;
-using Dravitec.ViewModels;
 
 namespace Dravitec.Services {
 	public partial class ReportService {

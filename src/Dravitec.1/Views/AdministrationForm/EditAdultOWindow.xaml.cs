@@ -7,8 +7,6 @@ using System.Windows.Media;
 using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;
-using Dravitec.Views.ReportReview;
-using Dravitec.Report.Helpers;
 
 namespace Dravitec.Views.AdministrationForm
 {

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Dravitec.Dao;
-using Dravitec.Entity;
 using Dravitec.Helpers;
 using Dravitec.Services;
 using static Dravitec.Helpers.ConstantsHelper;

@@ -6,7 +6,6 @@ using Dravitec.Services;
 using System.Windows.Media;
 
 using Dravitec.Models;
-using Dravitec.Views.Common;
 using Dravitec.Helpers;
 
 namespace Dravitec.Views.AdministrationForm

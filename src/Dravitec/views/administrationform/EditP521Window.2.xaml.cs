@@ -4,10 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Dravitec.Models;
 using Dravitec.Helpers;
-using Dravitec.Converters;
-using Dravitec.Models.Context;
-using static Dravitec.Models.AbasEnv;
-using static Dravitec.Models.AbasEnv.AbasCountries;
 
 namespace Dravitec.Views.AdministrationForm
 {

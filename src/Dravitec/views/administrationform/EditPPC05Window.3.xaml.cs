@@ -2,12 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Dravitec.Enums;
 using Dravitec.Helpers;
-using Dravitec.Models.BibliographicInformationModel;
 using Dravitec.Services;
-using Dravitec.Properties;
-using Dravitec.BaseClass;
 using Dravitec.Views.Report;
 using System.Windows.Media;
 

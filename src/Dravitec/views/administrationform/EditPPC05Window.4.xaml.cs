@@ -3,10 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Dravitec.ViewModels;
 using Dravitec.Helpers;
 using System.Windows.Threading;
-using Dravitec.ViewModels.AdministrationForm;
 
 namespace Dravitec.Views.AdministrationForm
 {

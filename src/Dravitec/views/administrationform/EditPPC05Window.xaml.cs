@@ -1,4 +1,3 @@
-using Dravitec.Controls;
 using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;

@@ -7,7 +7,6 @@ using System.Windows.Media;
 
 using Dravitec.Services;
 using Dravitec.Models;
-using Dravitec.ViewModels;
 using Dravitec.Helpers;
 
 namespace Dravitec.Views.AdministrationForm

@@ -7,8 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Interop;
 
-using Dravitec.ViewModels.AdministrationForm;
-using Dravitec.ViewModels.Artifacts;
 
 #endregion
 
@@ -488,25 +486,5 @@ namespace Dravitec.Views.AdministrationForm {
         }
 
         #endregion
-
-        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
-            if ((bool)this.Tag) {
-                this.Hide();
-                e.Cancel = true;
-            }
-        }
-
-        private void Window_Closed(object sender, EventArgs e) {
-            Owner.Dispatcher.Invoke(new Action(delegate() {
-                ((AdministrationFormWindow)Owner)._addMode = false;
-                ((AdministrationFormWindow)Owner)._editMode = true;
-                ((AdministrationFormWindow)Owner)._isEditWindowOpen = false;
-                if (!((AdministrationFormWindow)Owner)._doNotModify) {
-                    if (!((AdministrationFormWindow)Owner).TDP_25.Visibility.Equals(Visibility.Visible)) {
-                        ((AdministrationFormWindow)Owner).TDP_25.Visibility = Visibility.Visible;
-                    }
-                }
-            }));
-        }
     }
 }

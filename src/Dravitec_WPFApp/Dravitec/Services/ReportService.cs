@@ -2,11 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using Dravitec.Services.Methods;
 using Dravitec.Models;
 using Dravitec.Helpers;
-using Dravitec.Services.Methods.Adults_Services;
-using Dravitec.Models.Sample_Data;
 
 namespace Dravitec.Services
 {

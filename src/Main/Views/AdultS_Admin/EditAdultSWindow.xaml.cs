@@ -8,7 +8,6 @@ namespace Dravitec.Views.AdministrationForm
 {
     public partial class EditAdultSWindow : Window
     {
-        private const string WKMO_LBL = "Work";
         #region Inputting Text
 
         private void SelfDirectionNumberOfSkippedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)

@@ -1,12 +1,4 @@
 using Dravitec.Helpers;
-using Dravitec.Reports;
-using Dravitec.Views.Dialogs;
-using Dravitec.Views.Dialogs.Subtests;
-using Dravitec.Views.ReportControl;
-using r6.Backend;
-using r6.Backend.FilterCriteria;
-using r6.Backend.Reports.AbasReports;
-using r6.Backend.RResult;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,9 +1,6 @@
 namespace Dravitec.Views.AdministrationForm
 {
-    using Dravitec.Controllers;
-    using Dravitec.Database;
     using Dravitec.Helpers;
-    using Dravitec.Properties;
     using Dravitec.Services;
     using Dravitec.Views.AdministrationForm;
     using System;

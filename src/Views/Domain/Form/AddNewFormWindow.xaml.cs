@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows;
 using Dravitec.Services;
 using Dravitec.Models;
-using Dravitec.DataModel;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Windows.Media;

@@ -1,6 +1,5 @@
 using Dravitec.Helpers;
 using Dravitec.Services;
-using Dravitec.Views.AssessmentForm;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -2,11 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Dravitec.Entity;
 using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;
-using Dravitec.Viewmodels;
 using System.Windows.Media;
 
 namespace Dravitec.Views.Form

@@ -1,6 +1,4 @@
 using Dravitec.Helpers;
-using Dravitec.Model.Repositories.Concrete;
-using Dravitec.Properties;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
 using System;

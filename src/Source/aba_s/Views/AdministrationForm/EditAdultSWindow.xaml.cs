@@ -6,8 +6,6 @@ namespace Dravitec.Views.AdministrationForm
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Windows.Media;
-    using Dravitec.Data;
-    using Dravitec.Dto;
     using Dravitec.Helpers;
 
     /// <summary>

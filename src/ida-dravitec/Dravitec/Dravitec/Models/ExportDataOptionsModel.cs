@@ -14,4 +14,17 @@ namespace Dravitec.Models
         public DateTime FormFromDate { get; set; }
         public DateTime FormToDate { get; set; }
     }
+
+    public enum eExportFieldDelimiter
+    {
+        Comma,
+        Semicolon,
+        Tab
+    }
+
+    public enum eExportDataOptions
+    {
+        InputData,
+        InputDataAndScores
+    }
 }

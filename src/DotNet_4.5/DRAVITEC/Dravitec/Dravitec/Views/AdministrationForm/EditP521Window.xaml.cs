@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Dravitec.Models;
-using Dravitec.Models.Xsd;
 using Dravitec.Helpers;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;

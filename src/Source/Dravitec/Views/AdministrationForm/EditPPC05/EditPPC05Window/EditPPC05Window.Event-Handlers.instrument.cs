@@ -3,11 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Dravitec.DataContexts;
-using Dravitec.Enumerations;
 using Dravitec.Helpers;
-using Dravitec.Repositories;
-using Dravitec.UserControls;
 namespace Dravitec.Views.AdministrationForm
 {
   /// <summary>
