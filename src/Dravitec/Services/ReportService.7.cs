@@ -408,5 +408,59 @@ namespace Dravitec.Services
                 ExceptionHelper.LogAndThrowException(ex);
             }
         }
+
+        public void getAdaptiveSkillAreaStrengthWeaknes(string form, ReportModel scoreForm, InterpretiveReportModel model, string ageGroup)
+        {
+            try
+            {
+                model.StrengthandWeakness = "";
+
+                string comparisonUsed = getComparisonType(form, scoreForm.ComparisonGroup, scoreForm.MotorRawScore, scoreForm.MotorNumberOfSkippedItems);
+                string[] areas = { "Communication", model.CUTitle, model.FATitle, model.HLTitle, "Health and Safety", "Leisure", "Self-Care", "Self-Direction", "Social", model.MOTitle };
+                string[] scales = { "COM", "CU", "FA", "HLSL", "HS", "LS", "SC", "SD", "Soc", "WkMo" };
+                double?[] diffMeans = { scoreForm.CommunicationDifferenceFromMean, scoreForm.CommunityUseDifferenceFromMean, scoreForm.FunctionalAcademicsDifferenceFromMean,
+                    scoreForm.HomeSchoolLivingDifferenceFromMean, scoreForm.HealthAndSafetyDifferenceFromMean, scoreForm.LeisureDifferenceFromMean,
+                    scoreForm.SelfCareDifferenceFromMean, scoreForm.SelfDirectionDifferenceFromMean, scoreForm.SocialDifferenceFromMean, scoreForm.WorkMotorDifferenceFromMean };
+                string[] baseRates15 = { scoreForm.Communication15BaseRate, scoreForm.CommunityUse15BaseRate, scoreForm.FunctionalAcademics15BaseRate,
+                    scoreForm.HomeSchoolLiving15BaseRate, scoreForm.HealthAndSafety15BaseRate, scoreForm.Leisure15BaseRate,
+                    scoreForm.SelfCare15BaseRate, scoreForm.SelfDirection15BaseRate, scoreForm.Social15BaseRate, scoreForm.WorkMotor15BaseRate };
+                string[] baseRates5 = { scoreForm.Communication5BaseRate, scoreForm.CommunityUse5BaseRate, scoreForm.FunctionalAcademics5BaseRate,
+                    scoreForm.HomeSchoolLiving5BaseRate, scoreForm.HealthAndSafety5BaseRate, scoreForm.Leisure5BaseRate,
+                    scoreForm.SelfCare5BaseRate, scoreForm.SelfDirection5BaseRate, scoreForm.Social5BaseRate, scoreForm.WorkMotor5BaseRate };
+
+                string s_hiBR = "";
+                string s_loBR = "";
+                string w_hiBR = "";
+                string w_loBR = "";
+
+                for (int i = 0; i < scales.Length; i++)
+                {
+                    // an area that was not scored has no difference from the mean
+                    if (diffMeans[i] == null)
+                        continue;
+
+                    if (is_GAC_S_hiBR(form, ageGroup, diffMeans[i], baseRates15[i], baseRates5[i], scales[i], comparisonUsed)) { s_hiBR += areas[i] + ", "; }
+                    if (is_GAC_S_loBR(form, ageGroup, diffMeans[i], baseRates15[i], baseRates5[i], scales[i], comparisonUsed)) { s_loBR += areas[i] + ", "; }
+                    if (is_GAC_W_hiBR(form, ageGroup, diffMeans[i], baseRates15[i], baseRates5[i], scales[i], comparisonUsed)) { w_hiBR += areas[i] + ", "; }
+                    if (is_GAC_W_loBR(form, ageGroup, diffMeans[i], baseRates15[i], baseRates5[i], scales[i], comparisonUsed)) { w_loBR += areas[i] + ", "; }
+                }
+
+                if (s_hiBR == "" && s_loBR == "" && w_hiBR == "" && w_loBR == "")
+                {
+                    model.StrengthandWeakness += getInterpretiveText(form, "SW_none");
+                }
+                else
+                {
+                    if (s_hiBR != "") { model.StrengthandWeakness += getInterpretiveText(form, "S_hiBR").Replace("{list_areas}", s_hiBR.Substring(0, s_hiBR.Length - 2)); }
+                    if (s_loBR != "") { model.StrengthandWeakness += getInterpretiveText(form, "S_loBR").Replace("{list_areas}", s_loBR.Substring(0, s_loBR.Length - 2)); }
+                    if (w_hiBR != "") { model.StrengthandWeakness += getInterpretiveText(form, "W_hiBR").Replace("{list_areas}", w_hiBR.Substring(0, w_hiBR.Length - 2)); }
+                    if (w_loBR != "") { model.StrengthandWeakness += getInterpretiveText(form, "W_loBR").Replace("{list_areas}", w_loBR.Substring(0, w_loBR.Length - 2)); }
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+        }
     }
 }

@@ -453,6 +453,137 @@ namespace Dravitec.Services
             }
             return false;
         }
+        public bool ableToScoreSocial(ReportModel model)
+        {
+            try
+            {
+                if ((model.LeisureRawScore != null) && (model.LeisureNumberOfSkippedItems != null) && (model.LeisureNumberOfSkippedItems < 3) &&
+                    (model.SocialRawScore != null) && (model.SocialNumberOfSkippedItems != null) && (model.SocialNumberOfSkippedItems < 3))
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+            return false;
+        }
+        public bool ableToScorePractical(ReportModel model, int clientAgeYears)
+        {
+            try
+            {
+                if (model.FormID == "PPC05" && clientAgeYears < 1)
+                {
+                    if ((model.HealthAndSafetyRawScore != null) && (model.HealthAndSafetyNumberOfSkippedItems != null) && (model.HealthAndSafetyNumberOfSkippedItems < 3) &&
+                        (model.SelfCareRawScore != null) && (model.SelfCareNumberOfSkippedItems != null) && (model.SelfCareNumberOfSkippedItems < 3))
+                        return true;
+                    else
+                        return false;
+                }
+                else if (model.FormID == "TDP25")
+                {
+                    if ((model.HomeLivingRawScore != null) && (model.HomeLivingNumberOfSkippedItems != null) && (model.HomeLivingNumberOfSkippedItems < 3) &&
+                        (model.HealthAndSafetyRawScore != null) && (model.HealthAndSafetyNumberOfSkippedItems != null) && (model.HealthAndSafetyNumberOfSkippedItems < 3) &&
+                        (model.SelfCareRawScore != null) && (model.SelfCareNumberOfSkippedItems != null) && (model.SelfCareNumberOfSkippedItems < 3))
+                        return true;
+                    else
+                        return false;
+                }
+                else
+                {
+                    if ((model.CommunityUseRawScore != null) && (model.CommunityUseNumberOfSkippedItems != null) && (model.CommunityUseNumberOfSkippedItems < 3) &&
+                        (model.HomeLivingRawScore != null) && (model.HomeLivingNumberOfSkippedItems != null) && (model.HomeLivingNumberOfSkippedItems < 3) &&
+                        (model.HealthAndSafetyRawScore != null) && (model.HealthAndSafetyNumberOfSkippedItems != null) && (model.HealthAndSafetyNumberOfSkippedItems < 3) &&
+                        (model.SelfCareRawScore != null) && (model.SelfCareNumberOfSkippedItems != null) && (model.SelfCareNumberOfSkippedItems < 3))
+                        return true;
+                    else
+                        return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+            return false;
+        }
+        public bool anyConceptualScoreScale(ReportModel model, int clientAgeYears)
+        {
+            try
+            {
+                if (((model.CommunicationRawScore != null) && (model.CommunicationNumberOfSkippedItems != null) && (model.CommunicationNumberOfSkippedItems < 3)) ||
+                    ((model.SelfDirectionRawScore != null) && (model.SelfDirectionNumberOfSkippedItems != null) && (model.SelfDirectionNumberOfSkippedItems < 3)))
+                    return true;
+                else if (model.FormID == "PPC05" && clientAgeYears < 1)
+                    return false;
+                else
+                    return (model.FunctionalAcademicsRawScore != null) && (model.FunctionalAcademicsNumberOfSkippedItems != null) && (model.FunctionalAcademicsNumberOfSkippedItems < 3);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+            return false;
+        }
+        public bool anySocialScoreScale(ReportModel model)
+        {
+            try
+            {
+                if (((model.LeisureRawScore != null) && (model.LeisureNumberOfSkippedItems != null) && (model.LeisureNumberOfSkippedItems < 3)) ||
+                    ((model.SocialRawScore != null) && (model.SocialNumberOfSkippedItems != null) && (model.SocialNumberOfSkippedItems < 3)))
+                    return true;
+                else
+                    return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+            return false;
+        }
+        public bool anyPracticalScoreScale(ReportModel model, int clientAgeYears)
+        {
+            try
+            {
+                if (((model.HealthAndSafetyRawScore != null) && (model.HealthAndSafetyNumberOfSkippedItems != null) && (model.HealthAndSafetyNumberOfSkippedItems < 3)) ||
+                    ((model.SelfCareRawScore != null) && (model.SelfCareNumberOfSkippedItems != null) && (model.SelfCareNumberOfSkippedItems < 3)))
+                    return true;
+                else if (model.FormID == "PPC05" && clientAgeYears < 1)
+                    return false;
+                else
+                    return ((model.CommunityUseRawScore != null) && (model.CommunityUseNumberOfSkippedItems != null) && (model.CommunityUseNumberOfSkippedItems < 3)) ||
+                        ((model.HomeLivingRawScore != null) && (model.HomeLivingNumberOfSkippedItems != null) && (model.HomeLivingNumberOfSkippedItems < 3));
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+            return false;
+        }
+        public bool noRawScore(ReportModel model)
+        {
+            try
+            {
+                if (((model.CommunicationRawScore != null) && (model.CommunicationNumberOfSkippedItems < 3)) ||
+                    ((model.CommunityUseRawScore != null) && (model.CommunityUseNumberOfSkippedItems < 3)) ||
+                    ((model.FunctionalAcademicsRawScore != null) && (model.FunctionalAcademicsNumberOfSkippedItems < 3)) ||
+                    ((model.HomeLivingRawScore != null) && (model.HomeLivingNumberOfSkippedItems < 3)) ||
+                    ((model.HealthAndSafetyRawScore != null) && (model.HealthAndSafetyNumberOfSkippedItems < 3)) ||
+                    ((model.LeisureRawScore != null) && (model.LeisureNumberOfSkippedItems < 3)) ||
+                    ((model.SelfCareRawScore != null) && (model.SelfCareNumberOfSkippedItems < 3)) ||
+                    ((model.SelfDirectionRawScore != null) && (model.SelfDirectionNumberOfSkippedItems < 3)) ||
+                    ((model.SocialRawScore != null) && (model.SocialNumberOfSkippedItems < 3)) ||
+                    ((model.MotorRawScore != null) && (model.MotorNumberOfSkippedItems < 3)))
+                    return false;
+                else
+                    return true;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHelper.LogAndThrowException(ex);
+            }
+            return true;
+        }
         #endregion
     }
 }
