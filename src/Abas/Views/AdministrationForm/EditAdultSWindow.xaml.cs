@@ -495,7 +495,7 @@ namespace Dravitec.Views.AdministrationForm
                 if (ScoreButton.IsEnabled)
                 {
                     AdministrationFormService administrationFormService = new AdministrationFormService();
-                    administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32( Application.Current.Properties["AdministrationFormID"]), AdministrationFormModel.StatusOptions.ReviewRequired.ToString());
+                    administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32( Application.Current.Properties["AdministrationFormID"]), "ReviewRequired");
                     SetScoreButton(false);
                 }
             }

@@ -74,7 +74,7 @@ namespace Dravitec.Views.Form
                 Application.Current.Properties["HelpIndex"] = ConstantsHelper.GetHelpEnumValue(ConstantsHelper.HelpIndex.AddEditFormAdultS);
                 SetHotKeys();
 
-                DateControlHelper.SetupYearDateControlItems(ref AssessmentDateYear, forTesting: false);
+                DateControlHelper.SetupYearDateControlItems(ref AssessmentDateYear, startWithAppYear: false);
                 DateTime assmtDate = DateTime.Today;
                 AssessmentDateYear.Text = assmtDate.Year.ToString();
                 DateControlHelper.SetupMonthDateControlItems(ref AssessmentDateMonth);
@@ -83,7 +83,7 @@ namespace Dravitec.Views.Form
                 AssessmentDateDays.Text = assmtDate.Day.ToString();
                 AssessmentDateDays.IsEnabled = AssessmentDateYear.IsEnabled = true;
 
-                DateControlHelper.SetupYearDateControlItems(ref SummaryAssessmentDateYear, forTesting: false);
+                DateControlHelper.SetupYearDateControlItems(ref SummaryAssessmentDateYear, startWithAppYear: false);
                 SummaryAssessmentDateYear.Text = AssessmentDateYear.Text;
                 DateControlHelper.SetupMonthDateControlItems(ref SummaryAssessmentDateMonth);
                 SummaryAssessmentDateMonth.Text = AssessmentDateMonth.Text;
@@ -459,7 +459,7 @@ namespace Dravitec.Views.Form
 
         private void AppHelp_Click(object sender, RoutedEventArgs e)
         {
-            ConstantsHelper.AppHelpClicked(ConstantsHelper.HelpIndex.None);
+            ConstantsHelper.AppHelpClicked(0);
         }
         #endregion
 

@@ -86,7 +86,7 @@ namespace Dravitec.Views.Form
                 SummaryAssessmentDateDays.IsEnabled = true;
                 SummaryAssessmentDateYear.IsEnabled = true;
                 TitleTextBox.Focus();
-                FirstNameTextBox.ClearValue(BorderBrushProperty);
+                FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 RefreshAge();
             }
             catch (Exception exception)
@@ -526,7 +526,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    TitleTextBox.ClearValue(BorderBrushProperty);
+                    TitleTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 if (String.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
@@ -536,7 +536,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    FirstNameTextBox.ClearValue(BorderBrushProperty);
+                    FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 //Demographic 
@@ -587,7 +587,7 @@ namespace Dravitec.Views.Form
                     else
                     {
                         FSIQValidationLabel.Visibility = Visibility.Hidden;
-                        FSIQText.ClearValue(BorderBrushProperty);                        
+                        FSIQText.ClearValue(Control.BorderBrushProperty);                        
                     }
                 }
             }
@@ -2170,9 +2170,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                AssessmentDateMonth.ClearValue(BorderBrushProperty);
-                AssessmentDateDays.ClearValue(BorderBrushProperty);
-                AssessmentDateYear.ClearValue(BorderBrushProperty);
+                AssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 AssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else
@@ -2187,9 +2187,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                SummaryAssessmentDateMonth.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateDays.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateYear.ClearValue(BorderBrushProperty);
+                SummaryAssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else

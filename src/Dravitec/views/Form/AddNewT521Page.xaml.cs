@@ -104,7 +104,7 @@ namespace Dravitec.Views.Form
                 TitleTextBox.Focus();
 
                 //Clearing the border red color set in the design
-                FirstNameTextBox.ClearValue(BorderBrushProperty);
+                FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 RefreshAge();
             }
             catch (Exception ex)
@@ -586,7 +586,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    TitleTextBox.ClearValue(BorderBrushProperty);
+                    TitleTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 if (string.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
@@ -596,7 +596,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    FirstNameTextBox.ClearValue(BorderBrushProperty);
+                    FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 string year = AssessmentDateMonth.SelectedIndex.ToString();
@@ -656,7 +656,7 @@ namespace Dravitec.Views.Form
                     else
                     {
                         FSIQValidationLabel.Visibility = Visibility.Hidden;
-                        FSIQText.ClearValue(BorderBrushProperty);
+                        FSIQText.ClearValue(Control.BorderBrushProperty);
                     }
                 }
             }
@@ -2581,9 +2581,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                AssessmentDateMonth.ClearValue(BorderBrushProperty);
-                AssessmentDateDays.ClearValue(BorderBrushProperty);
-                AssessmentDateYear.ClearValue(BorderBrushProperty);
+                AssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 AssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else
@@ -2599,9 +2599,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                SummaryAssessmentDateMonth.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateDays.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateYear.ClearValue(BorderBrushProperty);
+                SummaryAssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else

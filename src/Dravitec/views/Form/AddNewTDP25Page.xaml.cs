@@ -97,7 +97,7 @@ namespace Dravitec.Views.Form
 
                 // Put focus in the Title field
                 TitleTextBox.Focus();
-                FirstNameTextBox.ClearValue(BorderBrushProperty);
+                FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 RefreshAge();
             }
             catch (Exception ex) { ExceptionHelper.LogAndThrowException(ex); }
@@ -616,7 +616,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    TitleTextBox.ClearValue(BorderBrushProperty);
+                    TitleTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 if (String.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
@@ -626,7 +626,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    FirstNameTextBox.ClearValue(BorderBrushProperty);
+                    FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
                 var selectedValueMonth = AssessmentDateMonth.SelectedIndex.ToString();
                 var selectedValueYear = AssessmentDateYear.SelectedValue.ToString();
@@ -674,7 +674,7 @@ namespace Dravitec.Views.Form
                     else
                     {
                         FSIQValidationLabel.Visibility = Visibility.Hidden;
-                        FSIQText.ClearValue(BorderBrushProperty);
+                        FSIQText.ClearValue(Control.BorderBrushProperty);
                     }
 
                 }
@@ -2380,9 +2380,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                AssessmentDateMonth.ClearValue(BorderBrushProperty);
-                AssessmentDateDays.ClearValue(BorderBrushProperty);
-                AssessmentDateYear.ClearValue(BorderBrushProperty);
+                AssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 AssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else
@@ -2398,9 +2398,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                SummaryAssessmentDateMonth.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateDays.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateYear.ClearValue(BorderBrushProperty);
+                SummaryAssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else

@@ -110,7 +110,7 @@ namespace Dravitec.Views.Form
 
                 // set the focus on the Title text box
                 TitleTextBox.Focus();
-                FirstNameTextBox.ClearValue(BorderBrushProperty);
+                FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 // compute and disply the client age
                 RefreshAge();
             }
@@ -608,7 +608,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    TitleTextBox.ClearValue(BorderBrushProperty);
+                    TitleTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 if (string.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
@@ -618,7 +618,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    FirstNameTextBox.ClearValue(BorderBrushProperty);
+                    FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
                 
                 var assessMonth = AssessmentDateMonth.SelectedIndex.ToString();
@@ -666,7 +666,7 @@ namespace Dravitec.Views.Form
                     else
                     {
                         FSIQValidationLabel.Visibility = Visibility.Hidden;
-                        FSIQText.ClearValue(BorderBrushProperty);
+                        FSIQText.ClearValue(Control.BorderBrushProperty);
                     }
                 }
             }
@@ -2152,9 +2152,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                AssessmentDateMonth.ClearValue(BorderBrushProperty);
-                AssessmentDateDays.ClearValue(BorderBrushProperty);
-                AssessmentDateYear.ClearValue(BorderBrushProperty);
+                AssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 AssessmentDateValidationLabel.Visibility = Visibility.Hidden;
 
             }
@@ -2176,9 +2176,9 @@ namespace Dravitec.Views.Form
         {
             if (isValid)
             {
-                SummaryAssessmentDateMonth.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateDays.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateYear.ClearValue(BorderBrushProperty);
+                SummaryAssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
                 SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
             else

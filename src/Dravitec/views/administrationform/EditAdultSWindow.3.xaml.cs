@@ -22,7 +22,7 @@ namespace Dravitec.Views.AdministrationForm
             try
             {
                 AdministrationFormService administrationFormService = new AdministrationFormService();
-                AdministrationFormModel administrationFormModel = administrationFormService.GetAdministrationForm(Convert.ToInt32(Application.Current.Properties[PropertyHelper.eProperty.AdministrationFormID.ToString()]));
+                AdministrationFormModel administrationFormModel = administrationFormService.GetAdministrationForm(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]));
 
                 #region Validate Current Skill Area Raw Scores
 
@@ -145,7 +145,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 //Get the dbData from the database
                 AdministrationFormService administrationFormService = new AdministrationFormService();
-                AdministrationFormModel administrationFormModelDBData = administrationFormService.GetAdministrationForm(Convert.ToInt32(Application.Current.Properties[PropertyHelper.eProperty.AdministrationFormID.ToString()]));
+                AdministrationFormModel administrationFormModelDBData = administrationFormService.GetAdministrationForm(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]));
 
                 //Ignore these properties
                 administrationFormModelDBData.FormName = null;
@@ -169,8 +169,8 @@ namespace Dravitec.Views.AdministrationForm
                 bool isSaveOK = true;
 
                 // Determine if the current form was deleted
-                bool isFormDeleted = (Application.Current.Properties[PropertyHelper.eProperty.AdministrationFormDeleted.ToString()] != null
-                                   && Convert.ToBoolean(Application.Current.Properties[PropertyHelper.eProperty.AdministrationFormDeleted.ToString()]));
+                bool isFormDeleted = (Application.Current.Properties["AdministrationFormDeleted"] != null
+                                   && Convert.ToBoolean(Application.Current.Properties["AdministrationFormDeleted"]));
 
                 // if the user has made any changes to the view, then we want to check to see if they want to save these changes
                 if (!isFormDeleted && ViewDataChanged())
@@ -181,7 +181,7 @@ namespace Dravitec.Views.AdministrationForm
                     switch (res)
                     {
                         case MessageBoxResult.Yes:
-                            Application.Current.Properties[PropertyHelper.eProperty.FormCloseClick.ToString()] = true;
+                            Application.Current.Properties["FormCloseClick"] = true;
                             SaveFormButton_Click(SaveButton, null);
                             isSaveOK = Convert.ToBoolean(Application.Current.Properties["SaveEditFormOK"]);
                             break;
@@ -198,12 +198,12 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception)
             {
             }
-            Application.Current.Properties[PropertyHelper.eProperty.FormCloseClick.ToString()] = false;
+            Application.Current.Properties["FormCloseClick"] = false;
         }
 
         private void Window_Closed(object sender, EventArgs e)
         {
-            Application.Current.Properties[PropertyHelper.eProperty.HelpIndex.ToString()] = currHelpIndex;
+            Application.Current.Properties["HelpIndex"] = currHelpIndex;
         }
 
         private void SetSaveButton(bool validateEnabled = false, Visibility scoreVisible = Visibility.Hidden)

@@ -319,7 +319,7 @@ namespace Dravitec.Views.AdministrationForm
                     // Check user's Dom over the autopick value...
                     ConstantsHelper.ComparisonGroup autopick = _reportService.DefaultComparison(
                         Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), ageYear, ageMonth);
-                    if (autopick == ConstantsHelper.ComparisonGroup.GeneralAbilityIndex)
+                    if (autopick == ConstantsHelper.ComparisonGroup.GAC)
                     {
                         MessageBoxResult choice = FormValidationHelper.UserChoseDomainOverAutopick();
                         // ... the user confirms, roll with user's Dom choice

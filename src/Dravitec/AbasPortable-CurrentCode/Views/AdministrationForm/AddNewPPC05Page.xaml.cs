@@ -98,7 +98,7 @@ namespace Dravitec.Views.Form
                 SummaryAssessmentDateYear.IsEnabled = true;
 
                 TitleTextBox.Focus();
-                FirstNameTextBox.ClearValue(BorderBrushProperty);
+                FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
 
                 RefreshAge();
             }
@@ -685,7 +685,7 @@ namespace Dravitec.Views.Form
                 }
                 else
                 {
-                    TitleTextBox.ClearValue(BorderBrushProperty);
+                    TitleTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 if(string.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
@@ -694,7 +694,7 @@ namespace Dravitec.Views.Form
                     result = false;
                 } else
                 {
-                    FirstNameTextBox.ClearValue(BorderBrushProperty);
+                    FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
                 string birthdateMonth = AssessmentDateMonth.SelectedIndex.ToString();
@@ -744,7 +744,7 @@ namespace Dravitec.Views.Form
                     else
                     {
                         FSIQValidationLabel.Visibility = Visibility.Hidden;
-                        FSIQText.ClearValue(BorderBrushProperty);
+                        FSIQText.ClearValue(Control.BorderBrushProperty);
                     }
                 }
             }
@@ -2395,9 +2395,9 @@ namespace Dravitec.Views.Form
             }
             else
             {
-                AssessmentDateMonth.ClearValue(BorderBrushProperty);
-                AssessmentDateDays.ClearValue(BorderBrushProperty);
-                AssessmentDateYear.ClearValue(BorderBrushProperty);
+                AssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                AssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
 
                 AssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }
@@ -2415,9 +2415,9 @@ namespace Dravitec.Views.Form
             }
             else
             {
-                SummaryAssessmentDateMonth.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateDays.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateYear.ClearValue(BorderBrushProperty);
+                SummaryAssessmentDateMonth.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateDays.ClearValue(TextBox.BorderBrushProperty);
+                SummaryAssessmentDateYear.ClearValue(TextBox.BorderBrushProperty);
 
                 SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
             }

@@ -370,7 +370,7 @@ namespace Dravitec.Views.AdministrationForm
 
                     var compgroup = reportService.DefaultComparison(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), ageYear, ageMonth);
 
-                    if (compgroup == ComparisonGroup.DefaultValue)
+                    if (compgroup == ComparisonGroup.GAC)
                     {
                         if (ComparisonGroupDomainMeansRadioButton.IsChecked == true)
                         {
@@ -425,7 +425,7 @@ namespace Dravitec.Views.AdministrationForm
                     {
                         var administrationFormService = new AdministrationFormService();
 
-                        administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), AdministrationFormStatus.ReadyToScore);
+                        administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), "ReadyToScore");
 
                         ScoreButton.IsEnabled = true;
 
@@ -498,7 +498,7 @@ namespace Dravitec.Views.AdministrationForm
                 }
                 else
                 {
-                    administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), AdministrationFormStatus.Uncomplete);
+                    administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), "Uncomplete");
 
                     CompleteButton.Content = ("_Complete");
 
@@ -562,7 +562,7 @@ namespace Dravitec.Views.AdministrationForm
 
                                         var administrationFormService = new AdministrationFormService();
 
-                                        administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), AdministrationFormStatus.ReportCreated);
+                                        administrationFormService.UpdateAdministrationFormStatus(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), "ReportCreated");
 
                                         DemographicPanel.IsEnabled = false;
 
