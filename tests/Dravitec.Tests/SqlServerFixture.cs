@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -12,7 +14,6 @@ namespace Dravitec.Tests
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
-        public const int Port = 14330;
         private readonly Process server;
 
         public SqlServerFixture()
@@ -24,8 +25,9 @@ namespace Dravitec.Tests
             string dll = Directory.GetFiles(Path.Combine(root, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
             string schema = Path.Combine(root, "src", "Dravitec", "Database", "Dravitec.sql");
+            string port = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["Dravitec"].ConnectionString).DataSource.Split(',')[1];
 
-            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + Port + " \"" + schema + "\"")
+            server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + schema + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
