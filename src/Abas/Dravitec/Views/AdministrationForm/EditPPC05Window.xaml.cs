@@ -351,7 +351,7 @@ namespace Dravitec.Views.AdministrationForm
                     ConstantsHelper.ComparisonGroup comparisonGroup = reportService.DefaultComparison(
                         System.Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]), ageYear, ageMonth);
 
-                    if (comparisonGroup == ConstantsHelper.ComparisonGroup.International)
+                    if (comparisonGroup == ConstantsHelper.ComparisonGroup.GAC)
                     {
                         if (ComparisonGroupDomainMeansRadioButton.IsChecked.GetValueOrDefault() && ComparisonGroupDomainMeansRadioButton.IsChecked.HasValue)
                         {
