@@ -79,7 +79,8 @@ namespace Dravitec.Views.Report
                 AdministrationService administrationSvc = new AdministrationService();
                 this.adminFormSvc = new AdministrationFormService();
 
-                administrations = administrationSvc.GetAdministrations("Open' OR Status = 'Closed", clientId);
+                administrations = administrationSvc.GetAdministrations("Open", clientId);
+                foreach (AdministrationModel closedAdmin in administrationSvc.GetAdministrations("Closed", clientId)) { administrations.Add(closedAdmin); }
 
                 AdministrationsModel administrationsModel = new AdministrationsModel();
                 administrationsModel.OpenAdministrations = new ObservableCollection<AdministrationModel>();
@@ -601,7 +602,7 @@ namespace Dravitec.Views.Report
                 ExceptionHelper.LogAndShowException(
                     ex, 
                     ExceptionHelper.ExceptionClass.Invalid,
-                    userMsg: "Unable to open administration");
+                    msg: "Unable to open administration");
             }
             finally
             {
@@ -666,7 +667,7 @@ namespace Dravitec.Views.Report
                 ExceptionHelper.LogAndShowException(
                     ex, 
                     ExceptionHelper.ExceptionClass.Invalid,
-                    userMsg: "Unable to navigate to administration");
+                    msg: "Unable to navigate to administration");
             }
         }
 
