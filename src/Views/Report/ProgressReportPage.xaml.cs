@@ -80,7 +80,10 @@ namespace Dravitec.Views.Report
                 this.adminFormSvc = new AdministrationFormService();
 
                 administrations = administrationSvc.GetAdministrations("Open", clientId);
-                foreach (AdministrationModel closedAdmin in administrationSvc.GetAdministrations("Closed", clientId)) { administrations.Add(closedAdmin); }
+                foreach (AdministrationModel closedAdmin in administrationSvc.GetAdministrations("Closed", clientId))
+                {
+                    administrations.Add(closedAdmin);
+                }
 
                 AdministrationsModel administrationsModel = new AdministrationsModel();
                 administrationsModel.OpenAdministrations = new ObservableCollection<AdministrationModel>();
