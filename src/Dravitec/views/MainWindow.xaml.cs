@@ -701,7 +701,7 @@ namespace Dravitec
         #region // CONTROL EVENTS
         private void AppHelp_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            ConstantsHelper.AppHelpClicked(ConstantsHelper.HelpIndex.Main);
+            ConstantsHelper.AppHelpClicked((int)ConstantsHelper.HelpIndex.Main);
         }
 
         private void AppAbout_Click(object sender, RoutedEventArgs e)
