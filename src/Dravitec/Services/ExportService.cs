@@ -299,7 +299,7 @@ namespace Dravitec.Services
                     sb.Append("INNER JOIN Administration A ON AF.AdministrationID = A.AdministrationID ");
                     sb.Append("INNER JOIN Client C ON A.ClientID = C.ClientID ");
                     sb.Append("WHERE AF.FormID = @FormID ");
-                    sb.Append("AND AssessmentDate BETWEEN @FromDate AND @ToDate ");
+                    sb.Append("AND AssessmentDate >= @FromDate AND AssessmentDate < @ToDate ");
                     sb.Append("ORDER BY AssessmentDate");
                     cmdStr = sb.ToString();
 
