@@ -413,7 +413,7 @@ namespace Dravitec.Views.AdministrationForm
                     MessageBoxResult response;
 
 
-                    if (selectedGroup == ConstantsHelper.ComparisonGroup.ComparisonGroupMeanGAC)
+                    if (selectedGroup == ConstantsHelper.ComparisonGroup.GAC)
                     {
                         if (ComparisonGroupDomainMeansRadioButton.IsChecked == true && ComparisonGroupDomainMeansRadioButton.IsChecked.HasValue)
                         {
