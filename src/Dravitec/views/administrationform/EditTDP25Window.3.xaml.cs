@@ -171,7 +171,7 @@ namespace Dravitec.Views.AdministrationForm {
             HelpButton.Click += AppHelp_Click;
 
             // Demographics
-            AssessmentDateMonth = new System.Windows.Controls.ComboBox();
+            AssessmentDateMonth = CreateMonthComboBox();
             AssessmentDateMonth.GotFocus += AssessmentDate_GotFocus;
             AssessmentDateMonth.LostFocus += AssessmentDate_LostFocus;
             AssessmentDateMonth.SelectionChanged += AssessmentDateMonth_SelectionChanged;
@@ -398,7 +398,7 @@ namespace Dravitec.Views.AdministrationForm {
             SummaryStmtWAIS4.Click += SummaryStmtWAIS4_Click;
 
             SummaryAssessmentDateValidationLabel = new System.Windows.Controls.Label();
-            SummaryAssessmentDateMonth = new System.Windows.Controls.ComboBox();
+            SummaryAssessmentDateMonth = CreateMonthComboBox();
             SummaryAssessmentDateMonth.GotFocus += SummaryAssessmentDateMonth_GotFocus;
             SummaryAssessmentDateMonth.SelectionChanged += SummaryAssessmentDateMonth_SelectionChanged;
             SummaryAssessmentDateDays = new System.Windows.Controls.ComboBox();
@@ -479,6 +479,15 @@ namespace Dravitec.Views.AdministrationForm {
 
         private static System.Windows.Controls.TextBox CreateScoreTextBox() {
             return new System.Windows.Controls.TextBox { Width = 60 };
+        }
+
+        private static System.Windows.Controls.ComboBox CreateMonthComboBox() {
+            var monthComboBox = new System.Windows.Controls.ComboBox();
+            monthComboBox.Items.Add(new System.Windows.Controls.ComboBoxItem { Content = "---" });
+            for (int i = 0; i < 12; i++) {
+                monthComboBox.Items.Add(new System.Windows.Controls.ComboBoxItem());
+            }
+            return monthComboBox;
         }
 
         private static Image CreateScoreImage() {
