@@ -30,15 +30,15 @@ namespace Dravitec.Services
             {
                 string sql = "INSERT INTO Client (AlternateClientID, FirstName, MiddleInitial, LastName, Gender, DateOfBirth, Ethnicity, "
                     + "Language, Email, IsActive) VALUES ("
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.AlternateClientID)) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.FirstName)) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.MiddleInitial)) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.LastName)) + ","
+                    + SqlHelper.CheckStringForNull(model.AlternateClientID) + ","
+                    + SqlHelper.CheckStringForNull(model.FirstName) + ","
+                    + SqlHelper.CheckStringForNull(model.MiddleInitial) + ","
+                    + SqlHelper.CheckStringForNull(model.LastName) + ","
                     + SqlHelper.CheckStringForNull(model.Gender) + ","
                     + DateControlHelper.GetAnsiDateStringForSave(model.DateOfBirth, false) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Ethnicity)) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Language)) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Email)) + ","
+                    + SqlHelper.CheckStringForNull(model.Ethnicity) + ","
+                    + SqlHelper.CheckStringForNull(model.Language) + ","
+                    + SqlHelper.CheckStringForNull(model.Email) + ","
                     + Convert.ToInt32(model.IsActive) + ")";
 
                 using (SqlConnection con = new SqlConnection(SqlHelper.GetConnectionString()))
@@ -65,17 +65,17 @@ namespace Dravitec.Services
             try
             {
                 string sqlUpdate = "UPDATE Client SET AlternateClientID = "
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.AlternateClientID)) + ", "
-                    + "FirstName = " + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.FirstName)) + ", "
-                    + "MiddleInitial = " + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.MiddleInitial)) + ", "
-                    + "LastName = " + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.LastName)) + ", "
-                    + "Gender = " + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Gender)) + ", "
+                    + SqlHelper.CheckStringForNull(model.AlternateClientID) + ", "
+                    + "FirstName = " + SqlHelper.CheckStringForNull(model.FirstName) + ", "
+                    + "MiddleInitial = " + SqlHelper.CheckStringForNull(model.MiddleInitial) + ", "
+                    + "LastName = " + SqlHelper.CheckStringForNull(model.LastName) + ", "
+                    + "Gender = " + SqlHelper.CheckStringForNull(model.Gender) + ", "
                     + "DateOfBirth = " + DateControlHelper.GetAnsiDateStringForSave(model.DateOfBirth, false) + ", "
                     + "Email = '" + (model.Email ?? string.Empty).Replace("'", "''") + "', "
                     + "IsActive = " + Convert.ToInt32(model.IsActive).ToString() + ", "
                     + "LastUpdatedDate = " + DateControlHelper.GetAnsiDateStringForSave(DateTime.Now, true) + ", "
-                    + "Ethnicity = " + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Ethnicity)) + ", "
-                    + "Language = " + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Language));
+                    + "Ethnicity = " + SqlHelper.CheckStringForNull(model.Ethnicity) + ", "
+                    + "Language = " + SqlHelper.CheckStringForNull(model.Language);
                 string sqlWhere = " WHERE ClientID = " + model.ClientID.ToString();
 
                 using (SqlConnection con = new SqlConnection(SqlHelper.GetConnectionString()))
@@ -389,7 +389,7 @@ namespace Dravitec.Services
             {
                 string sqlInsert = "INSERT INTO ClientNote (ClientID, Note) VALUES ("
                     + SqlHelper.CheckIntForNull(model.ClientID) + ","
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Note)) + ")";
+                    + SqlHelper.CheckStringForNull(model.Note) + ")";
 
 
                 using (SqlConnection con = new SqlConnection(SqlHelper.GetConnectionString()))
@@ -411,7 +411,7 @@ namespace Dravitec.Services
             try
             {
                 string sqlUpdate = "UPDATE ClientNote SET Note = "
-                    + SqlHelper.CheckStringForNull(SqlHelper.ReplaceSingleQuote(model.Note)) + ", "
+                    + SqlHelper.CheckStringForNull(model.Note) + ", "
                     + "LastUpdatedDate = "
                     + SqlHelper.CheckStringForNull(DateTime.Now.ToString());
                 string sqlWhere = " WHERE ClientNoteID = " + model.ClientNoteID.ToString();

@@ -375,9 +375,9 @@ namespace Dravitec.Views.AdministrationForm {
             SignificancePanel.Content = CreateRow(null, ConfidenceInterval90, ConfidenceInterval95);
 
             // Comparison
-            ComparisonGroupGACMeanRadioButton = new System.Windows.Controls.RadioButton { Content = "GAC mean" };
+            ComparisonGroupGACMeanRadioButton = new System.Windows.Controls.RadioButton { Content = "GAC mean", Tag = "GAC Mean" };
             ComparisonGroupGACMeanRadioButton.Checked += ComparisonGroupGACMeanRadioButton_Checked;
-            ComparisonGroupDomainMeansRadioButton = new System.Windows.Controls.RadioButton { Content = "Domain means" };
+            ComparisonGroupDomainMeansRadioButton = new System.Windows.Controls.RadioButton { Content = "Domain means", Tag = "Domain Means" };
             ComparisonGroupDomainMeansRadioButton.Checked += ComparisonGroupDomainMeansRadioButton_Checked;
             ComparisonPanel = new System.Windows.Controls.GroupBox { Header = "Comparison group" };
             ComparisonPanel.Content = CreateRow(null, ComparisonGroupGACMeanRadioButton, ComparisonGroupDomainMeansRadioButton);
