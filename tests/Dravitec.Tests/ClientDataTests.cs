@@ -168,14 +168,14 @@ namespace Dravitec.Tests
 
             client.Email = "o'brien@example.com";
             service.UpdateClient(client);
-            Assert.Equal("o'brien@example.com", Rows("SELECT Email FROM Client WHERE ClientID = @p0", client.ClientID)[0][0]);
+            var row = Rows("SELECT FirstName, LastName, Email FROM Client WHERE ClientID = @p0", client.ClientID)[0];
+            Assert.Equal(new object[] { "D'Arcy", "O'Brien", "o'brien@example.com" }, row);
 
             service.InsertClientNote(new ClientNoteModel { ClientID = client.ClientID, Note = "Client's father called." });
             var note = Assert.Single(service.GetClientNotes(client.ClientID));
+            Assert.Equal("Client's father called.", note.Note);
             service.UpdateClientNote(new ClientNoteModel { ClientID = client.ClientID, ClientNoteID = note.ClientNoteID, Note = "Father's form returned." });
-            Assert.Single(service.GetClientNotes(client.ClientID));
-            // The stored text of names and notes is not compared: ClientService escapes them twice
-            // (ReplaceSingleQuote, then CheckStringForNull), which stores each apostrophe doubled.
+            Assert.Equal("Father's form returned.", Assert.Single(service.GetClientNotes(client.ClientID)).Note);
         }
     }
 }

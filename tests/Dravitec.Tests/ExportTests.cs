@@ -89,7 +89,7 @@ namespace Dravitec.Tests
             InsertForm(adminId, "P521", new DateTime(2005, 2, 28));
             int onFrom = InsertForm(adminId, "P521", new DateTime(2005, 3, 1));
             int onTo = InsertForm(adminId, "P521", new DateTime(2005, 3, 31));
-            InsertForm(adminId, "P521", new DateTime(2005, 4, 2));
+            InsertForm(adminId, "P521", new DateTime(2005, 4, 1));
             int teacher = InsertForm(adminId, "T521", new DateTime(2005, 3, 15));
             DateTime from = new DateTime(2005, 3, 1), to = new DateTime(2005, 3, 31);
 
