@@ -1,7 +1,5 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
-using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;
 using Xunit;
@@ -21,35 +19,20 @@ namespace Dravitec.Tests
 
         private static int NewClientId()
         {
-            string tag = Guid.NewGuid().ToString("N");
-            Assert.True(new ClientService().InsertClient(new ClientModel
+            return TestDb.NewClient(new ClientModel
             {
-                AlternateClientID = tag, FirstName = "Ari", LastName = "Stone", Gender = "Male",
+                AlternateClientID = Guid.NewGuid().ToString("N"), FirstName = "Ari", LastName = "Stone", Gender = "Male",
                 DateOfBirth = new DateTime(2012, 1, 20), IsActive = true
-            }));
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand("SELECT ClientID FROM Client WHERE AlternateClientID = @Tag", conn))
-            {
-                cmd.Parameters.AddWithValue("@Tag", tag);
-                conn.Open();
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-        }
-
-        // as CreateAdministrationPage.SaveNewAdministrationButton_Click
-        private int StartAdministration(int clientId, string title, string description = "Annual review")
-        {
-            service.InsertAdministration(new AdministrationModel { ClientID = clientId, Title = title, Status = "Open", Description = description });
-            return service.GetLastCreatedAdministrationID(clientId);
+            });
         }
 
         [Fact]
         public void StartingAnAdministrationStoresItOpenAndHandsOnTheNewId()
         {
             int clientId = NewClientId();
-            int earlier = StartAdministration(clientId, "ABAS-3 started on 3/1/2015");
+            int earlier = TestDb.NewAdministration(clientId, "ABAS-3 started on 3/1/2015", "Annual review");
 
-            int id = StartAdministration(clientId, "ABAS-3 started on 3/14/2015", "Referral from school");
+            int id = TestDb.NewAdministration(clientId, "ABAS-3 started on 3/14/2015", "Referral from school");
 
             Assert.NotEqual(earlier, id);
             var admin = service.GetAdministration(id);
@@ -65,10 +48,10 @@ namespace Dravitec.Tests
         public void TheOpenAndTheClosedListsHoldOnlyThatClientsAdministrationsOfThatStatus()
         {
             int clientId = NewClientId();
-            int open = StartAdministration(clientId, "Open one");
-            int closed = StartAdministration(clientId, "Closed one");
+            int open = TestDb.NewAdministration(clientId, "Open one", "Annual review");
+            int closed = TestDb.NewAdministration(clientId, "Closed one", "Annual review");
             formService.UpdateAdministrationStatus(closed, "Closed");
-            StartAdministration(NewClientId(), "Another client's");
+            TestDb.NewAdministration(NewClientId(), "Another client's", "Annual review");
 
             // AdministrationsPage
             var openList = service.GetAdministrations("Open", clientId);
@@ -83,7 +66,7 @@ namespace Dravitec.Tests
         [Fact]
         public void RenamingAnAdministrationSavesTheNewTitleAndDescription()
         {
-            int id = StartAdministration(NewClientId(), "Before");
+            int id = TestDb.NewAdministration(NewClientId(), "Before", "Annual review");
 
             // AdministrationPage.SaveAdministrationButton_Click on the administration it loaded
             var admin = service.GetAdministration(id);
@@ -102,7 +85,7 @@ namespace Dravitec.Tests
         public void AnAdministrationIsClosedAndReopened()
         {
             int clientId = NewClientId();
-            int id = StartAdministration(clientId, "To close");
+            int id = TestDb.NewAdministration(clientId, "To close", "Annual review");
 
             formService.UpdateAdministrationStatus(id, "Closed");
             Assert.Equal("Closed", service.GetAdministration(id).Status);
@@ -117,15 +100,9 @@ namespace Dravitec.Tests
         public void DeletingAnAdministrationRemovesItAndItsForms()
         {
             int clientId = NewClientId();
-            int id = StartAdministration(clientId, "To delete");
-            int kept = StartAdministration(clientId, "To keep");
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand("INSERT INTO AdministrationForm (AdministrationID, FormID, Title, Status) VALUES (@Id, 'P521', 'Parent form', 'InProgress')", conn))
-            {
-                cmd.Parameters.AddWithValue("@Id", id);
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
+            int id = TestDb.NewAdministration(clientId, "To delete", "Annual review");
+            int kept = TestDb.NewAdministration(clientId, "To keep", "Annual review");
+            TestDb.Execute("INSERT INTO AdministrationForm (AdministrationID, FormID, Title, Status) VALUES (@p0, 'P521', 'Parent form', 'InProgress')", id);
 
             service.DeleteAdministration(id);
 
@@ -148,7 +125,7 @@ namespace Dravitec.Tests
         [Fact]
         public void ApostrophesInTitleAndDescriptionAreKeptAsTyped()
         {
-            int id = StartAdministration(NewClientId(), "Mom's visit", "Teacher's and parent's forms");
+            int id = TestDb.NewAdministration(NewClientId(), "Mom's visit", "Teacher's and parent's forms");
             Assert.Equal("Mom's visit", service.GetAdministration(id).Title);
 
             var admin = service.GetAdministration(id);

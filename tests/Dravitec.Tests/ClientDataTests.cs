@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data.SqlClient;
-using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;
 using Xunit;
@@ -30,32 +27,6 @@ namespace Dravitec.Tests
             };
         }
 
-        private static List<object[]> Rows(string sql, params object[] args)
-        {
-            var rows = new List<object[]>();
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand(sql, conn))
-            {
-                for (int i = 0; i < args.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                conn.Open();
-                using (var reader = cmd.ExecuteReader())
-                    while (reader.Read())
-                    {
-                        var row = new object[reader.FieldCount];
-                        reader.GetValues(row);
-                        rows.Add(row);
-                    }
-            }
-            return rows;
-        }
-
-        private int InsertClient(string tag)
-        {
-            Assert.True(service.InsertClient(NewClient(tag)));
-            return Convert.ToInt32(Rows("SELECT ClientID FROM Client WHERE AlternateClientID = @p0", "ALT-" + tag)[0][0]);
-        }
-
         [Fact]
         public void CreatingAClientStoresWhatTheNewClientPageFilledIn()
         {
@@ -63,7 +34,7 @@ namespace Dravitec.Tests
 
             Assert.True(service.InsertClient(NewClient(tag)));
 
-            var row = Assert.Single(Rows("SELECT FirstName, MiddleInitial, LastName, Gender, DateOfBirth, Email, Ethnicity, " +
+            var row = Assert.Single(TestDb.Rows("SELECT FirstName, MiddleInitial, LastName, Gender, DateOfBirth, Email, Ethnicity, " +
                 "Language, IsActive, CreatedDate, LastUpdatedDate FROM Client WHERE AlternateClientID = @p0", "ALT-" + tag));
             Assert.Equal(new object[] { "Dana", "K", "Last" + tag, "Female", new DateTime(2010, 4, 9), "dana@example.com", "Asian", "English", true },
                          new ArraySegment<object>(row, 0, 9));
@@ -75,7 +46,7 @@ namespace Dravitec.Tests
         public void EditingAClientOnItsProfileRewritesItsRow()
         {
             string tag = Guid.NewGuid().ToString("N");
-            int id = InsertClient(tag);
+            int id = TestDb.NewClient(NewClient(tag));
 
             // as ClientDetailsPage.SaveClient: every field from the screen, an unselected combo left null
             service.UpdateClient(new ClientModel
@@ -84,7 +55,7 @@ namespace Dravitec.Tests
                 Gender = "Male", Email = "dane@example.com", DateOfBirth = new DateTime(2011, 5, 10), IsActive = true
             });
 
-            var row = Assert.Single(Rows("SELECT FirstName, MiddleInitial, Gender, DateOfBirth, Email, Ethnicity, Language, " +
+            var row = Assert.Single(TestDb.Rows("SELECT FirstName, MiddleInitial, Gender, DateOfBirth, Email, Ethnicity, Language, " +
                 "IsActive, LastUpdatedDate FROM Client WHERE ClientID = @p0", id));
             Assert.Equal(new object[] { "Dane", DBNull.Value, "Male", new DateTime(2011, 5, 10), "dane@example.com", DBNull.Value, DBNull.Value, true },
                          new ArraySegment<object>(row, 0, 8));
@@ -94,23 +65,23 @@ namespace Dravitec.Tests
         [Fact]
         public void DeletingAClientRemovesItWithItsNotesAndAdministrations()
         {
-            int id = InsertClient(Guid.NewGuid().ToString("N"));
+            int id = TestDb.NewClient(NewClient(Guid.NewGuid().ToString("N")));
             service.InsertClientNote(new ClientNoteModel { ClientID = id, Note = "Called the school." });
             new AdministrationService().InsertAdministration(new AdministrationModel { ClientID = id, Title = "First", Status = "Open" });
 
             service.DeleteClient(id);
 
             Assert.Equal(0, service.GetClient(id).ClientID);
-            Assert.Empty(Rows("SELECT ClientID FROM Client WHERE ClientID = @p0", id));
-            Assert.Empty(Rows("SELECT ClientNoteID FROM ClientNote WHERE ClientID = @p0", id));
-            Assert.Empty(Rows("SELECT AdministrationID FROM Administration WHERE ClientID = @p0", id));
+            Assert.Empty(TestDb.Rows("SELECT ClientID FROM Client WHERE ClientID = @p0", id));
+            Assert.Empty(TestDb.Rows("SELECT ClientNoteID FROM ClientNote WHERE ClientID = @p0", id));
+            Assert.Empty(TestDb.Rows("SELECT AdministrationID FROM Administration WHERE ClientID = @p0", id));
         }
 
         [Fact]
         public void NotesAreAddedEditedAndDeletedForTheirClientOnly()
         {
-            int id = InsertClient(Guid.NewGuid().ToString("N"));
-            int otherId = InsertClient(Guid.NewGuid().ToString("N"));
+            int id = TestDb.NewClient(NewClient(Guid.NewGuid().ToString("N")));
+            int otherId = TestDb.NewClient(NewClient(Guid.NewGuid().ToString("N")));
             service.InsertClientNote(new ClientNoteModel { ClientID = otherId, Note = "Note on another client", LastUpdatedDate = DateTime.Now });
 
             // AddNewClientNoteWindow.SaveButton_Click
@@ -140,8 +111,7 @@ namespace Dravitec.Tests
             client.AlternateClientID = "ALT-" + tag;
             client.LastName = "Smith";
             client.FirstName = "Name" + tag;
-            Assert.True(service.InsertClient(client));
-            client.ClientID = Convert.ToInt32(Rows("SELECT ClientID FROM Client WHERE AlternateClientID = @p0", "ALT-" + tag)[0][0]);
+            client.ClientID = TestDb.NewClient(client);
 
             // neither the alternate ID nor the e-mail is searched
             Assert.Empty(service.SearchClients("ALT-" + tag));
@@ -163,12 +133,11 @@ namespace Dravitec.Tests
             client.FirstName = "D'Arcy";
             client.LastName = "O'Brien";
             client.Ethnicity = "Other";
-            Assert.True(service.InsertClient(client));
-            client.ClientID = Convert.ToInt32(Assert.Single(Rows("SELECT ClientID FROM Client WHERE AlternateClientID = @p0", "ALT-" + tag))[0]);
+            client.ClientID = TestDb.NewClient(client);
 
             client.Email = "o'brien@example.com";
             service.UpdateClient(client);
-            var row = Rows("SELECT FirstName, LastName, Email FROM Client WHERE ClientID = @p0", client.ClientID)[0];
+            var row = TestDb.Rows("SELECT FirstName, LastName, Email FROM Client WHERE ClientID = @p0", client.ClientID)[0];
             Assert.Equal(new object[] { "D'Arcy", "O'Brien", "o'brien@example.com" }, row);
 
             service.InsertClientNote(new ClientNoteModel { ClientID = client.ClientID, Note = "Client's father called." });

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using Dravitec.Helpers;
 using Xunit;
 
@@ -15,13 +14,7 @@ namespace Dravitec.Tests
 
             Assert.Throws<InvalidOperationException>(() => ExceptionHelper.LogAndThrowException(error));
 
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand("SELECT COUNT(*) FROM ExceptionLog WHERE Exception LIKE @Text", conn))
-            {
-                cmd.Parameters.AddWithValue("@Text", "%" + error.Message + "%");
-                conn.Open();
-                Assert.Equal(1, (int)cmd.ExecuteScalar());
-            }
+            Assert.Equal(1, (int)TestDb.Scalar("SELECT COUNT(*) FROM ExceptionLog WHERE Exception LIKE @p0", "%" + error.Message + "%"));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using Dravitec.Helpers;
@@ -158,21 +157,12 @@ namespace Dravitec.Tests
         // A client and an administration as CreateClientPage and CreateAdministrationPage save them.
         private static int NewClientAndAdministration(string tag, out int clientId)
         {
-            Assert.True(new ClientService().InsertClient(new ClientModel
+            clientId = TestDb.NewClient(new ClientModel
             {
                 AlternateClientID = tag, FirstName = "Ann", MiddleInitial = "B", LastName = "Lee" + tag, Email = "",
                 Gender = "Female", Ethnicity = "Asian", Language = "English", DateOfBirth = Birth, IsActive = true
-            }));
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand("SELECT ClientID FROM Client WHERE AlternateClientID = @Tag", conn))
-            {
-                cmd.Parameters.AddWithValue("@Tag", tag);
-                conn.Open();
-                clientId = Convert.ToInt32(cmd.ExecuteScalar());
-            }
-            var service = new AdministrationService();
-            service.InsertAdministration(new AdministrationModel { ClientID = clientId, Title = "ABAS-3 " + tag, Status = "Open", Description = "" });
-            return service.GetLastCreatedAdministrationID(clientId);
+            });
+            return TestDb.NewAdministration(clientId, "ABAS-3 " + tag, "");
         }
 
         // AdministrationFormService.InsertAdministrationForm names Application.Current, so the form goes in here.
@@ -188,19 +178,11 @@ namespace Dravitec.Tests
                 + "HealthAndSafetyGuessedItems, LeisureScore, LeisureSkippedItems, LeisureGuessedItems, SelfCareScore, SelfCareSkippedItems, "
                 + "SelfCareGuessedItems, SelfDirectionScore, SelfDirectionSkippedItems, SelfDirectionGuessedItems, SocialScore, "
                 + "SocialSkippedItems, SocialGuessedItems, MotorScore, MotorSkippedItems, MotorGuessedItems) VALUES "
-                + "(@Admin, @Form, 'Form', @Date, 12, 'Clerk', 'Student', 1, 'Asthma', '3', 'Elm School', 'Austin', 'TX', "
+                + "(@p0, @p1, 'Form', @p2, 12, 'Clerk', 'Student', 1, 'Asthma', '3', 'Elm School', 'Austin', 'TX', "
                 + "'Rita', 'Lee', 44, '2', 'Nurse', 7, '8', 'Math', 'Mother', 'Birth mother', "
                 + "101, 1, 2, 102, 3, 4, 103, 5, 6, 104, 7, 8, 105, 9, 10, 106, 11, 12, 107, 13, 14, 108, 15, 16, 109, 17, 18, 110, 19, 20); "
-                + "SELECT MAX(AdministrationFormID) FROM AdministrationForm WHERE AdministrationID = @Admin";
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand(sql, conn))
-            {
-                cmd.Parameters.AddWithValue("@Admin", adminId);
-                cmd.Parameters.AddWithValue("@Form", formType);
-                cmd.Parameters.AddWithValue("@Date", assessed);
-                conn.Open();
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
+                + "SELECT MAX(AdministrationFormID) FROM AdministrationForm WHERE AdministrationID = @p0";
+            return Convert.ToInt32(TestDb.Scalar(sql, adminId, formType, assessed));
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
-using Dravitec.Helpers;
 using Dravitec.Models;
 using Dravitec.Services;
 using Xunit;
@@ -26,40 +24,25 @@ namespace Dravitec.Tests
         private static int NewAdministrationId(string lastName)
         {
             string tag = Guid.NewGuid().ToString("N");
-            Assert.True(new ClientService().InsertClient(new ClientModel
+            int clientId = TestDb.NewClient(new ClientModel
             {
                 AlternateClientID = tag, FirstName = "Robin", LastName = lastName, Gender = "Female",
                 DateOfBirth = new DateTime(2008, 6, 2), IsActive = true
-            }));
-            int clientId;
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand("SELECT ClientID FROM Client WHERE AlternateClientID = @Tag", conn))
-            {
-                cmd.Parameters.AddWithValue("@Tag", tag);
-                conn.Open();
-                clientId = Convert.ToInt32(cmd.ExecuteScalar());
-            }
-            var administrations = new AdministrationService();
-            administrations.InsertAdministration(new AdministrationModel { ClientID = clientId, Title = "Visit " + tag, Status = "Open", Description = "" });
-            return administrations.GetLastCreatedAdministrationID(clientId);
+            });
+            return TestDb.NewAdministration(clientId, "Visit " + tag, "");
         }
 
         // The statement InsertAdministrationForm builds for AddNewP521Page's model (columns left NULL omitted);
         // the comparison group is the page's radio-button Tag.
         private static void InsertForm(int administrationId, string formId, string title)
         {
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand("INSERT INTO AdministrationForm (AdministrationID, FormID, Title, AssessmentDate, EmploymentStatus, " +
+            TestDb.Execute("INSERT INTO AdministrationForm (AdministrationID, FormID, Title, AssessmentDate, EmploymentStatus, " +
                 "DisablingCondition, Grade, School, City, State, RaterFirstName, RaterLastName, NumberOfSiblingsAtHome, RaterOccupation, " +
                 "RaterRelationshipToClient, CommunicationScore, CommunicationSkippedItems, CommunicationGuessedItems, SocialScore, " +
                 "SocialSkippedItems, SocialGuessedItems, Status, ConfidenceInterval, ComparisonGroup, ReasonForReferral, AdditionalSummary, " +
                 "SummaryAssessmentDate) VALUES (" + administrationId + ",'" + formId + "','" + title.Replace("'", "''") + "','2015-03-14'," +
                 "'[Not Specified]',0,'4','Lincoln','Springfield','IL','Pat','Lee','2','Nurse','Parent',52,1,2,40,0,0,'InProgress',90," +
-                "'GAC','Reading','None','2015-03-14')", conn))
-            {
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
+                "'GAC','Reading','None','2015-03-14')");
         }
 
         [Fact]

@@ -1,7 +1,5 @@
 using System;
-using System.Data.SqlClient;
 using System.Globalization;
-using Dravitec.Helpers;
 using Dravitec.Services;
 using Xunit;
 
@@ -17,16 +15,6 @@ namespace Dravitec.Tests
     {
         private readonly ReportService service = new ReportService();
 
-        private static void Insert(string sql)
-        {
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand(sql, conn))
-            {
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
-
         private static double Number(string text)
         {
             return double.Parse(text, CultureInfo.InvariantCulture);
@@ -37,7 +25,7 @@ namespace Dravitec.Tests
         {
             string ageGroup = service.getScaledScoreAgeGroup("Parent", 7, 5);
             Assert.Equal("7y4m-7y7m", ageGroup);
-            Insert("INSERT INTO DRAVITEC_ScaledScore (Form, AgeGroup, Scale, RawScore, ScaledScore) VALUES " +
+            TestDb.Execute("INSERT INTO DRAVITEC_ScaledScore (Form, AgeGroup, Scale, RawScore, ScaledScore) VALUES " +
                    "('Parent', '7y4m-7y7m', 'Com', 9101, 11), ('Parent', '7y8m-7y11m', 'Com', 9101, 9), ('Teacher', '7y4m-7y7m', 'Com', 9101, 8)");
 
             Assert.Equal(11, service.getScaledScores("Parent", ageGroup, "Com", 9101, -1));
@@ -48,7 +36,7 @@ namespace Dravitec.Tests
         {
             string ageGroup = service.getScaledScoreAgeGroup("Adult-Self", 35, 0);
             Assert.Equal("30y-39y", ageGroup);
-            Insert("INSERT INTO DRAVITEC_ScaledScore (Form, AgeGroup, Scale, RawScore, ScaledScore) VALUES " +
+            TestDb.Execute("INSERT INTO DRAVITEC_ScaledScore (Form, AgeGroup, Scale, RawScore, ScaledScore) VALUES " +
                    "('Adult-Self', '30y-39y', 'WkMo', 9102, 12), ('Adult-Self', '30y-39y', 'SC', 9103, NULL)");
 
             // the Work/Motor code is written WkMo and WKMO in the code: the look-up ignores case
@@ -65,7 +53,7 @@ namespace Dravitec.Tests
         {
             string ageGroup = service.getNormsAgeGroup("Teacher", 14, 3);
             Assert.Equal("13y-14y", ageGroup);
-            Insert("INSERT INTO DRAVITEC_NORMS (Form, AgeGroup, GACDomainName, SumOfScaleScore, StandardScore, Percentile, CI90Description, CI95Description) VALUES " +
+            TestDb.Execute("INSERT INTO DRAVITEC_NORMS (Form, AgeGroup, GACDomainName, SumOfScaleScore, StandardScore, Percentile, CI90Description, CI95Description) VALUES " +
                    "('Teacher', '13y-14y', 'Conceptual', 9201, 104, '61', '99-109', '98-110'), " +
                    "('Teacher', '13y-14y', 'Social', 9201, 70, '2', '65-75', '64-76')");
 
@@ -104,7 +92,7 @@ namespace Dravitec.Tests
         public void StrengthAndWeaknessValuesAreFoundForTheComparisonTheUserChose()
         {
             string ageGroup = service.getSWAgeGroup("Parent/Primary Caregiver", 3, 2);
-            Insert("INSERT INTO DRAVITEC_StrengthAndWeakness (Form, AgeGroup, ComparisonUsed, Scale, Significance, BaseRate5Percent, BaseRate15Percent) VALUES " +
+            TestDb.Execute("INSERT INTO DRAVITEC_StrengthAndWeakness (Form, AgeGroup, ComparisonUsed, Scale, Significance, BaseRate5Percent, BaseRate15Percent) VALUES " +
                    "('Parent/Primary Caregiver', '1-5 yrs', 'Domain', 'Soc', 2.5, 4.25, 3.75), " +
                    "('Parent/Primary Caregiver', '1-5 yrs', 'GAC', 'Soc', 1.5, 3.25, 2.75)");
 
@@ -130,11 +118,11 @@ namespace Dravitec.Tests
         [Fact]
         public void DomainComparisonCriticalValuesComeFromTheAgeGroupsRowAndBaseRatesFromTheFormsRow()
         {
-            Insert("INSERT INTO DRAVITEC_DomainComparison (LookupType, Form, AgeGroup, CONSOCriticalValue, CONPRCriticalValue, SOPRCriticalValue, CONgtSOBaseRate15) VALUES " +
+            TestDb.Execute("INSERT INTO DRAVITEC_DomainComparison (LookupType, Form, AgeGroup, CONSOCriticalValue, CONPRCriticalValue, SOPRCriticalValue, CONgtSOBaseRate15) VALUES " +
                    "('Critical Value', 'Adult-Other', '65y-74y', 9.5, 8.25, 7, NULL), " +
                    "('Critical Value', 'Adult-Other', '50y-64y', 1, 1, 1, NULL), " +
                    "('Base Rate', 'Adult-Other', NULL, 99, 99, 99, 21.5)");
-            Insert("UPDATE DRAVITEC_DomainComparison SET CONgtSOBaseRate5 = 6.5, SOltPRBaseRate15 = 17, SOltPRBaseRate5 = 4 WHERE LookupType = 'Base Rate' AND Form = 'Adult-Other'");
+            TestDb.Execute("UPDATE DRAVITEC_DomainComparison SET CONgtSOBaseRate5 = 6.5, SOltPRBaseRate15 = 17, SOltPRBaseRate5 = 4 WHERE LookupType = 'Base Rate' AND Form = 'Adult-Other'");
 
             var critical = service.getDomainComparisonCriticalValue("Adult-Other", 70, 4);
             Assert.Equal(9.5, critical.CO_SOCriticalValue);
@@ -156,7 +144,7 @@ namespace Dravitec.Tests
         [Fact]
         public void TheScatterCriticalValueIsFoundForTheSkillAreaNamesOfTheHighestAndLowestArea()
         {
-            Insert("INSERT INTO DRAVITEC_Scatter (Form, HighestScale, LowestScale, CriticalValue) VALUES " +
+            TestDb.Execute("INSERT INTO DRAVITEC_Scatter (Form, HighestScale, LowestScale, CriticalValue) VALUES " +
                    "('Teacher', 'WkMo', 'HLSL', 5.5), ('Teacher', 'HLSL', 'WkMo', 4.5), ('Parent', 'FA', 'Soc', 3.5)");
 
             Assert.Equal(5.5, service.getScatterCriticalValue("Teacher", "Work", "School Living"));

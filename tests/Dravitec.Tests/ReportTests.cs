@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -33,8 +32,7 @@ namespace Dravitec.Tests
         {
             string alt = "N" + Guid.NewGuid().ToString("N").Substring(0, 12);
             var clients = new ClientService();
-            clients.InsertClient(new ClientModel { AlternateClientID = alt, FirstName = "Noor", LastName = "Haddad", Gender = "Female", DateOfBirth = new DateTime(2009, 6, 2), IsActive = true });
-            int clientId = Convert.ToInt32(Sql("SELECT ClientID FROM Client WHERE AlternateClientID = '" + alt + "'"));
+            int clientId = TestDb.NewClient(new ClientModel { AlternateClientID = alt, FirstName = "Noor", LastName = "Haddad", Gender = "Female", DateOfBirth = new DateTime(2009, 6, 2), IsActive = true });
             clients.InsertClientNote(new ClientNoteModel { ClientID = clientId, Note = "Met the mother." + Environment.NewLine + "Rating forms handed out." });
             clients.InsertClientNote(new ClientNoteModel { ClientID = clientId, Note = "Forms returned complete." });
 
@@ -64,11 +62,10 @@ namespace Dravitec.Tests
         {
             string alt = "N" + Guid.NewGuid().ToString("N").Substring(0, 12);
             var clients = new ClientService();
-            clients.InsertClient(new ClientModel { AlternateClientID = alt, FirstName = "Ivo", LastName = "Brandt", Gender = "Male", DateOfBirth = new DateTime(1980, 1, 20), IsActive = true });
-            int clientId = Convert.ToInt32(Sql("SELECT ClientID FROM Client WHERE AlternateClientID = '" + alt + "'"));
+            int clientId = TestDb.NewClient(new ClientModel { AlternateClientID = alt, FirstName = "Ivo", LastName = "Brandt", Gender = "Male", DateOfBirth = new DateTime(1980, 1, 20), IsActive = true });
             clients.InsertClientNote(new ClientNoteModel { ClientID = clientId, Note = "First visit." });
             clients.InsertClientNote(new ClientNoteModel { ClientID = clientId, Note = "Second visit." });
-            int noteId = Convert.ToInt32(Sql("SELECT ClientNoteID FROM ClientNote WHERE ClientID = " + clientId + " AND Note = 'Second visit.'"));
+            int noteId = Convert.ToInt32(TestDb.Scalar("SELECT ClientNoteID FROM ClientNote WHERE ClientID = " + clientId + " AND Note = 'Second visit.'"));
 
             // GeneratePrintNote: GetClient (CalculateClientAge), then the one note from GetClientNote
             var client = new ClientModel { ClientID = clientId, AlternateClientID = alt, ClientName = "Ivo Brandt", Gender = "Male", DateOfBirth = new DateTime(1980, 1, 20) };
@@ -87,21 +84,18 @@ namespace Dravitec.Tests
         {
             // a Parent form (P521) for a child of 10 years 3 months; Leisure has three skipped items
             string alt = "S" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            new ClientService().InsertClient(new ClientModel { AlternateClientID = alt, FirstName = "Ben", LastName = "Okafor", Gender = "Male", DateOfBirth = new DateTime(2010, 1, 10), IsActive = true });
-            int clientId = Convert.ToInt32(Sql("SELECT ClientID FROM Client WHERE AlternateClientID = '" + alt + "'"));
-            var administrations = new AdministrationService();
-            administrations.InsertAdministration(new AdministrationModel { ClientID = clientId, Status = "Open", Title = "ABAS-3 started" });
-            int administrationId = administrations.GetLastCreatedAdministrationID(clientId);
+            int clientId = TestDb.NewClient(new ClientModel { AlternateClientID = alt, FirstName = "Ben", LastName = "Okafor", Gender = "Male", DateOfBirth = new DateTime(2010, 1, 10), IsActive = true });
+            int administrationId = TestDb.NewAdministration(clientId, "ABAS-3 started", null);
             // InsertAdministrationForm names Application.Current, so the form is stored with an INSERT of the test's own
-            Sql("INSERT INTO AdministrationForm (AdministrationID, FormID, AssessmentDate, CommunicationScore, CommunicationSkippedItems, "
+            TestDb.Execute("INSERT INTO AdministrationForm (AdministrationID, FormID, AssessmentDate, CommunicationScore, CommunicationSkippedItems, "
                 + "LeisureScore, LeisureSkippedItems, ConfidenceInterval) VALUES (" + administrationId + ", 'P521', '2020-04-15', 50, 0, 30, 3, 90)");
-            int formId = Convert.ToInt32(Sql("SELECT AdministrationFormID FROM AdministrationForm WHERE AdministrationID = " + administrationId));
+            int formId = Convert.ToInt32(TestDb.Scalar("SELECT AdministrationFormID FROM AdministrationForm WHERE AdministrationID = " + administrationId));
             string[] scales = { "Com", "CU", "FA", "HLSL", "HS", "LS", "SC", "SD", "Soc" };
             int[] raws = { 50, 40, 45, 42, 38, 30, 55, 44, 47 };
             int[] scaled = { 10, 9, 11, 8, 12, 7, 10, 9, 13 };
             for (int i = 0; i < scales.Length; i++)
-                Sql("INSERT INTO DRAVITEC_ScaledScore (Form, AgeGroup, Scale, RawScore, ScaledScore) VALUES ('Parent', '10y0m-10y3m', '" + scales[i] + "', " + raws[i] + ", " + scaled[i] + ")");
-            Sql("INSERT INTO DRAVITEC_NORMS (Form, AgeGroup, GACDomainName, SumOfScaleScore, StandardScore, Percentile, CI90Description, CI95Description) VALUES "
+                TestDb.Execute("INSERT INTO DRAVITEC_ScaledScore (Form, AgeGroup, Scale, RawScore, ScaledScore) VALUES ('Parent', '10y0m-10y3m', '" + scales[i] + "', " + raws[i] + ", " + scaled[i] + ")");
+            TestDb.Execute("INSERT INTO DRAVITEC_NORMS (Form, AgeGroup, GACDomainName, SumOfScaleScore, StandardScore, Percentile, CI90Description, CI95Description) VALUES "
                 + "('Parent', '10y', 'Conceptual', 30, 100, '50', '94-106', '92-108'), ('Parent', '10y', 'Practical', 39, 97, '42', '91-103', '89-105')");
 
             // GetReportData's lookups, after CalculateClientAge has given 10 years 3 months
@@ -150,7 +144,7 @@ namespace Dravitec.Tests
                 AdministrationFormID = formId, ComScaledScore = 10, CUScaledScore = 9, FAScaledScore = 11, HLSLScaledScore = 8, HSScaledScore = 12,
                 SCScaledScore = 10, SDScaledScore = 9, SocScaledScore = 13, ConceptualCompositeScore = 100, PracticalCompositeScore = 97
             });
-            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM AdministrationForm WHERE AdministrationFormID = " + formId
+            Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("SELECT COUNT(*) FROM AdministrationForm WHERE AdministrationFormID = " + formId
                 + " AND ComScaledScore = 10 AND CUScaledScore = 9 AND FAScaledScore = 11 AND HLSLScaledScore = 8 AND HSScaledScore = 12 AND LSScaledScore IS NULL"
                 + " AND SCScaledScore = 10 AND SDScaledScore = 9 AND SocScaledScore = 13 AND WKMOScaledScore IS NULL AND GACCompositeScore IS NULL"
                 + " AND ConceptualCompositeScore = 100 AND SocialCompositeScore IS NULL AND PracticalCompositeScore = 97")));
@@ -179,7 +173,7 @@ namespace Dravitec.Tests
         public void AnInterpretiveReportFillsItsTextsAndTheScoreTablesAndBecomesAPdf()
         {
             string alt = "I" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            Sql("INSERT INTO DRAVITEC_InterpretiveReport (Form, [Key], Value) VALUES ('Adult-Other', 'NoRefReason', 'No reason for referring {fname} was given.'), "
+            TestDb.Execute("INSERT INTO DRAVITEC_InterpretiveReport (Form, [Key], Value) VALUES ('Adult-Other', 'NoRefReason', 'No reason for referring {fname} was given.'), "
                 + "('Adult-Other', 'NoIQTest', 'No intelligence test was reported.')");
             var model = new InterpretiveReportModel
             {
@@ -328,10 +322,10 @@ namespace Dravitec.Tests
         public void TheInterventionTipsOfASectionAreListedAndTheChosenOnesCollectedWithTheirSectionHeader()
         {
             string item = "Tip item " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Sql("INSERT INTO DRAVITEC_InterventionTips (Form, Scale, Section, ItemNo, ItemText, InterventionTip) VALUES "
+            TestDb.Execute("INSERT INTO DRAVITEC_InterventionTips (Form, Scale, Section, ItemNo, ItemText, InterventionTip) VALUES "
                 + "('Teacher', 'LS', 'Leisure', 3, '" + item + " three', 'Play a board game.'), ('Teacher', 'LS', 'Leisure', 1, '" + item + " one', 'Join a club.'), "
                 + "('Teacher', 'Soc', 'Social', 2, '" + item + " social', 'Greet a classmate.'), ('Parent', 'LS', 'Leisure', 1, '" + item + " parent', 'Not for teachers.')");
-            Sql("INSERT INTO DRAVITEC_TipHeader (Form, Section, TipHeader) VALUES ('Teacher', 'Leisure', 'Leisure skills at school.')");
+            TestDb.Execute("INSERT INTO DRAVITEC_TipHeader (Form, Section, TipHeader) VALUES ('Teacher', 'Leisure', 'Leisure skills at school.')");
 
             // InterventionTipsWindow: the section list, then the tips of the chosen section for the form (FormID T521)
             var sections = service.getSectionList().sections.Select(s => s.sectionID).ToList();
@@ -353,16 +347,6 @@ namespace Dravitec.Tests
         {
             foreach (var property in typeof(ReportModel).GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetValue(model) == null))
                 property.SetValue(model, "");
-        }
-
-        private static object Sql(string sql)
-        {
-            using (var conn = new SqlConnection(SqlHelper.GetConnectionString()))
-            using (var cmd = new SqlCommand(sql, conn))
-            {
-                conn.Open();
-                return cmd.ExecuteScalar();
-            }
         }
 
         // tokens left in a report, other than the graph and interval boxes that the code fills only for the value it has
