@@ -212,6 +212,9 @@ namespace Dravitec.Views.AdministrationForm {
             NumberOfYearsAsTeacherTextBox.PreviewTextInput += NumberOfYearsAsTeacherTextBox_PreviewTextInput;
             DurationAsChildsTeacherTextBox = new System.Windows.Controls.TextBox { MinWidth = 40 };
             RelationshipToTheIndividualComboBox = new System.Windows.Controls.ComboBox();
+            foreach (string relationship in new[] { "Teacher", "Daycare provider", "Other service provider" }) {
+                RelationshipToTheIndividualComboBox.Items.Add(new System.Windows.Controls.ComboBoxItem { Content = relationship });
+            }
             RelationshipToTheIndividualComboBox.SelectionChanged += RelationshipToTheIndividualComboBox_SelectionChanged;
             RelationshipToTheIndividualDescriptionTextBox = new System.Windows.Controls.TextBox { MinWidth = 200 };
 
