@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
@@ -167,6 +168,41 @@ namespace Dravitec.Tests
             Assert.Contains("<input type=\"checkbox\" checked=\"checked\" /></td><td><input type=\"checkbox\" {Communication11checked}", text);
             // every score, mark and domain comparison is filled in (the strength/weakness and scatter tables depend on the comparison group, left out here)
             Assert.Equal("", string.Join(" ", Tokens(text).Where(t => Regex.IsMatch(t, ScoreTokens))));
+        }
+
+        public static IEnumerable<object[]> FormsAndComparisonGroups =>
+            from form in new[] { "AdultS", "AdultO", "PPC05", "P521", "T521", "TDP25" }
+            from comparison in new[] { "GAC Mean", "Domain Means" }
+            select new object[] { form, comparison };
+
+        [Theory]
+        [MemberData(nameof(FormsAndComparisonGroups))]
+        public void EachFormsScoreTablesLeaveNoTokenInTheTextUnderEitherComparisonGroup(string form, string comparison)
+        {
+            // every skill area scored, with the sums, means, strengths, weaknesses and scatter of the comparison group
+            var model = new ReportModel
+            {
+                FormID = form, ComparisonGroup = comparison, AssessmentDate = new DateTime(2020, 4, 15), ConfidenceInterval = 90, MissingScoreSymbol = "*",
+                GACScaledScoreSum = 100, MeanScaledScoreGAC = 10, ConceptualScaledScoreSum = 30, MeanScaledScoreConceptual = 10,
+                SocialScaledScoreSum = 20, MeanScaledScoreSocial = 10, PracticalScaledScoreSum = 40, MeanScaledScorePractical = 10,
+                GACHighestSkillAreaName = "Social", GACLowestSkillAreaName = "Leisure", ConceptualAtLeast2 = true, ConceptualHighestSkillAreaName = "Communication",
+                ConceptualLowestSkillAreaName = "Self-Direction", SocialHighestSkillAreaName = "Social", SocialLowestSkillAreaName = "Leisure",
+                PracticalAtLeast2 = true, PracticalHighestSkillArea = "Self-Care", PracticalLowestSkillArea = "Community Use"
+            };
+            foreach (string area in new[] { "Communication", "CommunityUse", "FunctionalAcademics", "HomeLiving", "HealthAndSafety", "Leisure", "SelfCare", "SelfDirection", "Social", "Motor" })
+            {
+                typeof(ReportModel).GetProperty(area + "Scorable").SetValue(model, true);
+                typeof(ReportModel).GetProperty(area + "RawScore").SetValue(model, 40);
+                typeof(ReportModel).GetProperty(area + "NumberOfSkippedItems").SetValue(model, 0);
+                typeof(ReportModel).GetProperty(area + "GACScaledScore").SetValue(model, 10);
+            }
+            Blank(model);
+            int age = form.StartsWith("Adult") ? 30 : form == "P521" || form == "T521" ? 10 : 3;
+
+            string text = service.replaceScoreReportBottom(File.ReadAllText(Path.Combine(ExeDir, "Content", "Templates", "ScoringReport" + form + "Bottom.html")),
+                model, form, "", "", new DateTime(2020 - age, 1, 10), age, 3, 5);
+
+            Assert.Equal("", string.Join(" ", Tokens(Regex.Replace(text, "<[^>]*>", ""))));
         }
 
         [Fact]
