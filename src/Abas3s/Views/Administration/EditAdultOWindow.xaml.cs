@@ -171,7 +171,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 RelationshipToTheIndividualDescriptionTextBox.IsEnabled =
                   ((ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem)
-                  .Content.ToString() == "Other";
+                  ?.Content?.ToString() == "Other";
 
                 RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
 
