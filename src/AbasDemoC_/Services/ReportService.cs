@@ -587,7 +587,7 @@ namespace Dravitec.Services
 
                 // Check COM
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.CommunicationDifferenceFromMean, "COM", comparisonUsed))
+                    if (scoreForm.CommunicationDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.CommunicationDifferenceFromMean, "COM", comparisonUsed))
                     {
                         count++;
                     }
@@ -595,7 +595,7 @@ namespace Dravitec.Services
 
                 // Check CU
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.CommunityUseDifferenceFromMean, "CU", comparisonUsed))
+                    if (scoreForm.CommunityUseDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.CommunityUseDifferenceFromMean, "CU", comparisonUsed))
                     {
                         count++;
                     }
@@ -603,7 +603,7 @@ namespace Dravitec.Services
 
                 // Check FA
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.FunctionalAcademicsDifferenceFromMean, "FA", comparisonUsed))
+                    if (scoreForm.FunctionalAcademicsDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.FunctionalAcademicsDifferenceFromMean, "FA", comparisonUsed))
                     {
                         count++;
                     }
@@ -611,7 +611,7 @@ namespace Dravitec.Services
 
                 // Check HLSL
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.HomeSchoolLivingDifferenceFromMean, "HLSL", comparisonUsed))
+                    if (scoreForm.HomeSchoolLivingDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.HomeSchoolLivingDifferenceFromMean, "HLSL", comparisonUsed))
                     {
                         count++;
                     }
@@ -619,7 +619,7 @@ namespace Dravitec.Services
 
                 // Check HS
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.HealthAndSafetyDifferenceFromMean, "HS", comparisonUsed))
+                    if (scoreForm.HealthAndSafetyDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.HealthAndSafetyDifferenceFromMean, "HS", comparisonUsed))
                     {
                         count++;
                     }
@@ -627,7 +627,7 @@ namespace Dravitec.Services
 
                 // Check LS
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.LeisureDifferenceFromMean, "LS", comparisonUsed))
+                    if (scoreForm.LeisureDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.LeisureDifferenceFromMean, "LS", comparisonUsed))
                     {
                         count++;
                     }
@@ -635,7 +635,7 @@ namespace Dravitec.Services
 
                 // Check SC
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.SelfCareDifferenceFromMean, "SC", comparisonUsed))
+                    if (scoreForm.SelfCareDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.SelfCareDifferenceFromMean, "SC", comparisonUsed))
                     {
                         count++;
                     }
@@ -643,7 +643,7 @@ namespace Dravitec.Services
 
                 // Check SD
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.SelfDirectionDifferenceFromMean, "SD", comparisonUsed))
+                    if (scoreForm.SelfDirectionDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.SelfDirectionDifferenceFromMean, "SD", comparisonUsed))
                     {
                         count++;
                     }
@@ -651,7 +651,7 @@ namespace Dravitec.Services
 
                 // Check Soc
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.SocialDifferenceFromMean, "Soc", comparisonUsed))
+                    if (scoreForm.SocialDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.SocialDifferenceFromMean, "Soc", comparisonUsed))
                     {
                         count++;
                     }
@@ -659,7 +659,7 @@ namespace Dravitec.Services
 
                 // Check Wk
                 {
-                    if (isGAC_SW_0(form, ageGroup, scoreForm.WorkMotorDifferenceFromMean, "WkMo", comparisonUsed))
+                    if (scoreForm.WorkMotorDifferenceFromMean.HasValue && isGAC_SW_0(form, ageGroup, scoreForm.WorkMotorDifferenceFromMean, "WkMo", comparisonUsed))
                     {
                         count++;
                     }
