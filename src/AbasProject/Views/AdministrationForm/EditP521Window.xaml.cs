@@ -184,7 +184,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 RelationshipToTheIndividualComboBox.Text = model.RelationshipToClient;
 
-                RelationshipToTheIndividualDescriptionTextBox.IsEnabled = ((ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other";
+                RelationshipToTheIndividualDescriptionTextBox.IsEnabled = RelationshipToTheIndividualComboBox.SelectedItem != null && ((ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other";
 
                 RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
 
