@@ -546,8 +546,10 @@ namespace Dravitec.Views
                 if (IsSaveClientValid())
                 {
                     this.Cursor = Cursors.Wait;
-                    SaveClient();
-                    OnClientCreatedEvent();
+                    if (SaveClient())
+                    {
+                        OnClientCreatedEvent();
+                    }
                 }
             }
             catch (Exception ex)
@@ -568,8 +570,10 @@ namespace Dravitec.Views
                 if (IsSaveClientValid())
                 {
                     this.Cursor = Cursors.Wait;
-                    SaveClient();
-                    OnClientSaveCreatedEvent();
+                    if (SaveClient())
+                    {
+                        OnClientSaveCreatedEvent();
+                    }
                 }
             }
             catch (Exception ex)
@@ -590,8 +594,10 @@ namespace Dravitec.Views
                 if (IsSaveClientValid())
                 {
                     this.Cursor = Cursors.Wait;
-                    SaveClient();
-                    OnClientStartCreatedEvent(); 
+                    if (SaveClient())
+                    {
+                        OnClientStartCreatedEvent();
+                    }
                 }
             }
             catch (Exception ex)
