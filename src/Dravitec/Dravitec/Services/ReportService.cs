@@ -775,7 +775,7 @@ namespace Dravitec.Services
                             modelFormType = "Parent/Primary Caregiver";
                             modelAge = "0-11 mo";
                         }
-                        else if (examineeYear >= 1 && examineeYear <= 4 && examineeMonth <= 11)
+                        else if (examineeYear >= 1 && examineeYear <= 5 && examineeMonth <= 11)
                         {
                             modelFormType = "Parent/Primary Caregiver";
                             modelAge = "1-5 yrs";
