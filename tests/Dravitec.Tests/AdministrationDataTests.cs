@@ -79,6 +79,10 @@ namespace Dravitec.Tests
             Assert.Equal("Teacher and parent forms", saved.Description);
             Assert.Equal("Open", saved.Status);
             Assert.InRange(saved.DateUpdated, DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(5));
+
+            saved.Title = "Renamed on a Korean PC";
+            TestDb.UnderKoreanCulture(() => service.UpdateAdministration(saved));
+            Assert.Equal("Renamed on a Korean PC", service.GetAdministration(id).Title);
         }
 
         [Fact]

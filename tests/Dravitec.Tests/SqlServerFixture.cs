@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Dravitec.Helpers;
@@ -103,6 +104,15 @@ namespace Dravitec.Tests
             var service = new AdministrationService();
             service.InsertAdministration(new AdministrationModel { ClientID = clientId, Title = title, Status = "Open", Description = description });
             return service.GetLastCreatedAdministrationID(clientId);
+        }
+
+        // a PC whose date text SQL Server cannot read, e.g. "2026-12-12 오후 2:25:17"
+        public static void UnderKoreanCulture(Action action)
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
+            try { action(); }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         private static T Run<T>(string sql, object[] args, Func<SqlCommand, T> run)

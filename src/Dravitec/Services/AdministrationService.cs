@@ -53,7 +53,7 @@ namespace Dravitec.Services {
                 string sql = "UPDATE Administration SET " +
                     "Title = @Title, " +
                     "Description = @Description, " +
-                    "DateUpdated = '" + DateTime.Now.ToString() + "'";
+                    "DateUpdated = @DateUpdated";
                 string parameters = " WHERE AdministrationID = " + model.AdministrationID;
 
                 using (SqlConnection conn = new SqlConnection(SqlHelper.GetConnectionString())) {
@@ -61,6 +61,7 @@ namespace Dravitec.Services {
                         comm.CommandType = CommandType.Text;
                         comm.Parameters.AddWithValue("@Title", (object)model.Title ?? DBNull.Value);
                         comm.Parameters.AddWithValue("@Description", (object)model.Description ?? DBNull.Value);
+                        comm.Parameters.AddWithValue("@DateUpdated", DateTime.Now);
                         conn.Open();
                         comm.ExecuteNonQuery();
                     }
