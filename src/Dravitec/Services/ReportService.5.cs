@@ -208,6 +208,9 @@ namespace Dravitec.Services
                 AgeCalculationHelper.CalculateClientAge(DateTime.Today, dateOfBirth, out ageYearsToday, out ageMonthsToday, out ageDaysToday, false);
                 model.AgeToday = AgeCalculationHelper.GetAgeText(ageYearsToday, ageMonthsToday);
 
+                int testingAgeYears = 0; int testingAgeMonths = 0; int testingAgeDays = 0;
+                AgeCalculationHelper.CalculateClientAge(adminForm.AssessmentDate, dateOfBirth, out testingAgeYears, out testingAgeMonths, out testingAgeDays, false);
+
                 switch (adminForm.FormID) // Each different form type
                 {
                     case "PPC05": // Parent/Primary Caregiver
@@ -218,7 +221,7 @@ namespace Dravitec.Services
                         model.MOTitle = "Motor";
                         model.ColorCode = "FEDABA";
                         model.ColorCodeLight = "FFF1E4";
-                        if (ageYearsToday == 0) // infant
+                        if (testingAgeYears == 0) // infant
                         {
                             displayAgeGroup = "0-11 mo";
                             model.CUTitle += "*";
