@@ -296,7 +296,8 @@ namespace Dravitec.Services
                     model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{HLSLScaledScoreLevel}", getScaledScoreLevel(scoreForm.HomeLivingGACScaledScore.Value));
                     model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{HSScaledScoreLevel}", getScaledScoreLevel(scoreForm.HealthAndSafetyGACScaledScore.Value));
                     model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{SCScaledScoreLevel}", getScaledScoreLevel(scoreForm.SelfCareGACScaledScore.Value));
-                    model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{WkMoScaledScoreLevel}", getScaledScoreLevel(scoreForm.MotorGACScaledScore.Value));
+                    if (scoreForm.MotorGACScaledScore != null)
+                    { model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{WkMoScaledScoreLevel}", getScaledScoreLevel(scoreForm.MotorGACScaledScore.Value)); }
                     if (scoreForm.MotorGACScaledScore != null)
                     { model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{sScaledScoreLevel}", getScaledScoreLevel(scoreForm.MotorGACScaledScore.Value)); }
 
@@ -397,7 +398,8 @@ namespace Dravitec.Services
                     model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{HLSLScaledScoreLevel}", getScaledScoreLevel(scoreForm.HomeLivingGACScaledScore.Value));
                     model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{HSScaledScoreLevel}", getScaledScoreLevel(scoreForm.HealthAndSafetyGACScaledScore.Value));
                     model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{SCScaledScoreLevel}", getScaledScoreLevel(scoreForm.SelfCareGACScaledScore.Value));
-                    model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{WkMoScaledScoreLevel}", getScaledScoreLevel(scoreForm.MotorGACScaledScore.Value));
+                    if (scoreForm.MotorGACScaledScore != null)
+                    { model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{WkMoScaledScoreLevel}", getScaledScoreLevel(scoreForm.MotorGACScaledScore.Value)); }
                     if (scoreForm.MotorGACScaledScore != null)
                     { model.AdaptiveSkillAreaResults = model.AdaptiveSkillAreaResults.Replace("{sScaledScoreLevel}", getScaledScoreLevel(scoreForm.MotorGACScaledScore.Value)); }
 
