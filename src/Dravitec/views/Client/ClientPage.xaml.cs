@@ -21,6 +21,7 @@ namespace Dravitec.Views
         public         AdministrationsPage        administrationsPage;
         public         ClientDetailsPage          clientDetailsPage;
         public         Report.ProgressReportPage progressReportPage;
+        private        EventHandler               navigateToDashboardHandler;
 
         public ClientPage(int clientID, string pageName, EventHandler ClientDeletedEventParam, EventHandler ClientModifiedEventParam)
         {
@@ -31,6 +32,7 @@ namespace Dravitec.Views
 
                 SetHotKeys();
                 SetSelectedClientSettings(clientID);
+                navigateToDashboardHandler = ClientDeletedEventParam;
 
                 //Set container panel visibility
                 ClientFrame.Visibility         = Visibility.Visible;
@@ -265,6 +267,7 @@ namespace Dravitec.Views
             { 
             administrationsPage = new AdministrationsPage(Convert.ToInt32(Application.Current.Properties["ClientID"]));
             administrationsPage.AdministrationNavigationEvent += ChildFrame_NavigateToAdministrationPageEvent;
+            administrationsPage.NavigateToDashboardEvent      += navigateToDashboardHandler;
             _clientFrame.Navigate(administrationsPage);
 
             //Client Visibility
@@ -379,6 +382,7 @@ namespace Dravitec.Views
                                
             administrationsPage = new AdministrationsPage(Convert.ToInt32(Application.Current.Properties["ClientID"]));
             administrationsPage.AdministrationNavigationEvent += ChildFrame_NavigateToAdministrationPageEvent;
+            administrationsPage.NavigateToDashboardEvent      += navigateToDashboardHandler;
             _clientFrame.Navigate(administrationsPage);
 
             //Client Visibility
