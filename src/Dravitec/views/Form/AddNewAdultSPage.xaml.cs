@@ -501,7 +501,7 @@ namespace Dravitec.Views.Form
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
 
-                    AssessmentDateDays.SelectedIndex = previousSelected > AssessmentDateDays.Items.Count ? 0 : previousSelected;
+                    AssessmentDateDays.SelectedIndex = previousSelected >= AssessmentDateDays.Items.Count ? 0 : previousSelected;
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                     {
                         RefreshAge();
@@ -1795,7 +1795,7 @@ namespace Dravitec.Views.Form
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
 
-                        SummaryAssessmentDateDays.SelectedIndex = previousSelected > SummaryAssessmentDateDays.Items.Count ? 0 : previousSelected;
+                        SummaryAssessmentDateDays.SelectedIndex = previousSelected >= SummaryAssessmentDateDays.Items.Count ? 0 : previousSelected;
                         if ((SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0) ||
                             SummaryAssessmentDateMonth.SelectedIndex > 0)
                         {
