@@ -382,7 +382,7 @@ namespace Dravitec.Views.Form
                     int dateIndex = AssessmentDateDays.SelectedIndex;
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = dateIndex > AssessmentDateDays.Items.Count ? 0 : dateIndex;
+                    AssessmentDateDays.SelectedIndex = dateIndex >= AssessmentDateDays.Items.Count ? 0 : dateIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 &&
                                AssessmentDateDays.SelectedIndex > 0)
@@ -1665,7 +1665,7 @@ namespace Dravitec.Views.Form
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
                         SummaryAssessmentDateDays.SelectedIndex =
-                            dateIndex > SummaryAssessmentDateDays.Items.Count ? 0 : dateIndex;
+                            dateIndex >= SummaryAssessmentDateDays.Items.Count ? 0 : dateIndex;
 
                         if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 &&
                             SummaryAssessmentDateDays.SelectedIndex > 0)
@@ -1742,8 +1742,8 @@ namespace Dravitec.Views.Form
                     if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 &&
                         SummaryAssessmentDateDays.SelectedIndex > 0)
                     {
-                        SaveButton.IsEnabled = RequiredFieldsFilled();
                         SetSummaryAssessmentDateValidState();
+                        SaveButton.IsEnabled = RequiredFieldsFilled();
                     }
                     else if (SummaryAssessmentDateYear.SelectedIndex > 0)
                     {
