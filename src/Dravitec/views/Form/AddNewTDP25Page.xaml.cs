@@ -466,7 +466,7 @@ namespace Dravitec.Views.Form
 
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = (daySelected > AssessmentDateDays.Items.Count) ? 0 : daySelected;
+                    AssessmentDateDays.SelectedIndex = (daySelected >= AssessmentDateDays.Items.Count) ? 0 : daySelected;
 
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                     {
@@ -1830,7 +1830,7 @@ namespace Dravitec.Views.Form
 
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
-                        SummaryAssessmentDateDays.SelectedIndex = (daySelected > SummaryAssessmentDateDays.Items.Count) ? 0 : daySelected;
+                        SummaryAssessmentDateDays.SelectedIndex = (daySelected >= SummaryAssessmentDateDays.Items.Count) ? 0 : daySelected;
 
                         if ((SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0)
                             || (SummaryAssessmentDateMonth.SelectedIndex > 0))
@@ -1902,8 +1902,8 @@ namespace Dravitec.Views.Form
                     if ((SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0)
                         || (SummaryAssessmentDateYear.SelectedIndex > 0))
                     {
-                        SaveButton.IsEnabled = RequiredFieldsFilled();
                         SetSummaryAssessmentDateValidState();
+                        SaveButton.IsEnabled = RequiredFieldsFilled();
                     }
                     else
                     {
