@@ -327,9 +327,9 @@ namespace Dravitec.Views.Report
                 {
                     if (tip.isChecked == true)
                     {
-                        if (globalUnselectedInterventionTips.Any(x => x.itemNo == tip.itemNo))
+                        if (globalUnselectedInterventionTips.Any(x => x.itemNo == tip.itemNo && x.section == tip.section))
                         {
-                            globalUnselectedInterventionTips.First(x => x.itemNo == tip.itemNo).isChecked = false;
+                            globalUnselectedInterventionTips.First(x => x.itemNo == tip.itemNo && x.section == tip.section).isChecked = false;
                         }
 
                         deleteList.Add(tip);
@@ -441,7 +441,7 @@ namespace Dravitec.Views.Report
                 SelectedDeSelectAllCheckbox.IsChecked = false;
                 CheckBox checkbox = (CheckBox)sender;
                 int itemNo = Convert.ToInt32(checkbox.Tag);
-                globalSelectedInterventionTips.First(x => x.itemNo == itemNo).isChecked = true;
+                ((checkbox.DataContext as SingleInterventionTip) ?? globalSelectedInterventionTips.First(x => x.itemNo == itemNo)).isChecked = true;
                 
 
             }
@@ -459,7 +459,7 @@ namespace Dravitec.Views.Report
                 SelectedDeSelectAllCheckbox.IsChecked = false;
                 CheckBox checkbox = (CheckBox)sender;
                 int itemNo = Convert.ToInt32(checkbox.Tag);
-                globalSelectedInterventionTips.First(x => x.itemNo == itemNo).isChecked = false;
+                ((checkbox.DataContext as SingleInterventionTip) ?? globalSelectedInterventionTips.First(x => x.itemNo == itemNo)).isChecked = false;
 
               
 
