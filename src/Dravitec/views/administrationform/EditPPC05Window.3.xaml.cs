@@ -185,6 +185,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                isFormValid = false;
             }
             return isFormValid;
         }
