@@ -59,7 +59,7 @@ namespace Dravitec.Views.AdministrationForm
                 RaterOccupationTextBox.Text = model.RaterOccupation;
                 NumberOfSiblingsAtHomeComboBox.Text = model.NumberOfSiblingsAtHome;
                 RelationshipToTheIndividualComboBox.Text = model.RelationshipToClient;
-                RelationshipToTheIndividualDescriptionTextBox.IsEnabled = (((System.Windows.Controls.ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other");
+                RelationshipToTheIndividualDescriptionTextBox.IsEnabled = (RelationshipToTheIndividualComboBox.SelectedItem != null && ((System.Windows.Controls.ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other");
 
                 RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
 
