@@ -224,6 +224,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                IsNotSaveApprove = false;
             }
             return IsNotSaveApprove;
         }
