@@ -110,6 +110,10 @@ namespace Dravitec.Views
                 AdmintrationClientAgeString = AgeCalculationHelper.GetAgeText(yearsAtAdminStart, monthsAtAdminStart);
                 Application.Current.Properties["ClientAgeText"] = AdmintrationClientAgeString;
 
+                // get age for client at administration start
+                AgeCalculationHelper.CalculateClientAge(Convert.ToDateTime(admin.DateCreated), Convert.ToDateTime(client.DateOfBirth), out yearsAtAdminStart, out monthsAtAdminStart, out daysAtAdminStart, false);
+                AdmintrationClientAgeString = AgeCalculationHelper.GetAgeText(yearsAtAdminStart, monthsAtAdminStart);
+
                 // Display Administration Information
                 this.TitleTextBox.Text = admin.Title;
                 this.DescriptionTextBox.Text = admin.Description;
