@@ -85,6 +85,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception exp)
             {
                 ExceptionHelper.LogException(exp.Message + "-Invalid form error");
+                result = false;
             }
             return result;
         }
