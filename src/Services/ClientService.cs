@@ -170,7 +170,8 @@ namespace Dravitec.Services
                         int months = 0;
                         int residue = 0;
 
-                        AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
+                        if (model.DateOfBirth.HasValue)
+                            AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
 
                         model.AgeInYears = years;
                         model.AgeInMonths = months;
@@ -263,7 +264,8 @@ namespace Dravitec.Services
                         int months = 0;
                         int residue = 0;
 
-                        AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
+                        if (model.DateOfBirth.HasValue)
+                            AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
 
                         model.AgeInYears = years;
                         model.AgeInMonths = months;
@@ -350,7 +352,8 @@ namespace Dravitec.Services
                         int months = 0;
                         int residue = 0;
 
-                        AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
+                        if (model.DateOfBirth.HasValue)
+                            AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
 
                         model.AgeInYears = years;
                         model.AgeInMonths = months;
