@@ -106,6 +106,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception exception)
             {
                 ExceptionHelper.LogException(exception.Message);
+                IsEnabled = false;
             }
             return IsEnabled;
         }
@@ -204,6 +205,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception exception)
             {
                 ExceptionHelper.LogException(exception.Message + "-Invalid form error");
+                IsValid = false;
             }
             return IsValid;
         }
