@@ -91,7 +91,7 @@ namespace Dravitec.Views.AdministrationForm
                 TeachingSubjectTextBox.Text = model.SubjectTeach;
                 DurationAsChildsTeacherTextBox.Text = model.TeacherDurationToTheChild;
                 RelationshipToTheIndividualComboBox.Text = model.RelationshipToClient;
-                RelationshipToTheIndividualDescriptionTextBox.IsEnabled = ((ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other";
+                RelationshipToTheIndividualDescriptionTextBox.IsEnabled = RelationshipToTheIndividualComboBox.SelectedItem is ComboBoxItem && ((ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other";
                 RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
 
                 CommunicationRawScoreTextBox.Text = model.CommunicationRawScore.ToString();
