@@ -81,9 +81,10 @@ namespace Dravitec.Helpers
 
             try
             {
-                int Mo = Convert.ToInt32(assessmentDateMo);
-                int Yr = Convert.ToInt32(assessmentDateYr);
-                int Day = Convert.ToInt32(assessmentDateDay);
+                int Mo;
+                int Yr;
+                int Day;
+                bool fNumeric = int.TryParse(assessmentDateMo, out Mo) & int.TryParse(assessmentDateYr, out Yr) & int.TryParse(assessmentDateDay, out Day);
 
                 DateTime assessDate = DateTime.MinValue;
                 //Before appending into a string, convert to integer first to remove zeros in the left ie. 02 will be 2
@@ -93,7 +94,7 @@ namespace Dravitec.Helpers
                 ageYr = 0;
                 ageMo = 0;
 
-                if (DateTime.TryParse(assessmentDateStr, out assessDate))
+                if (fNumeric && DateTime.TryParse(assessmentDateStr, out assessDate))
                 {
                     DateTime clientDob = Convert.ToDateTime(Application.Current.Properties["ClientDateOfBirth"]);
                     int ageInMo_;
