@@ -15,7 +15,7 @@ namespace Dravitec.Services
             ObservableCollection<AdministrationFormActivityModel> administrationFormActivities = new ObservableCollection<AdministrationFormActivityModel>();
             try
             {
-                string query = "SELECT C.FirstName, C.LastName, AF.AdministrationFormID, AF.AdministrationID, A.ClientID, AF.Status, AF.Title, AF.DateUpdated, F.FormName FROM AdministrationForm AF INNER JOIN Form F ON (F.FormID = AF.FormID)  INNER JOIN Administration A ON (AF.AdministrationID = A.AdministrationID) INNER JOIN Client C ON (C.ClientID = A.ClientID) ";
+                string query = "SELECT C.FirstName, C.LastName, AF.AdministrationFormID, AF.AdministrationID, A.ClientID, AF.Status, AF.Title, COALESCE(AF.DateUpdated, AF.DateCreated) AS DateUpdated, F.FormName FROM AdministrationForm AF INNER JOIN Form F ON (F.FormID = AF.FormID)  INNER JOIN Administration A ON (AF.AdministrationID = A.AdministrationID) INNER JOIN Client C ON (C.ClientID = A.ClientID) ";
                 string orderby = " ORDER BY AF.DateCreated DESC";
 
                 using (SqlConnection cn = new SqlConnection(SqlHelper.GetConnectionString()))
