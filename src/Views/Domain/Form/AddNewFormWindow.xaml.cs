@@ -111,10 +111,11 @@ namespace Dravitec.Views.Form
             {
                 string formName = FormValidationHelper.eFormType.AdultO.ToString();
                 SharedNewFormTasks();
-                FormComboBox.SelectedValue = formName;
+                FormComboBox.SelectedItem = FormComboBox.Items.OfType<ComboBoxItem>().FirstOrDefault(item => Convert.ToString(item.Content) == "Adult-Other (Ages 16-89)");
                 Application.Current.Properties["FormID"] = formName;
 
-                AddNewAdultOPage page = new AddNewAdultOPage();
+                addNewAdultOPage = new AddNewAdultOPage();
+                AddNewAdultOPage page = addNewAdultOPage;
                 page.AdministrationFormCreatedEvent += ChildFrame_AdministrationFormCreatedEvent;
                 _formFrame.Navigate(page);
             }
