@@ -548,7 +548,7 @@ namespace Dravitec.Views.AdministrationForm
                     // Populate DateDays based on selected Year and Month
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
 
-                    AssessmentDateDays.SelectedIndex = (prevSelectedIndex > AssessmentDateDays.Items.Count) ? 0 : prevSelectedIndex;
+                    AssessmentDateDays.SelectedIndex = (prevSelectedIndex >= AssessmentDateDays.Items.Count) ? 0 : prevSelectedIndex;
 
                     if (AssessmentDateYear.SelectedIndex>0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                     {

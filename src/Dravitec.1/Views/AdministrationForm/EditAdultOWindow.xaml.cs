@@ -712,7 +712,7 @@ namespace Dravitec.Views.AdministrationForm
                     int selectedDay = AssessmentDateDays.SelectedIndex;
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = (selectedDay > AssessmentDateDays.Items.Count) ? 0 : selectedDay;
+                    AssessmentDateDays.SelectedIndex = (selectedDay >= AssessmentDateDays.Items.Count) ? 0 : selectedDay;
 
                     //Enable totals on change of dropdown
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0

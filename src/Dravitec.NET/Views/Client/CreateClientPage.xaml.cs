@@ -248,7 +248,7 @@ namespace Dravitec.Views
                     DateOfBirthDate.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref DateOfBirthDate, DateOfBirthMonth.SelectedIndex);
                     DateOfBirthDate.IsEnabled = true;
-                    DateOfBirthDate.SelectedIndex = dateIndex > DateOfBirthDate.Items.Count ? 0 : dateIndex;
+                    DateOfBirthDate.SelectedIndex = dateIndex >= DateOfBirthDate.Items.Count ? 0 : dateIndex;
 
                     if (DateOfBirthYear.SelectedIndex > 0 && DateOfBirthMonth.SelectedIndex > 0 && DateOfBirthDate.SelectedIndex > 0)
                     {

@@ -601,7 +601,7 @@ namespace Dravitec.Views
                     DateOfBirthDate.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref DateOfBirthDate, DateOfBirthMonth.SelectedIndex);
                     DateOfBirthDate.IsEnabled = true;
-                    DateOfBirthDate.SelectedIndex = day > DateOfBirthDate.Items.Count ? 0 : day;
+                    DateOfBirthDate.SelectedIndex = day >= DateOfBirthDate.Items.Count ? 0 : day;
 
                     if (DateOfBirthYear.SelectedIndex > 0 && DateOfBirthMonth.SelectedIndex > 0 && DateOfBirthDate.SelectedIndex > 0)
                     {

@@ -435,7 +435,7 @@ namespace Dravitec.Views.Form
 
                     // The control populates the days in the month, which may be different (Feb) than the 
                     // previously selected month --> reset the selected index if it is greater than item count
-                    AssessmentDateDays.SelectedIndex = (daysSelectedIndex > AssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
+                    AssessmentDateDays.SelectedIndex = (daysSelectedIndex >= AssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0
                         && AssessmentDateMonth.SelectedIndex > 0
@@ -1992,7 +1992,7 @@ namespace Dravitec.Views.Form
 
                         // The control populates the days in the month, which may be different (Feb) than the 
                         // previously selected month --> reset the selected index if it is greater than item count
-                        SummaryAssessmentDateDays.SelectedIndex = (daysSelectedIndex > SummaryAssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
+                        SummaryAssessmentDateDays.SelectedIndex = (daysSelectedIndex >= SummaryAssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
 
                         if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0 ||
                             SummaryAssessmentDateMonth.SelectedIndex > 0)

@@ -455,7 +455,7 @@ namespace Dravitec.Views.Form
                     int dayIndex = AssessmentDateDays.SelectedIndex;
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = dayIndex > AssessmentDateDays.Items.Count ? 0 : dayIndex;
+                    AssessmentDateDays.SelectedIndex = dayIndex >= AssessmentDateDays.Items.Count ? 0 : dayIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                         RefreshAge();
@@ -1737,7 +1737,7 @@ namespace Dravitec.Views.Form
                         int dayIndex = SummaryAssessmentDateDays.SelectedIndex;
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
-                        SummaryAssessmentDateDays.SelectedIndex = dayIndex > SummaryAssessmentDateDays.Items.Count ? 0 : dayIndex;
+                        SummaryAssessmentDateDays.SelectedIndex = dayIndex >= SummaryAssessmentDateDays.Items.Count ? 0 : dayIndex;
 
                         
                         if ((SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0) || SummaryAssessmentDateMonth.SelectedIndex > 0)

@@ -564,7 +564,7 @@ namespace Dravitec.Views.AdministrationForm
                     int selectedIndex = AssessmentDateDays.SelectedIndex;
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = (selectedIndex > AssessmentDateDays.Items.Count) ? 0 : selectedIndex;
+                    AssessmentDateDays.SelectedIndex = (selectedIndex >= AssessmentDateDays.Items.Count) ? 0 : selectedIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0 )
                     {

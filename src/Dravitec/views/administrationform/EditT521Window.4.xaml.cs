@@ -412,7 +412,7 @@ namespace Dravitec.Views.AdministrationForm
                         SummaryAssessmentDateDays.Items.Clear();
 
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
-                        SummaryAssessmentDateDays.SelectedIndex = previous > SummaryAssessmentDateDays.Items.Count ? 0 : previous;
+                        SummaryAssessmentDateDays.SelectedIndex = previous >= SummaryAssessmentDateDays.Items.Count ? 0 : previous;
 
                         if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0 ||
                             SummaryAssessmentDateMonth.SelectedIndex > 0)

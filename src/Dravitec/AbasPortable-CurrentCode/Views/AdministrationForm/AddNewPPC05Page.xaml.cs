@@ -528,7 +528,7 @@ namespace Dravitec.Views.Form
                     var dayIndex = AssessmentDateDays.SelectedIndex;
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = dayIndex > AssessmentDateDays.Items.Count ? 0 : dayIndex;
+                    AssessmentDateDays.SelectedIndex = dayIndex >= AssessmentDateDays.Items.Count ? 0 : dayIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                     {
@@ -1910,7 +1910,7 @@ namespace Dravitec.Views.Form
                         var dayIndex = SummaryAssessmentDateDays.SelectedIndex;
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
-                        SummaryAssessmentDateDays.SelectedIndex = dayIndex > SummaryAssessmentDateDays.Items.Count ? 0 : dayIndex;
+                        SummaryAssessmentDateDays.SelectedIndex = dayIndex >= SummaryAssessmentDateDays.Items.Count ? 0 : dayIndex;
 
                         if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0
                                                                         || SummaryAssessmentDateMonth.SelectedIndex > 0)

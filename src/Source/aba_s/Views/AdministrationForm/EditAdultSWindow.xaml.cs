@@ -43,7 +43,7 @@ namespace Dravitec.Views.AdministrationForm
 
                         this.SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref this.SummaryAssessmentDateDays, this.SummaryAssessmentDateMonth.SelectedIndex);
-                        this.SummaryAssessmentDateDays.SelectedIndex = index > this.SummaryAssessmentDateDays.Items.Count ? 0 : index;
+                        this.SummaryAssessmentDateDays.SelectedIndex = index >= this.SummaryAssessmentDateDays.Items.Count ? 0 : index;
 
                         if ((this.SummaryAssessmentDateYear.SelectedIndex <= 0 || this.SummaryAssessmentDateMonth.SelectedIndex <= 0 || this.SummaryAssessmentDateDays.SelectedIndex <= 0)
                             && this.SummaryAssessmentDateMonth.SelectedIndex <= 0)

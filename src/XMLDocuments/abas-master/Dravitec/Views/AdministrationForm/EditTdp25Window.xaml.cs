@@ -686,7 +686,7 @@ namespace Dravitec.Views.AdministrationForm
 
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
 
-                        SummaryAssessmentDateDays.SelectedIndex = daysSelectedItemIndex > SummaryAssessmentDateDays.Items.Count ? 0 : daysSelectedItemIndex;
+                        SummaryAssessmentDateDays.SelectedIndex = daysSelectedItemIndex >= SummaryAssessmentDateDays.Items.Count ? 0 : daysSelectedItemIndex;
 
                         bool validDMY = SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0;
                         bool validM = SummaryAssessmentDateMonth.SelectedIndex > 0;

@@ -56,7 +56,7 @@ namespace Dravitec.Views.AdministrationForm
 
 
             DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
-            SummaryAssessmentDateDays.SelectedIndex = previous > SummaryAssessmentDateDays.Items.Count ? 0 : previous;
+            SummaryAssessmentDateDays.SelectedIndex = previous >= SummaryAssessmentDateDays.Items.Count ? 0 : previous;
 
 
             if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0 ||
