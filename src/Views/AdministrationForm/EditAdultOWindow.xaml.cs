@@ -96,6 +96,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                returnValue = false;
             }
 
             return returnValue;
@@ -193,6 +194,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                returnValue = false;
             }
 
 

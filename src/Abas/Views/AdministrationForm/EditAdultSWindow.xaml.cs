@@ -766,6 +766,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception caughtex)
             {
                 ExceptionHelper.LogException(caughtex.Message);
+                requiredFilled = false;
             }
             return requiredFilled;
         }

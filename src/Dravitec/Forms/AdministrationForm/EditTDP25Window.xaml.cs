@@ -91,6 +91,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                isValid = false;
             }
             return isValid;
         }
@@ -178,6 +179,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                isValid = false;
             }
             return isValid;
         }

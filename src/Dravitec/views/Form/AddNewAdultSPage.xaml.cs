@@ -696,6 +696,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                validated = false;
             }
 
             return validated;
@@ -779,6 +780,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                validated = false;
             }
 
             return validated;

@@ -594,6 +594,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                result = false;
             }
             return result;
         }
@@ -679,6 +680,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                result = false;
             }            
             return result;
         }

@@ -663,6 +663,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                isFormComplete = false;
             }
             return isFormComplete;
         }
@@ -755,6 +756,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                isValid = false;
             }
             return isValid;
         }

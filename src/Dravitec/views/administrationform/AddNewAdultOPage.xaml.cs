@@ -673,6 +673,7 @@ namespace Dravitec.Views.Form
             catch (Exception exc)
             {
                 ExceptionHelper.LogException(exc.Message);
+                isFound = false;
             }
 
             return isFound;
@@ -748,7 +749,7 @@ namespace Dravitec.Views.Form
                         FormValidationHelper.ShowValidationMsg(msg, invalidAge, invalidDate, assessMonth, assessDays, assessYear, invalidSummaryDate, summaryAssessMonth, summaryAssessDays, summaryAssessYear);
                 }
             }
-            catch (Exception exc) { ExceptionHelper.LogException(exc.Message + "-Invalid form error"); }
+            catch (Exception exc) { ExceptionHelper.LogException(exc.Message + "-Invalid form error"); isFound = false; }
 
             return isFound;
         }

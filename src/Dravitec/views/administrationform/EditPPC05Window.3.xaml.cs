@@ -98,6 +98,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                isRequiredFieldsFilled = false;
             }
 
             return isRequiredFieldsFilled;

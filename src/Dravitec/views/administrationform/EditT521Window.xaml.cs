@@ -127,6 +127,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                filled = false;
             }
             return filled;
         }

@@ -751,6 +751,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                result = false;
             }
 
             return result;
@@ -838,6 +839,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                result = false;
             }
 
             return result;
