@@ -153,7 +153,7 @@ namespace Dravitec.Views.AdministrationForm
                 int smryAge = 0, smryMonth = 0;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
                     if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out smryAge, out smryMonth, false) ||

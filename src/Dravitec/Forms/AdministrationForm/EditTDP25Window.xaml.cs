@@ -140,7 +140,7 @@ namespace Dravitec.Views.AdministrationForm
                 string summaryDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryDays = SummaryAssessmentDateDays.SelectedValue.ToString();
                     int ageSummaryAssessmentDateYear = 0;

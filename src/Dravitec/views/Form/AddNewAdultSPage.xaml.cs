@@ -744,7 +744,7 @@ namespace Dravitec.Views.Form
                 string sumAssessDateDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    sdemMonthIndex = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    sdemMonthIndex = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     sumAssessDateYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     sumAssessDateDays = SummaryAssessmentDateDays.SelectedValue.ToString();
 

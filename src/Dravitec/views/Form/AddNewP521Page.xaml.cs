@@ -642,7 +642,7 @@ namespace Dravitec.Views.Form
                     SummaryStmtWPPSI4.IsChecked.Value)
                 {
                     sumCalc_mm =
-                     ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                     SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     sumCalc_yy = SummaryAssessmentDateYear.SelectedValue.ToString();
                     sumCalc_dd = SummaryAssessmentDateDays.SelectedValue.ToString();
 

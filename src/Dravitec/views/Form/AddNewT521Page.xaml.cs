@@ -723,7 +723,7 @@ namespace Dravitec.Views.Form
                     SummaryStmtWPPSI4.IsChecked.Value)
                 {
                     //Get the age on the assessment date entered                   
-                    summaryYear = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryYear = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryMonth = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
 

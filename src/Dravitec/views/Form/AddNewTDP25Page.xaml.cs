@@ -732,7 +732,7 @@ namespace Dravitec.Views.Form
                 string summarySelectedValueDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summarySelectedValueMonth = (SummaryAssessmentDateMonth.SelectedItem as ComboBoxItem).Content.ToString();
+                    summarySelectedValueMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summarySelectedValueYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summarySelectedValueDays = SummaryAssessmentDateDays.SelectedValue.ToString();
 

@@ -721,7 +721,7 @@ namespace Dravitec.Views.Form
                 string summaryAssessDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryAssessMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryAssessMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryAssessYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryAssessDays = SummaryAssessmentDateDays.SelectedValue.ToString();
 

@@ -146,7 +146,7 @@ namespace Dravitec.Views.AdministrationForm
                 string sMonth = null, sYear = null, sDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    sMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    sMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     sYear = (SummaryAssessmentDateYear.SelectedValue).ToString();
                     sDays = (SummaryAssessmentDateDays.SelectedValue).ToString();
                     int sAgeYear = 0, sAgeMonth = 0;

@@ -173,7 +173,7 @@ namespace Dravitec.Views.AdministrationForm
                 string summaryMonth = null, summaryYear = null, summaryDay = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
                     int ageMonthSummary = 0;

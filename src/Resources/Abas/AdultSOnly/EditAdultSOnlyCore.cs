@@ -48,7 +48,7 @@ namespace Dravitec.Views.AdministrationForm
                 string SummaryGivenAgeDay = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    SummaryGivenAgeMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    SummaryGivenAgeMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     SummaryGivenAgeYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     SummaryGivenAgeDay = SummaryAssessmentDateDays.SelectedValue.ToString();
                     int _ageYear = 0, _ageMonth = 0;

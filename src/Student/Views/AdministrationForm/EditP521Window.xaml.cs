@@ -159,7 +159,7 @@ namespace Dravitec.Views.AdministrationForm
                 //Report
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryScoreTestType = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryScoreTestType = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryScoreTestedOnYear = this.SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryScoreTestedOnDay = this.SummaryAssessmentDateDays.SelectedValue.ToString();
 
