@@ -163,7 +163,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 this.DurationAsChildsTeacherTextBox.Text = model.TeacherDurationToTheChild;
                 this.RelationshipToTheIndividualComboBox.Text = model.RelationshipToClient;
-                this.RelationshipToTheIndividualDescriptionTextBox.IsEnabled = ((ComboBoxItem)this.RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other service provider";
+                this.RelationshipToTheIndividualDescriptionTextBox.IsEnabled = this.RelationshipToTheIndividualComboBox.SelectedItem != null && ((ComboBoxItem)this.RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other service provider";
                 this.RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
 
                 //Raw Scores
