@@ -416,7 +416,7 @@ namespace Dravitec.Services
                 string sqlUpdate = "UPDATE ClientNote SET Note = "
                     + SqlHelper.CheckStringForNull(model.Note) + ", "
                     + "LastUpdatedDate = "
-                    + SqlHelper.CheckStringForNull(DateTime.Now.ToString());
+                    + DateControlHelper.GetAnsiDateStringForSave(DateTime.Now, true);
                 string sqlWhere = " WHERE ClientNoteID = " + model.ClientNoteID.ToString();
 
                 using (SqlConnection con = new SqlConnection(SqlHelper.GetConnectionString()))

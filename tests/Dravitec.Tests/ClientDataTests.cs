@@ -95,6 +95,8 @@ namespace Dravitec.Tests
             service.UpdateClientNote(new ClientNoteModel { ClientID = id, ClientNoteID = note.ClientNoteID, Note = "Form returned.", LastUpdatedDate = DateTime.Now });
             Assert.Equal("Form returned.", service.GetClientNote(note.ClientNoteID).Note);
             Assert.Equal("Form returned.", Assert.Single(service.GetClientNotes(id)).Note);
+            TestDb.UnderKoreanCulture(() => service.UpdateClientNote(new ClientNoteModel { ClientID = id, ClientNoteID = note.ClientNoteID, Note = "Edited on a Korean PC." }));
+            Assert.Equal("Edited on a Korean PC.", service.GetClientNote(note.ClientNoteID).Note);
 
             service.DeleteClientNote(note.ClientNoteID);
             Assert.Empty(service.GetClientNotes(id));
