@@ -170,7 +170,8 @@ namespace Dravitec.Services
                         int months = 0;
                         int residue = 0;
 
-                        AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
+                        if (model.DateOfBirth.HasValue)
+                            AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
 
                         model.AgeInYears = years;
                         model.AgeInMonths = months;
@@ -263,7 +264,8 @@ namespace Dravitec.Services
                         int months = 0;
                         int residue = 0;
 
-                        AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
+                        if (model.DateOfBirth.HasValue)
+                            AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
 
                         model.AgeInYears = years;
                         model.AgeInMonths = months;
@@ -350,7 +352,8 @@ namespace Dravitec.Services
                         int months = 0;
                         int residue = 0;
 
-                        AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
+                        if (model.DateOfBirth.HasValue)
+                            AgeCalculationHelper.CalculateClientAge(System.DateTime.Today, model.DateOfBirth.Value, out years, out months, out residue, false);
 
                         model.AgeInYears = years;
                         model.AgeInMonths = months;
@@ -413,7 +416,7 @@ namespace Dravitec.Services
                 string sqlUpdate = "UPDATE ClientNote SET Note = "
                     + SqlHelper.CheckStringForNull(model.Note) + ", "
                     + "LastUpdatedDate = "
-                    + SqlHelper.CheckStringForNull(DateTime.Now.ToString());
+                    + DateControlHelper.GetAnsiDateStringForSave(DateTime.Now, true);
                 string sqlWhere = " WHERE ClientNoteID = " + model.ClientNoteID.ToString();
 
                 using (SqlConnection con = new SqlConnection(SqlHelper.GetConnectionString()))

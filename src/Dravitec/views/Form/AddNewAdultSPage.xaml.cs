@@ -501,7 +501,7 @@ namespace Dravitec.Views.Form
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
 
-                    AssessmentDateDays.SelectedIndex = previousSelected > AssessmentDateDays.Items.Count ? 0 : previousSelected;
+                    AssessmentDateDays.SelectedIndex = previousSelected >= AssessmentDateDays.Items.Count ? 0 : previousSelected;
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                     {
                         RefreshAge();
@@ -696,6 +696,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                validated = false;
             }
 
             return validated;
@@ -743,7 +744,7 @@ namespace Dravitec.Views.Form
                 string sumAssessDateDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    sdemMonthIndex = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    sdemMonthIndex = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     sumAssessDateYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     sumAssessDateDays = SummaryAssessmentDateDays.SelectedValue.ToString();
 
@@ -779,6 +780,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                validated = false;
             }
 
             return validated;
@@ -1795,7 +1797,7 @@ namespace Dravitec.Views.Form
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
 
-                        SummaryAssessmentDateDays.SelectedIndex = previousSelected > SummaryAssessmentDateDays.Items.Count ? 0 : previousSelected;
+                        SummaryAssessmentDateDays.SelectedIndex = previousSelected >= SummaryAssessmentDateDays.Items.Count ? 0 : previousSelected;
                         if ((SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0) ||
                             SummaryAssessmentDateMonth.SelectedIndex > 0)
                         {

@@ -435,7 +435,7 @@ namespace Dravitec.Views.Form
 
                     // The control populates the days in the month, which may be different (Feb) than the 
                     // previously selected month --> reset the selected index if it is greater than item count
-                    AssessmentDateDays.SelectedIndex = (daysSelectedIndex > AssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
+                    AssessmentDateDays.SelectedIndex = (daysSelectedIndex >= AssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0
                         && AssessmentDateMonth.SelectedIndex > 0
@@ -663,6 +663,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message);
+                isFormComplete = false;
             }
             return isFormComplete;
         }
@@ -722,7 +723,7 @@ namespace Dravitec.Views.Form
                     SummaryStmtWPPSI4.IsChecked.Value)
                 {
                     //Get the age on the assessment date entered                   
-                    summaryYear = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryYear = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryMonth = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
 
@@ -755,6 +756,7 @@ namespace Dravitec.Views.Form
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
+                isValid = false;
             }
             return isValid;
         }
@@ -1992,7 +1994,7 @@ namespace Dravitec.Views.Form
 
                         // The control populates the days in the month, which may be different (Feb) than the 
                         // previously selected month --> reset the selected index if it is greater than item count
-                        SummaryAssessmentDateDays.SelectedIndex = (daysSelectedIndex > SummaryAssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
+                        SummaryAssessmentDateDays.SelectedIndex = (daysSelectedIndex >= SummaryAssessmentDateDays.Items.Count) ? 0 : daysSelectedIndex;
 
                         if (SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0 ||
                             SummaryAssessmentDateMonth.SelectedIndex > 0)

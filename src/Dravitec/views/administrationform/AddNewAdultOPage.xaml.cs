@@ -455,7 +455,7 @@ namespace Dravitec.Views.Form
                     int dayIndex = AssessmentDateDays.SelectedIndex;
                     AssessmentDateDays.Items.Clear();
                     DateControlHelper.SetupDayDateControlItems(ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
-                    AssessmentDateDays.SelectedIndex = dayIndex > AssessmentDateDays.Items.Count ? 0 : dayIndex;
+                    AssessmentDateDays.SelectedIndex = dayIndex >= AssessmentDateDays.Items.Count ? 0 : dayIndex;
 
                     if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                         RefreshAge();
@@ -673,6 +673,7 @@ namespace Dravitec.Views.Form
             catch (Exception exc)
             {
                 ExceptionHelper.LogException(exc.Message);
+                isFound = false;
             }
 
             return isFound;
@@ -720,7 +721,7 @@ namespace Dravitec.Views.Form
                 string summaryAssessDays = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryAssessMonth = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryAssessMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryAssessYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryAssessDays = SummaryAssessmentDateDays.SelectedValue.ToString();
 
@@ -748,7 +749,7 @@ namespace Dravitec.Views.Form
                         FormValidationHelper.ShowValidationMsg(msg, invalidAge, invalidDate, assessMonth, assessDays, assessYear, invalidSummaryDate, summaryAssessMonth, summaryAssessDays, summaryAssessYear);
                 }
             }
-            catch (Exception exc) { ExceptionHelper.LogException(exc.Message + "-Invalid form error"); }
+            catch (Exception exc) { ExceptionHelper.LogException(exc.Message + "-Invalid form error"); isFound = false; }
 
             return isFound;
         }
@@ -1737,7 +1738,7 @@ namespace Dravitec.Views.Form
                         int dayIndex = SummaryAssessmentDateDays.SelectedIndex;
                         SummaryAssessmentDateDays.Items.Clear();
                         DateControlHelper.SetupDayDateControlItems(ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
-                        SummaryAssessmentDateDays.SelectedIndex = dayIndex > SummaryAssessmentDateDays.Items.Count ? 0 : dayIndex;
+                        SummaryAssessmentDateDays.SelectedIndex = dayIndex >= SummaryAssessmentDateDays.Items.Count ? 0 : dayIndex;
 
                         
                         if ((SummaryAssessmentDateYear.SelectedIndex > 0 && SummaryAssessmentDateMonth.SelectedIndex > 0 && SummaryAssessmentDateDays.SelectedIndex > 0) || SummaryAssessmentDateMonth.SelectedIndex > 0)

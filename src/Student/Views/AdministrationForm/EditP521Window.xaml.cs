@@ -106,6 +106,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception exception)
             {
                 ExceptionHelper.LogException(exception.Message);
+                IsEnabled = false;
             }
             return IsEnabled;
         }
@@ -158,7 +159,7 @@ namespace Dravitec.Views.AdministrationForm
                 //Report
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryScoreTestType = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    summaryScoreTestType = SummaryAssessmentDateMonth.SelectedIndex.ToString();
                     summaryScoreTestedOnYear = this.SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryScoreTestedOnDay = this.SummaryAssessmentDateDays.SelectedValue.ToString();
 
@@ -204,6 +205,7 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception exception)
             {
                 ExceptionHelper.LogException(exception.Message + "-Invalid form error");
+                IsValid = false;
             }
             return IsValid;
         }
