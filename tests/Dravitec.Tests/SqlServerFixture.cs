@@ -29,7 +29,7 @@ namespace Dravitec.Tests
 
             string dll = Directory.GetFiles(Path.Combine(root, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
-            string schema = Path.Combine(root, "src", "Dravitec", "Database", "Dravitec.sql");
+            string schema = Path.Combine(root, "src", "Database", "Dravitec.sql");
             string port = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["Dravitec"].ConnectionString).DataSource.Split(',')[1];
 
             server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + schema + "\"")

@@ -1,893 +1,326 @@
-using Dravitec.Helpers;
-using Dravitec.Services;
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Controls;
 using System.Windows.Media;
+using Dravitec.Models;
+using Dravitec.Services;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+using Dravitec.Helpers;
+using static Dravitec.Helpers.ConstantsHelper;
 
 namespace Dravitec.Views.AdministrationForm
 {
     public partial class EditAdultOWindow : Window
     {
-        /// <summary>
-        /// Check if all fields are filled all the correct way.
-        /// </summary>
-        private bool RequiredFieldsFilled(bool isSaveClick = false)
+        private const int COMM_MAX = 75;
+        private const int COMMUSE_MAX = 72;
+        private const int FA_MAX = 72;
+        private const int HLSL_MAX = 72;
+        private const int HEALTH_MAX = 60;
+        private const int LEISURE_MAX = 66;
+        private const int SELFCARE_MAX = 78;
+        private const int SELFDIR_MAX = 75;
+        private const int SOCIAL_MAX = 75;
+        private const int WKMO_MAX = 72;
+
+        private const int MIN_AGE = 16;
+        private const int MAX_AGE = 89;
+
+        private const string ACADEMICS_LBL = "Functional Academics";
+        private const string WKMO_LBL = "Work";
+        private const string HLSL_LBL = "Home Living";
+
+        private int ageYear, ageMonth;
+
+        private bool initial = true;
+        private string currHelpIndex = ConstantsHelper.GetCurrHelpIndex();
+
+        private bool isGACChecked, isDomChecked;
+
+        public EditAdultOWindow(int administrationFormId, bool isAdminClosed)
         {
-            bool returnValue = true;
             try
             {
+                InitializeComponent();
+                // Set Application Properties to Help Index 
+                Application.Current.Properties["HelpIndex"] = ConstantsHelper.GetHelpEnumValue(HelpIndex.AddEditFormAdultO);
+                MainWindow mainWindow = (MainWindow)Application.Current.MainWindow;
+                WindowStartupLocation = WindowStartupLocation.Manual;
+                Top = mainWindow.Top + 95;
+                Left = mainWindow.Left + 80;
 
-                if (string.IsNullOrEmpty(TitleTextBox.Text.Trim()))
-                {
-                    TitleTextBox.BorderBrush = Brushes.Red;
-                    returnValue = false;
-                }
+                AdministrationFormService service = new AdministrationFormService();
+                AdministrationFormModel model = service.GetAdministrationForm(administrationFormId);
 
-                else
-                {
-                    TitleTextBox.ClearValue(BorderBrushProperty);
-                }
+                Application.Current.Properties["AdministrationFormID"] = administrationFormId;
 
-                if (string.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
+                RefreshScreen(model);
+                initial = false;
+                if (isAdminClosed)
                 {
-                    FirstNameTextBox.BorderBrush = Brushes.Red;
-                    returnValue = false;
-                }
-                else
-                {
-                    FirstNameTextBox.ClearValue(BorderBrushProperty);
-                }
-
-                string month = AssessmentDateMonth.SelectedIndex.ToString();
-                string year = AssessmentDateYear.SelectedValue.ToString();
-                string day = AssessmentDateDays.SelectedValue.ToString();
-                bool isAssessmentValidationFail = false;
-                if (AssessmentDateYear.SelectedIndex > 0 &&
-                    AssessmentDateMonth.SelectedIndex > 0 &&
-                    AssessmentDateDays.SelectedIndex > 0 &&
-                    AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, true) &&
-                    AgeCalculationHelper.validateAgeDate(day, year, month, isSaveClick))
-                {
-                    SetAssessmentDateValidState(true);
+                    FormGrid.IsEnabled = false;
+                    SaveButton.ClearValue(Control.ForegroundProperty);
+                    ValidateButton.ClearValue(Control.ForegroundProperty);
+                    CompleteButton.ClearValue(Control.ForegroundProperty);
+                    ScoreButton.ClearValue(Control.ForegroundProperty);
+                    DeleteButton.ClearValue(Control.ForegroundProperty);
                 }
                 else
                 {
-                    SetAssessmentDateValidState(false);
-                    returnValue = false;
-                    isAssessmentValidationFail = true;
-                }
-
-
-                SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
-                if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
-                {
-
-                    month = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
-                    year = SummaryAssessmentDateYear.SelectedValue.ToString();
-                    day = SummaryAssessmentDateDays.SelectedValue.ToString();
-                    if (SummaryAssessmentDateYear.SelectedIndex > 0 &&
-                        SummaryAssessmentDateMonth.SelectedIndex > 0 &&
-                        SummaryAssessmentDateDays.SelectedIndex > 0 &&
-                        AgeCalculationHelper.validateAgeDate(day, year, month, isSaveClick && !isAssessmentValidationFail))
-                    {
-                        SetSummaryAssessmentDateValidState(true);
-                    }
-                    else
-                    {
-                        SetSummaryAssessmentDateValidState(false);
-                        returnValue = false;
-                    }
-
-                    if (string.IsNullOrEmpty(FSIQText.Text.Trim()))
-                    {
-                        FSIQValidationLabel.Visibility = Visibility.Visible;
-                        FSIQText.BorderBrush = Brushes.Red;
-                        returnValue = false;
-                    }
-                    else
-                    {
-                        FSIQValidationLabel.Visibility = Visibility.Hidden;
-                        FSIQText.ClearValue(BorderBrushProperty);
-                    }
+                    SetHotKeys();
                 }
             }
             catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message);
-                returnValue = false;
-            }
-
-            return returnValue;
+            { ExceptionHelper.LogAndThrowException(ex); }
         }
 
-
-        /// <summary>
-        /// Check if the form is validated to be saved
-        /// </summary>
-        /// <param name="showMsg">if the flag is set to true, the app shows alert message to users about invalid data, default to true.</param>
-        /// <returns></returns>
-        private bool IsSaveFormValid(bool showMsg = true)
+        private void SetHotKeys()
         {
-            bool returnValue = true;
-
             try
             {
-                string sText = string.Empty;
+                RoutedCommand hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.F1));
+                CommandBindings.Add(new CommandBinding(hlpCmd, AppHelp_Click));
 
-                bool bAssessmentIfYear = false;
-                bool bAssessmentIfMonth = false;
-                bool bSummaryIfMonth = false;
+                hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.H, ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(hlpCmd, AppHelp_Click));
 
-                string month = AssessmentDateMonth.SelectedIndex.ToString();
-                string year = AssessmentDateYear.SelectedValue.ToString();
-                string day = AssessmentDateDays.SelectedValue.ToString();
+                hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.S, ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(hlpCmd, SaveFormButton_Click));
 
-                if (AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, false) &&
-                    AgeCalculationHelper.validateAgeDate(day, year, month, false))
-                {
-                    if (ageYear < MIN_AGE || ageYear > MAX_AGE)
-                    {
-                        bAssessmentIfYear = true;
-                        sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
-                        sText += "Assessment Date";
-                        returnValue = false;
-                        SetAssessmentDateValidState(false);
-                    }
-                    else
-                    {
-                        SetAssessmentDateValidState(true);
-                    }
-                }
-                else
-                {
-                    bAssessmentIfMonth = true;
-                    SetAssessmentDateValidState(false);
-                    sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
-                    sText += "Assessment Date";
-                    returnValue = false;
-                }
+                hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.V, ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(hlpCmd, ValidateButton_Click));
 
-                string summaryMonth = null, summaryYear = null, summaryDay = null;
-                int smryAge = 0, smryMonth = 0;
-                if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
-                {
-                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
-                    summaryYear = SummaryAssessmentDateYear.SelectedValue.ToString();
-                    summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
-                    if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out smryAge, out smryMonth, false) ||
-                        !AgeCalculationHelper.validateAgeDate(summaryDay, summaryYear, summaryMonth, false))
-                    {
-                        bSummaryIfMonth = true;
-                        SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
-                        sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
-                        sText += "Summary AssessmentXDate";
-                        returnValue = false;
-                    }
+                hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.U, ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(hlpCmd, CompleteButton_Click));
 
-                    if (!FSIQValidate(false))
-                    {
-                        FSIQValidationLabel.Visibility = Visibility.Visible;
-                        sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
-                        sText += "FSIQ";
-                        returnValue = false;
-                    }
-                }
-                if (!returnValue)
-                {
-                    if (showMsg)
-                    {
-                        bool paraNotSet = Application.Current.Properties["ComparisonSaveEditFormOK"] != null
-                            && System.Convert.ToBoolean(Application.Current.Properties["ComparisonSaveEditFormOK"]);
-                        if (paraNotSet)
-                        {
-                            Application.Current.Properties["ComparisonSaveEditFormOK"] = false;
-                        }
-                        else
-                        {
-                            FormValidationHelper.ShowValidationMsg(sText, bAssessmentIfYear, bAssessmentIfMonth, month, day, year, bSummaryIfMonth, summaryMonth, summaryDay, summaryYear);
-                        }
-                    }
-                }
+                hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.C, ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(hlpCmd, ScoreButton_Click));
+
+                hlpCmd = new RoutedCommand();
+                hlpCmd.InputGestures.Add(new KeyGesture(Key.D, ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(hlpCmd, DeleteButton_Click));
             }
             catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-Invalid form error");
-                returnValue = false;
-            }
-
-
-            return returnValue;
+            { ExceptionHelper.LogAndThrowException(ex); }
         }
 
-
-        /// <summary>
-        /// Any Disabling Conditions event
-        /// </summary>
-        private void AnyDisablingConditionsCheckBox_Changed(object sender, RoutedEventArgs e)
+        // Set all controls to the associated field in the model record
+        private void RefreshScreen(AdministrationFormModel model)
         {
             try
             {
-                CheckBox checkBox = sender as CheckBox;
-                AnyDisablingConditionsDescriptionTextBox.IsEnabled = checkBox.IsChecked.Value;
-                AnyDisablingConditionsDescriptionTextBox.Text = string.Empty;
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
+                FormComboBox.Items.Add("Adult O");
+                FormComboBox.SelectedValue = "Adult Other";                                
+                Application.Current.Properties["FormID"] = FormValidationHelper.eFormType.AdultO.ToString();
 
-        }
-
-        /// <summary>
-        /// Enable or disable the employment description and work motor fields based on the employment status
-        /// </summary>
-        private void EmploymentStatusComboBox_LostFocus(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                ComboBox comboBox = sender as ComboBox;
-                EmploymentStatusDescribeTextBox.IsEnabled = comboBox.SelectedIndex > 1;
-                ComboBoxItem item = (ComboBoxItem)comboBox.SelectedItem;
-                if (item.Content.ToString() == "Part-time job" || item.Content.ToString() == "Full-time job")
+                if (model.EmploymentStatus == "Part-time job" || model.EmploymentStatus == "Full-time job")
                 {
-                    WorkMotorRawScoreTextBox.Text = WorkMotorRawScoreTextBox.Text == "N/A" ? "" : WorkMotorRawScoreTextBox.Text;
+                    WorkMotorRawScoreTextBox.Text = string.Empty;
                     WorkMotorRawScoreTextBox.IsEnabled = true;
                     WorkMotorNumberOfSkippedItemsTextBox.IsEnabled = true;
                     WorkMotorNumberOfGuessedItemsTextBox.IsEnabled = true;
-
+                }
+                if (model.EmploymentStatus == "Other")
+                {
+                    EmploymentStatusDescribeTextBox.IsEnabled = true;
+                }
+                else
+                {
                     EmploymentStatusDescribeTextBox.IsEnabled = false;
-                    EmploymentStatusDescribeTextBox.Text = "";
+                }
+
+                DateControlHelper.SetupYearDateControlItems(ref AssessmentDateYear, false);
+                AssessmentDateYear.Text = model.AssessmentDate.Year.ToString();
+                DateControlHelper.SetupMonthDateControlItems(ref AssessmentDateMonth);
+                AssessmentDateMonth.Text = model.AssessmentDate.ToString("MMMM");
+                DateControlHelper.SetupDayDateControlItems(
+                    ref AssessmentDateDays, AssessmentDateMonth.SelectedIndex);
+                AssessmentDateDays.Text = model.AssessmentDate.Day.ToString();
+                DateControlHelper.SetupYearDateControlItems(ref SummaryAssessmentDateYear, false);
+                SummaryAssessmentDateYear.Text = model.SummaryAssessmentDate.Year.ToString();
+                DateControlHelper.SetupMonthDateControlItems(ref SummaryAssessmentDateMonth);
+                SummaryAssessmentDateMonth.Text = model.SummaryAssessmentDate.ToString("MMMM");
+                DateControlHelper.SetupDayDateControlItems(
+                    ref SummaryAssessmentDateDays, SummaryAssessmentDateMonth.SelectedIndex);
+                SummaryAssessmentDateDays.Text = model.SummaryAssessmentDate.Day.ToString();
+
+                TitleTextBox.Text = model.Title;
+                TitleTextBox.Focus();
+
+                EducationInYearsTextBox.Text = model.EducationInYears.ToString();
+                OccupationTextBox.Text = model.Occupation;
+                EmploymentStatusComboBox.Text = model.EmploymentStatus;
+                EmploymentStatusDescribeTextBox.Text = model.EmploymentStatusDescription;
+                if (model.AnyDisablingConditions != null)
+                    AnyDisablingConditionsCheckBox.IsChecked = model.AnyDisablingConditions.Value;
+                AnyDisablingConditionsDescriptionTextBox.Text = model.AnyDisablingConditionsDescription;
+
+                FirstNameTextBox.Text = model.RaterFirstName;
+                LastNameTextBox.Text = model.RaterLastName;
+                RaterAgeTextBox.Text = model.RaterAge.ToString();
+                RaterOccupationTextBox.Text = model.RaterOccupation;
+                RelationshipToTheIndividualComboBox.Text = model.RelationshipToClient;
+
+                RelationshipToTheIndividualDescriptionTextBox.IsEnabled =
+                  ((ComboBoxItem)RelationshipToTheIndividualComboBox.SelectedItem)
+                  ?.Content?.ToString() == "Other";
+
+                RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
+
+                CommunicationRawScoreTextBox.Text = model.CommunicationRawScore.ToString();
+                CommunicationNumberOfSkippedItemsTextBox.Text = model.CommunicationNumberOfSkippedItems.ToString();
+                CommunicationNumberOfGuessedItemsTextBox.Text = model.CommunicationNumberOfGuessedItems.ToString();
+                CommunityUseRawScoreTextBox.Text = model.CommunityUseRawScore.ToString();
+                CommunityUseNumberOfSkippedItemsTextBox.Text = model.CommunityUseNumberOfSkippedItems.ToString();
+                CommunityUseNumberOfGuessedItemsTextBox.Text = model.CommunityUseNumberOfGuessedItems.ToString();
+                FunctionalAcademicsRawScoreTextBox.Text = model.FunctionalAcademicsRawScore.ToString();
+                FunctionalAcademicsNumberOfSkippedItemsTextBox.Text = model.FunctionalAcademicsNumberOfSkippedItems.ToString();
+                FunctionalAcademicsNumberOfGuessedItemsTextBox.Text = model.FunctionalAcademicsNumberOfGuessedItems.ToString();
+                HomeLivingRawScoreTextBox.Text = model.HomeLivingRawScore.ToString();
+                HomeLivingNumberOfSkippedItemsTextBox.Text = model.HomeLivingNumberOfSkippedItems.ToString();
+                HomeLivingNumberOfGuessedItemsTextBox.Text = model.HomeLivingNumberOfGuessedItems.ToString();
+                HealthAndSafetyRawScoreTextBox.Text = model.HealthAndSafetyRawScore.ToString();
+                HealthAndSafetyNumberOfSkippedItemsTextBox.Text = model.HealthAndSafetyNumberOfSkippedItems.ToString();
+                HealthAndSafetyNumberOfGuessedItemsTextBox.Text = model.HealthAndSafetyNumberOfGuessedItems.ToString();
+                LeisureRawScoreTextBox.Text = model.LeisureRawScore.ToString();
+                LeisureNumberOfSkippedItemsTextBox.Text = model.LeisureNumberOfSkippedItems.ToString();
+                LeisureNumberOfGuessedItemsTextBox.Text = model.LeisureNumberOfGuessedItems.ToString();
+                SelfCareRawScoreTextBox.Text = model.SelfCareRawScore.ToString();
+                SelfCareNumberOfSkippedItemsTextBox.Text = model.SelfCareNumberOfSkippedItems.ToString();
+                SelfCareNumberOfGuessedItemsTextBox.Text = model.SelfCareNumberOfGuessedItems.ToString();
+                SelfDirectionRawScoreTextBox.Text = model.SelfDirectionRawScore.ToString();
+                SelfDirectionNumberOfSkippedItemsTextBox.Text = model.SelfDirectionNumberOfSkippedItems.ToString();
+                SelfDirectionNumberOfGuessedItemsTextBox.Text = model.SelfDirectionNumberOfGuessedItems.ToString();
+                SocialRawScoreTextBox.Text = model.SocialRawScore.ToString();
+                SocialNumberOfSkippedItemsTextBox.Text = model.SocialNumberOfSkippedItems.ToString();
+                SocialNumberOfGuessedItemsTextBox.Text = model.SocialNumberOfGuessedItems.ToString();
+                if (model.MotorRawScore != null)
+                    WorkMotorRawScoreTextBox.Text = model.MotorRawScore.ToString();
+                WorkMotorNumberOfSkippedItemsTextBox.Text = model.MotorNumberOfSkippedItems.ToString();
+                WorkMotorNumberOfGuessedItemsTextBox.Text = model.MotorNumberOfGuessedItems.ToString();
+
+                RefreshAge();
+
+                if (model.ConfidenceInterval == 90 && model.ConfidenceInterval != null)
+                { ConfidenceInterval90.IsChecked = true; }
+                else if (model.ConfidenceInterval == 95 && model.ConfidenceInterval != null)
+                { ConfidenceInterval95.IsChecked = true; }
+
+                if (model.ComparisonGroup == "GAC Mean")
+                {
+                    ComparisonGroupGACMeanRadioButton.IsChecked = true;
+                }
+                else if (model.ComparisonGroup == "Domain Means")
+                {
+                    ComparisonGroupDomainMeansRadioButton.IsChecked = true;
+                }
+
+                if (model.ComparisonGroup != null)
+                {
+                    ComparisonPanel.IsEnabled = true;
+                }
+
+                isGACChecked = ComparisonGroupGACMeanRadioButton.IsChecked.Value;
+                isDomChecked = ComparisonGroupDomainMeansRadioButton.IsChecked.Value;
+
+                ReasonForReferralTextBox.Text = model.ReasonForReferral;
+
+                if (model.AdditionalSummary == "WPPSI-IV" ||
+                    model.AdditionalSummary == "WISC-V" ||
+                    model.AdditionalSummary == "WAIS-IV")
+                {
+                    if (model.AdditionalSummary == "WPPSI-IV")
+                    {
+                        SummaryStmtWPPSI4.IsChecked = true;
+                    }
+                    else if (model.AdditionalSummary == "WISC-V")
+                    {
+                        SummaryStmtWISC5.IsChecked = true;
+                    }
+                    else if (model.AdditionalSummary == "WAIS-IV")
+                    {
+                        SummaryStmtWAIS4.IsChecked = true;
+                    }
+
+                    FSIQText.Text = model.FSIQ == null ? string.Empty : model.FSIQ.ToString();
+                    SummaryStatementOptions.IsEnabled = true;
+                    SummaryAssessmentDateDays.IsEnabled = true;
+                    SummaryAssessmentDateYear.IsEnabled = true;
                 }
                 else
                 {
-                    if (item.Content.ToString() == "Other")
-                    {
-                        EmploymentStatusDescribeTextBox.IsEnabled = true;
-                    }
-                    else
-                    {
-                        EmploymentStatusDescribeTextBox.IsEnabled = false;
-                        EmploymentStatusDescribeTextBox.Text = "";
-                    }
-
-                    WorkMotorRawScoreTextBox.IsEnabled = false;
-                    WorkMotorRawScoreTextBox.Text = "N/A";
-                    WorkMotorNumberOfSkippedItemsTextBox.IsEnabled = false;
-                    WorkMotorNumberOfSkippedItemsTextBox.Text = "";
-                    WorkMotorNumberOfGuessedItemsTextBox.IsEnabled = false;
-                    WorkMotorNumberOfGuessedItemsTextBox.Text = "";
+                    SummaryStmtNone.IsChecked = true;
                 }
+
+                var status = model.Status.ToString();
+                var service = new AdministrationFormService();
+                if (status == "ReviewRequired")
+                {
+                    ScoreButton.IsEnabled = true;
+                    ScoreButton.Foreground = Brushes.White;
+                    service.UpdateAdministrationFormStatus(model.AdministrationFormID, "ReviewRequired");
+                }
+                else if (status == "ReadyToScore")
+                {
+                    ScoreButton.IsEnabled = true;
+                    ScoreButton.Foreground = Brushes.White;
+                    service.UpdateAdministrationFormStatus(model.AdministrationFormID, "ReadyToScore");
+                }
+                else if (status == "Uncomplete")
+                {
+                    DemographicPanel.IsEnabled = true;
+                    RaterPanel.IsEnabled = true;
+                    RawScorePanel.IsEnabled = true;
+                    SignificancePanel.IsEnabled = true;
+                    ComparisonPanel.IsEnabled = true;
+                    ReferralPanel.IsEnabled = true;
+                    SummaryStatementPanel.IsEnabled = true;
+                    service.UpdateAdministrationFormStatus(model.AdministrationFormID, "Uncomplete");
+                }
+                else if (status == "ReportCreated")
+                {
+                    ValidateButton.IsEnabled = false;
+                    ValidateButton.Foreground = Brushes.Gray;
+                    CompleteButton.IsEnabled = true;
+                    CompleteButton.Content = "_Uncomplete";
+                    CompleteButton.Visibility = Visibility.Visible;
+                    CompleteButton.Foreground = Brushes.White;
+                    ScoreButton.IsEnabled = true;
+                    ScoreButton.Foreground = Brushes.White;
+                    ScoreButton.Visibility = Visibility.Collapsed;
+                    DemographicPanel.IsEnabled = false;
+                    RaterPanel.IsEnabled = false;
+                    RawScorePanel.IsEnabled = false;
+                    SignificancePanel.IsEnabled = false;
+                    ComparisonPanel.IsEnabled = false;
+                    ReferralPanel.IsEnabled = false;
+                    SummaryStatementPanel.IsEnabled = false;
+                    service.UpdateAdministrationFormStatus(model.AdministrationFormID, "ReportCreated");
+                }
+
+                SetSaveButton(ValidateButton.IsEnabled, ScoreButton.Visibility);
+                RequiredFieldsFilled(false);
             }
             catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
+            { ExceptionHelper.LogAndThrowException(ex); }
         }
 
-        private void GenderComboBox_LostFocus(object sender, RoutedEventArgs e)
+        protected void OnAdministrationFormUpdatedEvent()
         {
             try
             {
-                ComboBox comboBox = sender as ComboBox;
-                GenderValidationLabel.Visibility = comboBox.SelectedIndex > 0 ? Visibility.Hidden : Visibility.Visible;
+                Close();
             }
             catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
-        }
-
-        /// <summary>
-        /// only allow number to be entered in the Education in years field.
-        /// </summary>
-        private void EducationInYearsTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                AdministrationFormService administrationFormService = new AdministrationFormService();
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Education in Years must be numeric", "Invalid Education in years", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
-        }
-
-        /// <summary>
-        /// only allow number to be entered in the Rater Age field.
-        /// </summary>
-        private void RaterAgeTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                AdministrationFormService administrationFormService = new AdministrationFormService();
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Rater Age must be numeric", "Invalid Rater Age", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
-        }
-
-
-
-        /// <summary>
-        /// validate the first name field every time it has a change over it, show the red boder and disable the save button,
-        /// if it loses the focus and still empty.
-        /// </summary>
-        private void FirstNameTextBox_LostFocus(object sender, RoutedEventArgs e)
-        {
-            FirstNameValidate();
-        }
-
-        /// <summary>
-        /// validate the first name field every time it has a change over it, show the red boder and disable the save button,
-        /// once user has entered data into the field, clear out the red border and activate the save button.
-        /// this method will be called by FirstNameTextBox_LostFocus and FirstNameTextBox_TextChanged
-        /// </summary>
-        private void FirstNameTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            FirstNameValidate();
-        }
-
-        /// <summary>
-        /// validate the first name field every time it has a change over it, show the red boder and disable the save button,
-        /// once user has entered data into the field, clear out the red border and activate the save button.
-        /// this method will be called by FirstNameTextBox_LostFocus and FirstNameTextBox_TextChanged
-        /// </summary>
-        private void FirstNameValidate()
-        {
-            try
-            {
-                if (string.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
-                {
-                    FirstNameTextBox.BorderBrush = Brushes.Red;
-                    SaveButton.IsEnabled = false;
-                }
-                else
-                {
-                    SaveButton.IsEnabled = RequiredFieldsFilled();
-                }
-
-                SaveButton.Foreground = SaveButton.IsEnabled ? Brushes.White : Brushes.Gray;
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        private void FirstNameTextBox_GotFocus(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                FirstNameTextBox.BorderBrush = Brushes.Black;
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
-        }
-
-        private void RelationshipToTheIndividualComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            try
-            {
-                ComboBox comboBox = sender as ComboBox;
-                var sValue = ((ComboBoxItem)comboBox.SelectedItem).Content;
-
-                if ((string)sValue == "Other")
-                {
-                    RelationshipToTheIndividualDescriptionTextBox.IsEnabled = true;
-                }
-                else if (RelationshipToTheIndividualDescriptionTextBox != null)
-                {
-                    RelationshipToTheIndividualDescriptionTextBox.IsEnabled = false;
-                    RelationshipToTheIndividualDescriptionTextBox.Text = "";
-                }
-
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogAndShowException(ex, ExceptionHelper.ExceptionClass.Warn, "Error Occurred", "Inputs invalid, please check and retry.", MessageBoxButton.OK, MessageBoxImage.Warning);
-            }
-        }
-
-        /// <summary>
-        /// prevent user from typing in alphabetic or special characters in the raw score.
-        /// </summary>
-        private void CommunicationRawScoreTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Raw Score must be numeric", "Invalid Raw Score", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void CommunicationNumberOfSkippedItems_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 75, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void CommunicationNumberOfGuessedItems_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 75, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void CommunicationRawScoreTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 75, System.Convert.ToInt32(tb.Text), out msg, "Communication"))
-                {
-                    MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-                UpdateScoreButton();
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// prevent user from typing in alphabetic or special characters in the raw score.
-        /// </summary>
-        private void CommunityUseRawScoreTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Raw Score must be numeric", "Invalid Raw Score", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void CommunityUseNumberOfSkippedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void CommunityUseNumberOfGuessedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void CommunityUseRawScoreTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "Community Use"))
-                {
-                    MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-                UpdateScoreButton();
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// prevent user from typing in alphabetic or special characters in the raw score.
-        /// </summary>
-        private void FunctionalAcademicsRawScoreTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Raw Score must be numeric", "Invalid Raw Score", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void FunctionalAcademicsNumberOfSkippedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void FunctionalAcademicsNumberOfGuessedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void FunctionalAcademicsRawScoreTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, ACADEMICS_LBL))
-                {
-                    MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-                UpdateScoreButton();
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// prevent user from typing in alphabetic or special characters in the raw score.
-        /// </summary>
-        private void HomeLivingRawScoreTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Raw Score must be numeric", "Invalid Raw Score", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void HomeLivingNumberOfSkippedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void HomeLivingNumberOfGuessedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void HomeLivingRawScoreTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, HLSL_LBL))
-                {
-                    MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-                UpdateScoreButton();
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// prevent user from typing in alphabetic or special characters in the raw score.
-        /// </summary>
-        private void HealthAndSafetyRawScoreTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Raw Score must be numeric", "Invalid Raw Score", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void HealthAndSafetyNumberOfSkippedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void HealthAndSafetyNumberOfGuesseditemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void HealthAndSafetyRawScoreTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, System.Convert.ToInt32(tb.Text), out msg, "Health and Safety"))
-                {
-                    MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-                UpdateScoreButton();
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// prevent user from typing in alphabetic or special characters in the raw score.
-        /// </summary>
-        private void LeisureRawScoreTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-            try
-            {
-                if (!DataValidationHelper.IsTextAllowed(e.Text))
-                {
-                    MessageBox.Show("Raw Score must be numeric", "Invalid Raw Score", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    e.Handled = true;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
-        }
-
-        /// <summary>
-        /// checks the boundary of this field based on subdomain field boundary value
-        /// </summary>
-        private void LeisureNumberOfSkippedItemsTextBox_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            try
-            {
-                string msg;
-
-                TextBox tb = sender as TextBox;
-                bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
-                {
-                    MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    tb.Text = string.Empty;
-                }
-            }
-            catch (Exception ex)
-            {
-                ExceptionHelper.LogException(ex.Message + "-inputting text");
-            }
+            { ExceptionHelper.LogAndThrowException(ex); }
         }
     }
 }

@@ -1,241 +1,379 @@
-using System;
-using System.Windows;
-using Dravitec.Models;
-using Dravitec.Helpers;
-using Dravitec.Services;
-using System.Linq;
-using System.ComponentModel;
-using System.Windows.Controls;
-using System.Windows.Media;
-
 namespace Dravitec.Views.AdministrationForm
 {
-    /// <summary>
-    /// Interaction logic for EditTDP25Window.xaml
-    /// </summary>
-    public partial class EditTDP25Window : Window
+	using Dravitec.Helpers;
+	using Dravitec.Models;
+	using Dravitec.Services;
+	using System;
+	using System.Media;
+	using System.Windows;
+	using System.Windows.Controls;
+	using System.Windows.Controls.Primitives;
+	using System.Windows.Input;
+	using System.Windows.Media;
+	using System.Windows.Media.Media3D;
+
+	public partial class EditTDP25Window : Window
     {
-        private bool isGACValid()
+        private const int COMM_MAX = 78;
+        private const int COMMUSE_MAX= 72;
+        private const int FA_MAX = 75;
+        private const int HLSL_MAX = 72;
+        private const int HEALTH_MAX = 60;
+        private const int LEISURE_MAX = 69;
+        private const int SELFCARE_MAX = 75;
+        private const int SELFDIR_MAX = 69;
+        private const int SOCIAL_MAX = 72;
+        private const int WKMO_MAX = 78;
+        private const int MIN_AGE = 2;
+        private const int MAX_AGE = 5;
+        private const string ACADEMICS_LBL = "Functional Pre-Academics";
+        private const string WKMO_LBL = "Motor";
+        private const string HLSL_LBL = "School Living";
+
+        private int ageYear = 0;
+        private int ageMonth = 0;
+        private bool isGACChecked = false;
+        private bool isDomChecked = false;
+
+        private void SetHotKeys()
         {
             try
             {
-                var service = new AdministrationFormService();
-                var tmp = service.GetAdministrationForm(Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]));
+                RoutedCommand cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.F1));
+                this.CommandBindings.Add(new CommandBinding(cmd, this.AppHelp_Click));
 
-                bool bIncludesAbaSs = false;             // True if at least one skill area has too many guessed items
-                bool bIncludesSkipped = false;           // True if at least one skill area has too many skipped items
-                Boolean bSkillareaslRawScoresNull = false;      // True if none of the skill areas have raw scores entered
+                cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.H, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(cmd, this.AppHelp_Click));
 
-                if ((tmp.CommunicationRawScore == null) && (tmp.CommunityUseRawScore == null) &&
-                (tmp.FunctionalAcademicsRawScore == null) &&
-                (tmp.HomeLivingRawScore == null) &&
-                (tmp.HealthAndSafetyRawScore == null) &&
-                (tmp.LeisureRawScore == null) &&
-                (tmp.SelfCareRawScore == null) &&
-                (tmp.SelfDirectionRawScore == null) &&
-                (tmp.SocialRawScore == null) &&
-                (tmp.MotorRawScore == null))
-                {
-                    bSkillareaslRawScoresNull = true;
-                }
+                cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.S, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(cmd, new ExecutedRoutedEventHandler(this.SaveFormButton_Click)));
 
-                if (bSkillareaslRawScoresNull == true)
-                {
-                    if (FormValidationHelper.ShowMissingAllRawScoreMsg() == MessageBoxResult.Yes)
-                    {
-                        return true;
-                    }
-                    else
-                    {
-                        return false;
-                    }
+                cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.V, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(cmd, new ExecutedRoutedEventHandler(this.ValidateButton_Click)));
 
-                }
+                cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.U, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(cmd, new ExecutedRoutedEventHandler(this.CompleteButton_Click)));
 
-                if ((tmp.CommunicationNumberOfGuessedItems >= 4) ||
-                    (tmp.CommunityUseNumberOfGuessedItems >= 4) ||
-                    (tmp.FunctionalAcademicsNumberOfGuessedItems >= 4) ||
-                    (tmp.HomeLivingNumberOfGuessedItems >= 4) ||
-                    (tmp.HealthAndSafetyNumberOfGuessedItems >= 4) ||
-                    (tmp.LeisureNumberOfGuessedItems >= 4) ||
-                    (tmp.SelfCareNumberOfGuessedItems >= 4) ||
-                    (tmp.SelfDirectionNumberOfGuessedItems >= 4) ||
-                    (tmp.SocialNumberOfGuessedItems >= 4) ||
-                    (tmp.MotorNumberOfGuessedItems >= 4))
-                { bIncludesAbaSs = true; }
+                cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.C, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(cmd, new ExecutedRoutedEventHandler(this.ScoreButton_Click)));
 
-                if ((tmp.CommunicationNumberOfSkippedItems >= 3) ||
-                    (tmp.FunctionalAcademicsNumberOfSkippedItems >= 3) ||
-                    (tmp.HomeLivingNumberOfSkippedItems >= 3) ||
-                    (tmp.HealthAndSafetyNumberOfSkippedItems >= 3) ||
-                    (tmp.LeisureNumberOfSkippedItems >= 3) ||
-                    (tmp.SelfCareNumberOfSkippedItems >= 3) ||
-                    (tmp.SelfDirectionNumberOfSkippedItems >= 3) ||
-                    (tmp.SocialNumberOfSkippedItems >= 3) ||
-                    (tmp.MotorNumberOfSkippedItems >= 3))
-                { bIncludesSkipped = true; }
-
-                if (!bIncludesSkipped &&
-                    tmp.CommunicationRawScore != null &&
-                    tmp.FunctionalAcademicsRawScore != null &&
-                    tmp.HomeLivingRawScore != null &&
-                    tmp.HealthAndSafetyRawScore != null &&
-                    tmp.LeisureRawScore != null &&
-                    tmp.SelfCareRawScore != null &&
-                    tmp.SelfDirectionRawScore != null &&
-                    tmp.SocialRawScore != null &&
-                    tmp.MotorRawScore != null)
-                {
-                    if (bIncludesAbaSs == true)
-                    {
-                        FormValidationHelper.ShowGuessedMsg();
-                    }
-
-                    return true;
-                }
-
-                MessageBoxResult result = FormValidationHelper.IsGacValidShowSkillAreaMsg(bIncludesAbaSs == true ? 2 : 1);
-                if (result == MessageBoxResult.OK)
-                {
-                    if (ComparisonGroupGACMeanRadioButton.IsChecked == true)
-                    {
-                        if (FormValidationHelper.IsGacValidShowGACMeanMsg() == MessageBoxResult.Yes)
-                        {
-                            ComparisonGroupGACMeanRadioButton.IsChecked = false;
-                            ComparisonGroupDomainMeansRadioButton.IsChecked = true;
-                        }
-                    }
-
-                    return true;
-                }
-
-                return false;
+                cmd = new RoutedCommand();
+                cmd.InputGestures.Add(new KeyGesture(Key.D, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(cmd, new ExecutedRoutedEventHandler(this.DeleteButton_Click)));
             }
-            catch (Exception ex)
+            catch (Exception exc)
             {
-                ExceptionHelper.LogAndThrowException(ex);
-                return false;
+                ExceptionHelper.LogAndThrowException(exc);
             }
-        }
- 
-        /// <summary>
-        /// Check Model to See if anything from the view changed - for user prompt on close
-        /// </summary>
-        /// <returns></returns>
-        private bool ViewDataChanged()
-        {
-            var changed = true;
-            try
-            {
-                //create model from view
-                var model = CreateModelFromView();
 
-                //pull original model from service to compare against
-                var originalService = new AdministrationFormService();
-                var originalAdministrationForm =
-                    originalService.GetAdministrationForm(
-                        Convert.ToInt32(Application.Current.Properties["AdministrationFormID"]));
-
-                originalAdministrationForm.FormName = null;
-                originalAdministrationForm.Status = null;
-
-                changed = !DataValidationHelper.InstancePropertiesEqual(model, originalAdministrationForm);
-            }
-            catch (Exception e)
-            {
-                ExceptionHelper.LogException(e.Message);
-            }
-            return changed;
         }
 
-        private void Window_Closing(object sender, CancelEventArgs e)
+        private bool initial = true;
+        private string currHelpIndex = ConstantsHelper.GetCurrHelpIndex();
+
+        public EditTDP25Window(int administrationFormId, bool isAdminClosed)
         {
             try
             {
-                bool okToClose = true;
+                this.InitializeComponent();
 
-                bool isDeleted = Application.Current.Properties["AdministrationFormDeleted"] != null && Convert.ToBoolean(Application.Current.Properties["AdministrationFormDeleted"]);
-                if (!isDeleted)
-                {
-                    //Check if data were changed and not saved
-                    if (ViewDataChanged())
-                    {
-                        MessageBoxResult exitMsgResult = ViewHelper.GetExitOptionForUnsavedView(ViewHelper.eViewType.Form);
+                Application.Current.Properties["HelpIndex"] = ConstantsHelper.GetHelpEnumValue(ConstantsHelper.HelpIndex.AddEditFormTDP25);
 
-                        if (exitMsgResult == MessageBoxResult.Yes)   // Save Changes
-                        {
-                            Application.Current.Properties["FormCloseClick"] = true;
-                            SaveFormButton_Click(SaveButton, null);
-                            okToClose = Convert.ToBoolean(Application.Current.Properties["SaveEditFormOK"]);
-                        }
-                        else if (exitMsgResult == MessageBoxResult.Cancel)  //Don't save and go back to the open view
-                        {
-                            okToClose = false;
-                        }
-                    }
-                }
-                if (okToClose == true)
+                WindowStartupLocation = WindowStartupLocation.Manual;
+                Top = ((MainWindow)Application.Current.MainWindow).Top + 95;
+                Left = ((MainWindow)Application.Current.MainWindow).Left + 80;
+
+                AdministrationFormService service = new AdministrationFormService();
+                AdministrationFormModel administrationForm = service.GetAdministrationForm(administrationFormId);
+                Application.Current.Properties["AdministrationFormID"] = administrationFormId;
+                RefreshScreen(administrationForm);
+                initial = false;
+                if (isAdminClosed)
                 {
-                    Close();
+                    FormGrid.IsEnabled = false;
+                    SaveButton.ClearValue(ForegroundProperty);
+                    ValidateButton.ClearValue(ForegroundProperty);
+                    CompleteButton.ClearValue(ForegroundProperty);
+                    ScoreButton.ClearValue(ForegroundProperty);
+                    DeleteButton.ClearValue(ForegroundProperty);
                 }
                 else
                 {
-                    e.Cancel = true;
+                    this.SetHotKeys();
                 }
             }
-            catch (Exception)
+            catch (Exception exc)
             {
-                //error, just quit
+                ExceptionHelper.LogAndThrowException(exc);
+
             }
-            Application.Current.Properties["FormCloseClick"] = false;
+
         }
 
-        private void Window_Closed(object sender, EventArgs e)
+        private void RefreshScreen(AdministrationFormModel model)
         {
-            Application.Current.Properties["HelpIndex"] = currHelpIndex;
+            try
+            {
+                this.FormComboBox.Items.Add("Teacher 2 to 5");
+                this.FormComboBox.SelectedValue = "Teacher 2 to 5";
+                Application.Current.Properties["FormID"] = FormValidationHelper.eFormType.TDP25.ToString();
+                // Assessment Date
+                DateControlHelper.SetupYearDateControlItems(ref this.AssessmentDateYear, false);
+                this.AssessmentDateYear.Text = model.AssessmentDate.Year.ToString();
+                DateControlHelper.SetupMonthDateControlItems(ref this.AssessmentDateMonth);
+                this.AssessmentDateMonth.Text = model.AssessmentDate.ToString("MMMM");
+                DateControlHelper.SetupDayDateControlItems(ref this.AssessmentDateDays, this.AssessmentDateMonth.SelectedIndex);
+                this.AssessmentDateDays.Text = model.AssessmentDate.Day.ToString();
+
+                DateControlHelper.SetupYearDateControlItems(ref this.SummaryAssessmentDateYear, false);
+                this.SummaryAssessmentDateYear.Text = model.SummaryAssessmentDate.Year.ToString();
+                DateControlHelper.SetupMonthDateControlItems(ref this.SummaryAssessmentDateMonth);
+                this.SummaryAssessmentDateMonth.Text = model.SummaryAssessmentDate.ToString("MMMM");
+                DateControlHelper.SetupDayDateControlItems(ref this.SummaryAssessmentDateDays, this.SummaryAssessmentDateMonth.SelectedIndex);
+                this.SummaryAssessmentDateDays.Text = model.SummaryAssessmentDate.Day.ToString();
+
+
+                // Demographic
+                TitleTextBox.Text = model.Title;
+                TitleTextBox.Focus();
+                RefreshAge();
+                this.GradeComboBox.Text = model.Grade;
+                this.SchoolTextBox.Text = model.School;
+                this.CityTextBox.Text = model.City;
+                this.StateComboBox.Text = model.State;
+                if (model.AnyDisablingConditions != null)
+                {
+                    this.AnyDisablingConditionsCheckBox.IsChecked = model.AnyDisablingConditions;
+                }
+                this.AnyDisablingConditionsDescriptionTextBox.Text = model.AnyDisablingConditionsDescription;
+
+                // Raters
+                this.FirstNameTextBox.Text = model.RaterFirstName;
+                this.LastNameTextBox.Text = model.RaterLastName;
+                if (model.NumberOfYearsAsTeacher != null)
+                {
+                    this.NumberOfYearsAsTeacherTextBox.Text = model.NumberOfYearsAsTeacher.ToString();
+                }
+
+                this.DurationAsChildsTeacherTextBox.Text = model.TeacherDurationToTheChild;
+                this.RelationshipToTheIndividualComboBox.Text = model.RelationshipToClient;
+                this.RelationshipToTheIndividualDescriptionTextBox.IsEnabled = this.RelationshipToTheIndividualComboBox.SelectedItem != null && ((ComboBoxItem)this.RelationshipToTheIndividualComboBox.SelectedItem).Content.ToString() == "Other service provider";
+                this.RelationshipToTheIndividualDescriptionTextBox.Text = model.RelationshipToClientDescription;
+
+                //Raw Scores
+                this.CommunicationRawScoreTextBox.Text = model.CommunicationRawScore.ToString();
+                this.CommunicationNumberOfSkippedItemsTextBox.Text = model.CommunicationNumberOfSkippedItems.ToString();
+                this.CommunicationNumberOfGuessedItemsTextBox.Text = model.CommunicationNumberOfGuessedItems.ToString();
+
+                this.CommunityUseRawScoreTextBox.Text = model.CommunityUseRawScore.ToString();
+                this.CommunityUseNumberOfSkippedItemsTextBox.Text = model.CommunityUseNumberOfSkippedItems.ToString();
+                this.CommunityUseNumberOfGuessedItemsTextBox.Text = model.CommunityUseNumberOfGuessedItems.ToString();
+
+                this.FunctionalAcademicsRawScoreTextBox.Text = model.FunctionalAcademicsRawScore.ToString();
+                this.FunctionalAcademicsNumberOfSkippedItemsTextBox.Text = model.FunctionalAcademicsNumberOfSkippedItems.ToString();
+                this.FunctionalAcademicsNumberOfGuessedItemsTextBox.Text = model.FunctionalAcademicsNumberOfGuessedItems.ToString();
+
+                this.HomeLivingRawScoreTextBox.Text = model.HomeLivingRawScore.ToString();
+                this.HomeLivingNumberOfSkippedItemsTextBox.Text = model.HomeLivingNumberOfSkippedItems.ToString();
+                this.HomeLivingNumberOfGuessedItemsTextBox.Text = model.HomeLivingNumberOfGuessedItems.ToString();
+
+                this.HealthAndSafetyRawScoreTextBox.Text = model.HealthAndSafetyRawScore.ToString();
+                this.HealthAndSafetyNumberOfSkippedItemsTextBox.Text = model.HealthAndSafetyNumberOfSkippedItems.ToString();
+                this.HealthAndSafetyNumberOfGuessedItemsTextBox.Text = model.HealthAndSafetyNumberOfGuessedItems.ToString();
+
+                this.LeisureRawScoreTextBox.Text = model.LeisureRawScore.ToString();
+                this.LeisureNumberOfSkippedItemsTextBox.Text = model.LeisureNumberOfSkippedItems.ToString();
+                this.LeisureNumberOfGuessedItemsTextBox.Text = model.LeisureNumberOfGuessedItems.ToString();
+
+                this.SelfCareRawScoreTextBox.Text = model.SelfCareRawScore.ToString();
+                this.SelfCareNumberOfSkippedItemsTextBox.Text = model.SelfCareNumberOfSkippedItems.ToString();
+                this.SelfCareNumberOfGuessedItemsTextBox.Text = model.SelfCareNumberOfGuessedItems.ToString();
+
+                this.SelfDirectionRawScoreTextBox.Text = model.SelfDirectionRawScore.ToString();
+                this.SelfDirectionNumberOfSkippedItemsTextBox.Text = model.SelfDirectionNumberOfSkippedItems.ToString();
+                this.SelfDirectionNumberOfGuessedItemsTextBox.Text = model.SelfDirectionNumberOfGuessedItems.ToString();
+
+                this.SocialRawScoreTextBox.Text = model.SocialRawScore.ToString();
+                this.SocialNumberOfSkippedItemsTextBox.Text = model.SocialNumberOfSkippedItems.ToString();
+                this.SocialNumberOfGuessedItemsTextBox.Text = model.SocialNumberOfGuessedItems.ToString();
+
+                this.WorkMotorRawScoreTextBox.Text = model.MotorRawScore.ToString();
+                this.WorkMotorNumberOfSkippedItemsTextBox.Text = model.MotorNumberOfSkippedItems.ToString();
+                this.WorkMotorNumberOfGuessedItemsTextBox.Text = model.MotorNumberOfGuessedItems.ToString();
+                
+                //Significance
+                if (model.ConfidenceInterval == 90 && model.ConfidenceInterval != null)
+                {
+                    this.ConfidenceInterval90.IsChecked = true;
+                }
+                else if(model.ConfidenceInterval == 95 && model.ConfidenceInterval != null)
+                {
+                    this.ConfidenceInterval95.IsChecked = true;
+                }
+                                
+                //Comparison
+                if (model.ComparisonGroup == "GAC Mean")
+                {
+                    this.ComparisonGroupGACMeanRadioButton.IsChecked = true;
+                }
+                else if (model.ComparisonGroup == "Domain Means")
+                {
+                    this.ComparisonGroupDomainMeansRadioButton.IsChecked = true;
+                }
+                if (model.ComparisonGroup != null)
+                    this.ComparisonPanel.IsEnabled = true;
+                isGACChecked = (bool)this.ComparisonGroupGACMeanRadioButton.IsChecked;
+                isDomChecked = (bool)this.ComparisonGroupDomainMeansRadioButton.IsChecked;
+
+                // Summary Statement
+                this.ReasonForReferralTextBox.Text = model.ReasonForReferral;
+                if (model.AdditionalSummary == "WPPSI-IV" || model.AdditionalSummary == "WISC-V" || model.AdditionalSummary == "WAIS-IV")
+                {
+                    if (model.AdditionalSummary == "WPPSI-IV")
+                        this.SummaryStmtWPPSI4.IsChecked = true;
+                    else if (model.AdditionalSummary == "WISC-V")
+                        this.SummaryStmtWISC5.IsChecked = true;
+                    else if (model.AdditionalSummary == "WAIS-IV")
+                        this.SummaryStmtWAIS4.IsChecked = true;
+
+                    this.FSIQText.Text = model.FSIQ == null ? string.Empty : model.FSIQ.ToString();
+                    this.SummaryStatementOptions.IsEnabled = true;
+                    this.SummaryAssessmentDateDays.IsEnabled = true;
+                    this.SummaryAssessmentDateYear.IsEnabled = true;
+                }
+                else
+                {
+                    this.SummaryStmtNone.IsChecked = true;
+                }
+
+
+                //Button Visibility
+                string status = model.Status.ToString();
+                AdministrationFormService afs = new AdministrationFormService();
+
+                if (status == "ReviewRequired")
+                {
+                    this.ScoreButton.IsEnabled = true;
+                    this.ScoreButton.Foreground = Brushes.White;
+                    afs.UpdateAdministrationFormStatus(model.AdministrationFormID, "ReviewRequired");
+                }
+                else if (status == "ReadyToScore")
+                {
+                    this.ScoreButton.IsEnabled = true;
+                    this.ScoreButton.Foreground = Brushes.White;
+                    afs.UpdateAdministrationFormStatus(model.AdministrationFormID, "ReadyToScore");
+                }
+                else if (status == "Uncomplete")
+                {
+                    this.DemographicPanel.IsEnabled = true;
+                    this.RaterPanel.IsEnabled = true;
+                    this.RawScorePanel.IsEnabled = true;
+                    this.SignificancePanel.IsEnabled = true;
+                    this.ComparisonPanel.IsEnabled = true;
+                    this.ReferralPanel.IsEnabled = true;
+                    this.SummaryStatementPanel.IsEnabled = true;
+                    afs.UpdateAdministrationFormStatus(model.AdministrationFormID, "Uncomplete");
+                }
+                else if (status == "ReportCreated")
+                {
+                    this.ValidateButton.IsEnabled = false;
+                    this.ValidateButton.Foreground = Brushes.Gray;
+                    this.CompleteButton.IsEnabled = true;
+                    this.CompleteButton.Content = "_Uncomplete";
+                    this.CompleteButton.Visibility = Visibility.Visible;
+                    this.CompleteButton.Foreground = Brushes.White;
+                    this.ScoreButton.IsEnabled = true;
+                    this.ScoreButton.Foreground = Brushes.White;
+                    this.ScoreButton.Visibility = Visibility.Hidden;
+                    this.DemographicPanel.IsEnabled = false;
+                    this.RaterPanel.IsEnabled = false;
+                    this.RawScorePanel.IsEnabled = false;
+                    this.SignificancePanel.IsEnabled = false;
+                    this.ComparisonPanel.IsEnabled = false;
+                    this.ReferralPanel.IsEnabled = false;
+                    this.SummaryStatementPanel.IsEnabled = false;
+                    afs.UpdateAdministrationFormStatus(model.AdministrationFormID, "ReportCreated");
+                }
+                SetSaveButton(this.ValidateButton.IsEnabled, this.ScoreButton.Visibility);
+                RequiredFieldsFilled(false);
+            }
+            catch (Exception exc)
+            {
+                ExceptionHelper.LogAndThrowException(exc);
+            }
         }
 
-        private void SetSaveButton(bool validateEnabled = false, Visibility scoreVisible = Visibility.Hidden)
+        protected void OnAdministrationFormUpdatedEvent()
         {
-            bool enableSaveButton = validateEnabled || scoreVisible == Visibility.Visible;
-            SaveButton.IsEnabled = enableSaveButton;
-            SaveButton.Foreground = (enableSaveButton ? Brushes.White : Brushes.Gray);
-        }
-
-        private void SetAssessmentDateValidState(Boolean isValid = false)
-        {
-            if (isValid)
+            try
             {
-                AssessmentDateMonth.ClearValue(BorderBrushProperty);
-                AssessmentDateDays.ClearValue(BorderBrushProperty);
-                AssessmentDateYear.ClearValue(BorderBrushProperty);
-                AssessmentDateValidationLabel.Visibility = Visibility.Hidden;
+                Close();
             }
-            else
+            catch (Exception exc)
             {
-                AssessmentDateMonth.BorderBrush = Brushes.Red;
-                AssessmentDateDays.BorderBrush = Brushes.Red;
-                AssessmentDateYear.BorderBrush = Brushes.Red;
-                AssessmentDateValidationLabel.Visibility = Visibility.Visible;
+                ExceptionHelper.LogAndThrowException(exc);
             }
         }
 
-        private void SetSummaryAssessmentDateValidState(Boolean isValid = false)
+        private void RefreshAge()
         {
-            if (isValid)
+            try
             {
-                SummaryAssessmentDateMonth.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateDays.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateYear.ClearValue(BorderBrushProperty);
-                SummaryAssessmentDateValidationLabel.Visibility = Visibility.Hidden;
+                if (AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateYear.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
+                {
+                    string month = AssessmentDateMonth.SelectedIndex.ToString();
+                    string year = AssessmentDateYear.SelectedValue.ToString();
+                    string days = AssessmentDateDays.SelectedValue.ToString();
+
+                    bool isCheckAgeValidation = AgeCalculationHelper.RefreshAge(month, year, days, out ageYear, out ageMonth, false);
+                    if (isCheckAgeValidation)
+                    {
+                        isCheckAgeValidation = AgeCalculationHelper.validateAgeDate(days, year, month, false);
+                    }
+
+                    ClientAge.Text = AgeCalculationHelper.GetAgeText(ageYear, ageMonth);
+                    SetAssessmentDateValidState(isCheckAgeValidation);
+
+                    bool hasAgeChanged = false;
+                    Dravitec.Helpers.FormValidationHelper.ValidateSummaryStatementTest(ageYear, ageMonth,
+                        ref this.SummaryStmtNone, ref this.SummaryStmtWPPSI4, ref this.SummaryStmtWISC5, ref this.SummaryStmtWAIS4,
+                        out hasAgeChanged);
+                    if (hasAgeChanged)
+                    {
+                        SummaryStmtNone_Click(null, null);
+                    }
+
+                }
             }
-            else
+            catch (Exception exc)
             {
-                SummaryAssessmentDateMonth.BorderBrush = Brushes.Red;
-                SummaryAssessmentDateDays.BorderBrush = Brushes.Red;
-                SummaryAssessmentDateYear.BorderBrush = Brushes.Red;
-                SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
+                ExceptionHelper.LogAndThrowException(exc);
             }
+
+        }
+
+        private void InvalidateAge()
+        {
+            try
+            {
+                ClientAge.Text = "0 years 0 months";
+            }
+            catch (Exception exc)
+            {
+                ExceptionHelper.LogAndThrowException(exc);
+            }
+
+        }
+
+        private void FormComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+
         }
 
     }
