@@ -116,9 +116,9 @@ namespace Dravitec.Views.AdministrationForm
             {
                 string sText = string.Empty;
 
-                bool bAssessmentIfYear = false;
-                bool bAssessmentIfMonth = false;
-                bool bSummaryIfMonth = false;
+                bool isAgeOutOfRange = false;
+                bool isInvalidAssessmentDate = false;
+                bool isInvalidSummaryAssessmentDate = false;
 
                 string month = AssessmentDateMonth.SelectedIndex.ToString();
                 string year = AssessmentDateYear.SelectedValue.ToString();
@@ -129,7 +129,7 @@ namespace Dravitec.Views.AdministrationForm
                 {
                     if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
-                        bAssessmentIfYear = true;
+                        isAgeOutOfRange = true;
                         sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
                         sText += "Assessment Date";
                         returnValue = false;
@@ -142,7 +142,7 @@ namespace Dravitec.Views.AdministrationForm
                 }
                 else
                 {
-                    bAssessmentIfMonth = true;
+                    isInvalidAssessmentDate = true;
                     SetAssessmentDateValidState(false);
                     sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
                     sText += "Assessment Date";
@@ -159,7 +159,7 @@ namespace Dravitec.Views.AdministrationForm
                     if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out smryAge, out smryMonth, false) ||
                         !AgeCalculationHelper.validateAgeDate(summaryDay, summaryYear, summaryMonth, false))
                     {
-                        bSummaryIfMonth = true;
+                        isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         sText += string.IsNullOrEmpty(sText) ? string.Empty : ", ";
                         sText += "Summary AssessmentXDate";
@@ -186,7 +186,7 @@ namespace Dravitec.Views.AdministrationForm
                         }
                         else
                         {
-                            FormValidationHelper.ShowValidationMsg(sText, bAssessmentIfYear, bAssessmentIfMonth, month, day, year, bSummaryIfMonth, summaryMonth, summaryDay, summaryYear);
+                            FormValidationHelper.ShowValidationMsg(sText, isAgeOutOfRange, isInvalidAssessmentDate, month, day, year, isInvalidSummaryAssessmentDate, summaryMonth, summaryDay, summaryYear);
                         }
                     }
                 }

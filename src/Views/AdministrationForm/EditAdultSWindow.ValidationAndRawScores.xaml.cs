@@ -16,9 +16,9 @@ namespace Dravitec.Views.AdministrationForm
             try
             {
                 string errorMsg = string.Empty;
-                bool isYears = false;
-                bool isMonths = false;
-                bool isSummaryYear = false;
+                bool isAgeOutOfRange = false;
+                bool isInvalidAssessmentDate = false;
+                bool isInvalidSummaryAssessmentDate = false;
                 string GivenAgeMonth = AssessmentDateMonth.SelectedIndex.ToString();
                 string GivenAgeYear = AssessmentDateYear.SelectedValue.ToString();
                 string GivenAgeDay = AssessmentDateDays.SelectedValue.ToString();
@@ -27,7 +27,7 @@ namespace Dravitec.Views.AdministrationForm
                 {
                     if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
-                        isYears = true;
+                        isAgeOutOfRange = true;
                         errorMsg += string.IsNullOrEmpty(errorMsg) ? string.Empty : ", ";
                         errorMsg = errorMsg + "Assessment Date";
                         result = false;
@@ -37,7 +37,7 @@ namespace Dravitec.Views.AdministrationForm
                 }
                 else
                 {
-                    isMonths = true;
+                    isInvalidAssessmentDate = true;
                     SetAssessmentDateValidState(false);
                     errorMsg += string.IsNullOrEmpty(errorMsg) ? string.Empty : ", ";
                     errorMsg = errorMsg + "Assessment Date";
@@ -55,7 +55,7 @@ namespace Dravitec.Views.AdministrationForm
                     if (!AgeCalculationHelper.RefreshAge(SummaryGivenAgeMonth, SummaryGivenAgeYear, SummaryGivenAgeDay, out _ageYear, out _ageMonth, false)
                     || !AgeCalculationHelper.validateAgeDate(SummaryGivenAgeDay, SummaryGivenAgeYear, SummaryGivenAgeMonth, false))
                     {
-                        isSummaryYear = true;
+                        isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         errorMsg += string.IsNullOrEmpty(errorMsg) ? string.Empty : ", ";
                         errorMsg = errorMsg + "Summary AssessmentXDate";
@@ -78,7 +78,7 @@ namespace Dravitec.Views.AdministrationForm
                         if (ComparisonSaveEditFormOK)
                             Application.Current.Properties["ComparisonSaveEditFormOK"] = false;
                         else
-                            FormValidationHelper.ShowValidationMsg(errorMsg, isYears, isMonths, GivenAgeMonth, GivenAgeDay, GivenAgeYear, isSummaryYear, SummaryGivenAgeMonth, SummaryGivenAgeDay, SummaryGivenAgeYear);
+                            FormValidationHelper.ShowValidationMsg(errorMsg, isAgeOutOfRange, isInvalidAssessmentDate, GivenAgeMonth, GivenAgeDay, GivenAgeYear, isInvalidSummaryAssessmentDate, SummaryGivenAgeMonth, SummaryGivenAgeDay, SummaryGivenAgeYear);
                     }
                 }
             }

@@ -120,9 +120,9 @@ namespace Dravitec.Views.AdministrationForm
                 string invalidFields = string.Empty;
 
                 //Scoring - Date
-                bool isValidRaterHasAgeTag = false;
-                bool isValidRaterHasAgeDate = false;
-                bool isValidRaterHasRangeTag = false;
+                bool isInvalidAssessmentDate = false;
+                bool isInvalidSummaryAssessmentDate = false;
+                bool isAgeOutOfRange = false;
                 string RaterAssessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
                 string RaterAssessmentYear = this.AssessmentDateYear.SelectedValue.ToString();
                 string RaterAssessmentDay = this.AssessmentDateDays.SelectedValue.ToString();
@@ -132,7 +132,7 @@ namespace Dravitec.Views.AdministrationForm
                     if (ageYear < 5 || ageYear > MAX_AGE)
                     {
                         // Rater date is not valid, add to error message to be shown if show message is true
-                        isValidRaterHasRangeTag = true;
+                        isAgeOutOfRange = true;
                         invalidFields += string.IsNullOrEmpty(invalidFields) ? string.Empty : ", ";
                         invalidFields += "Assessment Date";
                         IsValid = false;
@@ -146,7 +146,7 @@ namespace Dravitec.Views.AdministrationForm
                 else
                 {
                     // Rater date is not valid, add to error message to be shown if show message is true
-                    isValidRaterHasAgeTag = true;
+                    isInvalidAssessmentDate = true;
                     this.SetAssessmentDateValidState(false);
                     invalidFields += string.IsNullOrEmpty(invalidFields) ? string.Empty : ", ";
                     invalidFields += "Assessment Date";
@@ -167,7 +167,7 @@ namespace Dravitec.Views.AdministrationForm
                     if (!AgeCalculationHelper.RefreshAge(summaryScoreTestType, summaryScoreTestedOnYear, summaryScoreTestedOnDay, out year, out month, false)
                         || !AgeCalculationHelper.validateAgeDate(summaryScoreTestedOnDay, summaryScoreTestedOnYear, summaryScoreTestType))
                     {
-                        isValidRaterHasAgeDate = true;
+                        isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         invalidFields += string.IsNullOrEmpty(invalidFields) ? string.Empty : ", ";
                         invalidFields += "Summary AssessmentXDate";
@@ -195,7 +195,7 @@ namespace Dravitec.Views.AdministrationForm
                         }
                         else
                         {
-                            FormValidationHelper.ShowValidationMsg(invalidFields, isValidRaterHasRangeTag, isValidRaterHasAgeTag, RaterAssessmentMonth, RaterAssessmentDay, RaterAssessmentYear, isValidRaterHasAgeDate,
+                            FormValidationHelper.ShowValidationMsg(invalidFields, isAgeOutOfRange, isInvalidAssessmentDate, RaterAssessmentMonth, RaterAssessmentDay, RaterAssessmentYear, isInvalidSummaryAssessmentDate,
                                 summaryScoreTestType, summaryScoreTestedOnDay, summaryScoreTestedOnYear);
                         }
                     }

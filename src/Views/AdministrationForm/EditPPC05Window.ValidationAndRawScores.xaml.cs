@@ -110,9 +110,9 @@ namespace Dravitec.Views.AdministrationForm
             try
             {
                 var wrongFields = string.Empty;
-                bool ageOOR = false;
-                bool ageIA = false;
-                bool summaryAgeIA = false;
+                bool isAgeOutOfRange = false;
+                bool isInvalidAssessmentDate = false;
+                bool isInvalidSummaryAssessmentDate = false;
 
                 var month = (AssessmentDateMonth.SelectedIndex).ToString();
                 var year = (AssessmentDateYear.SelectedValue).ToString();
@@ -123,7 +123,7 @@ namespace Dravitec.Views.AdministrationForm
                 {
                     if (ageYear < 0 || ageYear > 5)
                     {
-                        ageOOR = true;
+                        isAgeOutOfRange = true;
                         wrongFields += string.IsNullOrEmpty(wrongFields) ? string.Empty : ", ";
                         wrongFields += "Assessment Date";
                         isFormValid = false;
@@ -136,7 +136,7 @@ namespace Dravitec.Views.AdministrationForm
                 }
                 else
                 {
-                    ageIA = true;
+                    isInvalidAssessmentDate = true;
                     SetAssessmentDateValidState(false);
                     wrongFields += string.IsNullOrEmpty(wrongFields) ? string.Empty : ", ";
                     wrongFields += "Assessment Date";
@@ -155,7 +155,7 @@ namespace Dravitec.Views.AdministrationForm
                     if (!Helpers.AgeCalculationHelper.RefreshAge(sMonth, sYear, sDays, out sAgeYear, out sAgeMonth, false) ||
                      !Helpers.AgeCalculationHelper.validateAgeDate(sDays, sYear, sMonth, false))
                     {
-                        summaryAgeIA = true;
+                        isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         wrongFields += string.IsNullOrEmpty(wrongFields) ? string.Empty : ", ";
                         wrongFields += "Summary AssessmentXDate";
@@ -179,7 +179,7 @@ namespace Dravitec.Views.AdministrationForm
                         Application.Current.Properties["ComparisonSaveEditFormOK"] = false;
                     else
                     {
-                        FormValidationHelper.ShowValidationMsg(wrongFields, ageOOR, ageIA, month, days, year, summaryAgeIA, sMonth, sDays, sYear);
+                        FormValidationHelper.ShowValidationMsg(wrongFields, isAgeOutOfRange, isInvalidAssessmentDate, month, days, year, isInvalidSummaryAssessmentDate, sMonth, sDays, sYear);
                     }
                 }
             }

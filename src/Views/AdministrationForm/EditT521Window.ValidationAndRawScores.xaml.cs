@@ -134,12 +134,12 @@ namespace Dravitec.Views.AdministrationForm
 
         private bool IsSaveFormValid(bool showMsg = true)
         {
-            bool IsNotSaveApprove = true;
+            bool isSaveApproved = true;
             try
             {
                 string invalidValue = string.Empty;
-                bool isInvalidYear = false;
-                bool isInvalidMonth = false;
+                bool isAgeOutOfRange = false;
+                bool isInvalidAssessmentDate = false;
                 bool isInvalidSummaryAssessmentDate = false;
                 string month = AssessmentDateMonth.SelectedIndex.ToString();
                 string year = AssessmentDateYear.SelectedValue.ToString();
@@ -150,10 +150,10 @@ namespace Dravitec.Views.AdministrationForm
                 {
                     if (ageYear < 5 || ageYear > MAX_AGE)
                     {
-                        isInvalidYear = true;
+                        isAgeOutOfRange = true;
                         invalidValue += (string.IsNullOrEmpty(invalidValue) ? string.Empty : ", ") +
                                     "Assessment Date";
-                        IsNotSaveApprove = false;
+                        isSaveApproved = false;
                         SetAssessmentDateValidState(false);
                     }
                     else
@@ -163,11 +163,11 @@ namespace Dravitec.Views.AdministrationForm
                 }
                 else
                 {
-                    isInvalidMonth = true;
+                    isInvalidAssessmentDate = true;
                     SetAssessmentDateValidState(false);
                     invalidValue += (string.IsNullOrEmpty(invalidValue) ? string.Empty : ", ") +
                                 "Assessment Date";
-                    IsNotSaveApprove = false;
+                    isSaveApproved = false;
                 }
                 //summary date
                 string summaryMonth = null, summaryYear = null, summaryDay = null;
@@ -184,7 +184,7 @@ namespace Dravitec.Views.AdministrationForm
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         invalidValue += (string.IsNullOrEmpty(invalidValue) ? string.Empty : ", ") +
                                         "Summary AssessmentXDate";
-                        IsNotSaveApprove = false;
+                        isSaveApproved = false;
                     }
 
                     if (!FSIQValidate(false))
@@ -192,11 +192,11 @@ namespace Dravitec.Views.AdministrationForm
                         FSIQValidationLabel.Visibility = Visibility.Visible;
                         invalidValue += (string.IsNullOrEmpty(invalidValue) ? string.Empty : ", ") +
                                         "FSIQ";
-                        IsNotSaveApprove = false;
+                        isSaveApproved = false;
                     }
                 }
 
-                if (!IsNotSaveApprove)
+                if (!isSaveApproved)
                 {
                     if (showMsg)
                     {
@@ -209,8 +209,8 @@ namespace Dravitec.Views.AdministrationForm
                         {
                             FormValidationHelper.ShowValidationMsg(
                            invalidValue,
-                           isInvalidYear,
-                           isInvalidMonth,
+                           isAgeOutOfRange,
+                           isInvalidAssessmentDate,
                            month,
                            day,
                            year,
@@ -225,9 +225,9 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception ex)
             {
                 ExceptionHelper.LogException(ex.Message + "-Invalid form error");
-                IsNotSaveApprove = false;
+                isSaveApproved = false;
             }
-            return IsNotSaveApprove;
+            return isSaveApproved;
         }
 
         private void AnyDisablingConditionsCheckBox_Changed(object sender, RoutedEventArgs e)

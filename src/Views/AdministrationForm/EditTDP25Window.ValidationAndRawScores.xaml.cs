@@ -102,9 +102,9 @@ namespace Dravitec.Views.AdministrationForm
             try
             {
                 string message = string.Empty;
-                Boolean isAssessmentDateInvalid = false;
-                Boolean isAssessmentDateInValidationRange = false;
-                Boolean isInvalidInputDateFormat = false;
+                Boolean isInvalidSummaryAssessmentDate = false;
+                Boolean isAgeOutOfRange = false;
+                Boolean isInvalidAssessmentDate = false;
 
 
                 string month = AssessmentDateMonth.SelectedIndex.ToString();
@@ -115,7 +115,7 @@ namespace Dravitec.Views.AdministrationForm
                 {
                     if (ageYear < 2 || ageYear > 5)
                     {
-                        isAssessmentDateInValidationRange = true;
+                        isAgeOutOfRange = true;
                         message += string.IsNullOrEmpty(message) ? string.Empty : ", ";
                         message += "Assessment Date";
                         isValid = false;
@@ -128,7 +128,7 @@ namespace Dravitec.Views.AdministrationForm
                 }
                 else
                 {
-                    isInvalidInputDateFormat = true;
+                    isInvalidAssessmentDate = true;
                     SetAssessmentDateValidState(false);
                     message += string.IsNullOrEmpty(message) ? string.Empty : ", ";
                     message += "Assessment Date";
@@ -148,7 +148,7 @@ namespace Dravitec.Views.AdministrationForm
                     if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDays, out ageSummaryAssessmentDateYear, out ageSummaryAssessmentDateMonth, false) || 
                         !AgeCalculationHelper.validateAgeDate(summaryDays, summaryYear, summaryMonth, false))
                     {
-                        isAssessmentDateInvalid = true;
+                        isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         message += string.IsNullOrEmpty(message) ? string.Empty : ", ";
                         message += "Summary AssessmentXDate";
@@ -172,7 +172,7 @@ namespace Dravitec.Views.AdministrationForm
                     }
                     else if (showMsg)
                     {
-                      FormValidationHelper.ShowValidationMsg(message, isAssessmentDateInValidationRange, isInvalidInputDateFormat, month, day, year, isAssessmentDateInvalid, summaryMonth, summaryDays, summaryYear);
+                      FormValidationHelper.ShowValidationMsg(message, isAgeOutOfRange, isInvalidAssessmentDate, month, day, year, isInvalidSummaryAssessmentDate, summaryMonth, summaryDays, summaryYear);
                     }
                 }
             }

@@ -711,7 +711,7 @@ namespace Dravitec.Views.Form
                 string missingFields = string.Empty;
                 bool isInvalidAge = false;
                 bool isInvalidAssessDate = false;
-                bool isSummaryAssessDateFilled = false;
+                bool isInvalidSummaryAssessDate = false;
 
                 string monthIndex = AssessmentDateMonth.SelectedIndex.ToString();
                 string assessDateYear = AssessmentDateYear.SelectedValue.ToString();
@@ -751,7 +751,7 @@ namespace Dravitec.Views.Form
                     if (!AgeCalculationHelper.RefreshAge(sdemMonthIndex, sumAssessDateYear, sumAssessDateDays, out ageYear, out ageMonth, false) ||
                         !AgeCalculationHelper.validateAgeDate(sumAssessDateDays, sumAssessDateYear, sdemMonthIndex, false))
                     {
-                        isSummaryAssessDateFilled = true;
+                        isInvalidSummaryAssessDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         missingFields += string.IsNullOrEmpty(missingFields) ? string.Empty : ", ";
                         missingFields += "Summary AssessmentXDate";
@@ -773,7 +773,7 @@ namespace Dravitec.Views.Form
                 {
                     if (showMsg)
                     {
-                        FormValidationHelper.ShowValidationMsg(missingFields, isInvalidAge, isInvalidAssessDate, monthIndex, assessDateDays, assessDateYear, isSummaryAssessDateFilled, sdemMonthIndex, sumAssessDateDays, sumAssessDateYear);
+                        FormValidationHelper.ShowValidationMsg(missingFields, isInvalidAge, isInvalidAssessDate, monthIndex, assessDateDays, assessDateYear, isInvalidSummaryAssessDate, sdemMonthIndex, sumAssessDateDays, sumAssessDateYear);
                     }
                 }
             }

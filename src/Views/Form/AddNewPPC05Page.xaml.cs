@@ -770,7 +770,7 @@ namespace Dravitec.Views.Form
                 string invalidFieldsNames = string.Empty;
                 bool invalidAgeYears = false;
                 bool invalidAgeDate = false;
-                bool invalidSummAssessSubtest = false;
+                bool invalidSummAssessDate = false;
 
                 // validate assessment date
                 string birthdateMonth = AssessmentDateMonth.SelectedIndex.ToString();
@@ -811,7 +811,7 @@ namespace Dravitec.Views.Form
                     if(!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out ageYear, out ageMonth) ||
                        !AgeCalculationHelper.validateAgeDate(summaryDay, summaryYear, summaryMonth))
                     {
-                        invalidSummAssessSubtest = true;
+                        invalidSummAssessDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         invalidFieldsNames += string.IsNullOrEmpty(invalidFieldsNames) ? string.Empty : ", ";
                         invalidFieldsNames += "Summary AssessmentXDate";
@@ -832,7 +832,7 @@ namespace Dravitec.Views.Form
                     if (showMsg)
                     {
                         FormValidationHelper.ShowValidationMsg(invalidFieldsNames, invalidAgeYears, invalidAgeDate, birthdateMonth, birthdateDay, birthdateYear,
-                            invalidSummAssessSubtest, summaryMonth, summaryDay, summaryYear);
+                            invalidSummAssessDate, summaryMonth, summaryDay, summaryYear);
                     }
                 }
             }
