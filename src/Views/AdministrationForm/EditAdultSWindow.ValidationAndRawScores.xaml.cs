@@ -19,11 +19,11 @@ namespace Dravitec.Views.AdministrationForm
                 bool isAgeOutOfRange = false;
                 bool isInvalidAssessmentDate = false;
                 bool isInvalidSummaryAssessmentDate = false;
-                string GivenAgeMonth = AssessmentDateMonth.SelectedIndex.ToString();
-                string GivenAgeYear = AssessmentDateYear.SelectedValue.ToString();
-                string GivenAgeDay = AssessmentDateDays.SelectedValue.ToString();
-                if (AgeCalculationHelper.RefreshAge(GivenAgeMonth, GivenAgeYear, GivenAgeDay, out ageYear, out ageMonth, false)
-                    && AgeCalculationHelper.validateAgeDate(GivenAgeDay, GivenAgeYear, GivenAgeMonth, false))
+                string assessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
+                string assessmentYear = AssessmentDateYear.SelectedValue.ToString();
+                string assessmentDay = AssessmentDateDays.SelectedValue.ToString();
+                if (AgeCalculationHelper.RefreshAge(assessmentMonth, assessmentYear, assessmentDay, out ageYear, out ageMonth, false)
+                    && AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth, false))
                 {
                     if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
@@ -43,17 +43,17 @@ namespace Dravitec.Views.AdministrationForm
                     errorMsg = errorMsg + "Assessment Date";
                     result = false;
                 }
-                string SummaryGivenAgeMonth = null;
-                string SummaryGivenAgeYear = null;
-                string SummaryGivenAgeDay = null;
+                string summaryMonth = null;
+                string summaryYear = null;
+                string summaryDay = null;
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    SummaryGivenAgeMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
-                    SummaryGivenAgeYear = SummaryAssessmentDateYear.SelectedValue.ToString();
-                    SummaryGivenAgeDay = SummaryAssessmentDateDays.SelectedValue.ToString();
+                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
+                    summaryYear = SummaryAssessmentDateYear.SelectedValue.ToString();
+                    summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
                     int _ageYear = 0, _ageMonth = 0;
-                    if (!AgeCalculationHelper.RefreshAge(SummaryGivenAgeMonth, SummaryGivenAgeYear, SummaryGivenAgeDay, out _ageYear, out _ageMonth, false)
-                    || !AgeCalculationHelper.validateAgeDate(SummaryGivenAgeDay, SummaryGivenAgeYear, SummaryGivenAgeMonth, false))
+                    if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out _ageYear, out _ageMonth, false)
+                    || !AgeCalculationHelper.validateAgeDate(summaryDay, summaryYear, summaryMonth, false))
                     {
                         isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
@@ -78,7 +78,7 @@ namespace Dravitec.Views.AdministrationForm
                         if (ComparisonSaveEditFormOK)
                             Application.Current.Properties["ComparisonSaveEditFormOK"] = false;
                         else
-                            FormValidationHelper.ShowValidationMsg(errorMsg, isAgeOutOfRange, isInvalidAssessmentDate, GivenAgeMonth, GivenAgeDay, GivenAgeYear, isInvalidSummaryAssessmentDate, SummaryGivenAgeMonth, SummaryGivenAgeDay, SummaryGivenAgeYear);
+                            FormValidationHelper.ShowValidationMsg(errorMsg, isAgeOutOfRange, isInvalidAssessmentDate, assessmentMonth, assessmentDay, assessmentYear, isInvalidSummaryAssessmentDate, summaryMonth, summaryDay, summaryYear);
                     }
                 }
             }

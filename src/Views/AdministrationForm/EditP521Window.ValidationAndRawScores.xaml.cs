@@ -123,11 +123,11 @@ namespace Dravitec.Views.AdministrationForm
                 bool isInvalidAssessmentDate = false;
                 bool isInvalidSummaryAssessmentDate = false;
                 bool isAgeOutOfRange = false;
-                string RaterAssessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
-                string RaterAssessmentYear = this.AssessmentDateYear.SelectedValue.ToString();
-                string RaterAssessmentDay = this.AssessmentDateDays.SelectedValue.ToString();
-                if (AgeCalculationHelper.RefreshAge(RaterAssessmentMonth, RaterAssessmentYear, RaterAssessmentDay, out ageYear, out ageMonth, false) &&
-                    AgeCalculationHelper.validateAgeDate(RaterAssessmentDay, RaterAssessmentYear, RaterAssessmentMonth))
+                string assessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
+                string assessmentYear = this.AssessmentDateYear.SelectedValue.ToString();
+                string assessmentDay = this.AssessmentDateDays.SelectedValue.ToString();
+                if (AgeCalculationHelper.RefreshAge(assessmentMonth, assessmentYear, assessmentDay, out ageYear, out ageMonth, false) &&
+                    AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth))
                 {
                     if (ageYear < 5 || ageYear > MAX_AGE)
                     {
@@ -153,19 +153,19 @@ namespace Dravitec.Views.AdministrationForm
                     IsValid = false;
                 }
 
-                string summaryScoreTestType = null;
-                string summaryScoreTestedOnYear = null;
-                string summaryScoreTestedOnDay = null;
+                string summaryMonth = null;
+                string summaryYear = null;
+                string summaryDay = null;
                 //Report
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
-                    summaryScoreTestType = SummaryAssessmentDateMonth.SelectedIndex.ToString();
-                    summaryScoreTestedOnYear = this.SummaryAssessmentDateYear.SelectedValue.ToString();
-                    summaryScoreTestedOnDay = this.SummaryAssessmentDateDays.SelectedValue.ToString();
+                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
+                    summaryYear = this.SummaryAssessmentDateYear.SelectedValue.ToString();
+                    summaryDay = this.SummaryAssessmentDateDays.SelectedValue.ToString();
 
                     int year = 0, month = 0;
-                    if (!AgeCalculationHelper.RefreshAge(summaryScoreTestType, summaryScoreTestedOnYear, summaryScoreTestedOnDay, out year, out month, false)
-                        || !AgeCalculationHelper.validateAgeDate(summaryScoreTestedOnDay, summaryScoreTestedOnYear, summaryScoreTestType))
+                    if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out year, out month, false)
+                        || !AgeCalculationHelper.validateAgeDate(summaryDay, summaryYear, summaryMonth))
                     {
                         isInvalidSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
@@ -195,8 +195,8 @@ namespace Dravitec.Views.AdministrationForm
                         }
                         else
                         {
-                            FormValidationHelper.ShowValidationMsg(invalidFields, isAgeOutOfRange, isInvalidAssessmentDate, RaterAssessmentMonth, RaterAssessmentDay, RaterAssessmentYear, isInvalidSummaryAssessmentDate,
-                                summaryScoreTestType, summaryScoreTestedOnDay, summaryScoreTestedOnYear);
+                            FormValidationHelper.ShowValidationMsg(invalidFields, isAgeOutOfRange, isInvalidAssessmentDate, assessmentMonth, assessmentDay, assessmentYear, isInvalidSummaryAssessmentDate,
+                                summaryMonth, summaryDay, summaryYear);
                         }
                     }
                 }

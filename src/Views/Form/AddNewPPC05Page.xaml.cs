@@ -130,15 +130,15 @@ namespace Dravitec.Views.Form
                 // Only recalculate age if values minimum values besides title are selected
                 if (AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateYear.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0)
                 {
-                    string birthdateMonth = AssessmentDateMonth.SelectedIndex.ToString();
-                    string birthdateYear = AssessmentDateYear.SelectedValue.ToString();
-                    string birthdateDay = AssessmentDateDays.SelectedValue.ToString();
+                    string assessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
+                    string assessmentYear = AssessmentDateYear.SelectedValue.ToString();
+                    string assessmentDay = AssessmentDateDays.SelectedValue.ToString();
 
-                    bool validAssessDate = AgeCalculationHelper.RefreshAge(birthdateMonth, birthdateYear, birthdateDay, out ageYear, out ageMonth);
+                    bool validAssessDate = AgeCalculationHelper.RefreshAge(assessmentMonth, assessmentYear, assessmentDay, out ageYear, out ageMonth);
 
                     if (validAssessDate)
                     {
-                        validAssessDate = AgeCalculationHelper.validateAgeDate(birthdateDay, birthdateYear, birthdateMonth);
+                        validAssessDate = AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth);
                     }
 
                     // Update the view
@@ -697,15 +697,15 @@ namespace Dravitec.Views.Form
                     FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
-                string birthdateMonth = AssessmentDateMonth.SelectedIndex.ToString();
-                string birthdateYear = AssessmentDateYear.SelectedValue.ToString();
-                string birthdateDay = AssessmentDateDays.SelectedValue.ToString();
+                string assessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
+                string assessmentYear = AssessmentDateYear.SelectedValue.ToString();
+                string assessmentDay = AssessmentDateDays.SelectedValue.ToString();
                 bool invalidAgeDate = false;
 
                 // check assessment date
                 if (AssessmentDateYear.SelectedIndex > 0 && AssessmentDateMonth.SelectedIndex > 0 && AssessmentDateDays.SelectedIndex > 0
-                        && AgeCalculationHelper.RefreshAge(birthdateMonth, birthdateYear, birthdateDay, out ageYear, out ageMonth, true) 
-                        && AgeCalculationHelper.validateAgeDate(birthdateDay, birthdateYear, birthdateMonth, isSaveClick))
+                        && AgeCalculationHelper.RefreshAge(assessmentMonth, assessmentYear, assessmentDay, out ageYear, out ageMonth, true) 
+                        && AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth, isSaveClick))
                 {
                     SetAssessmentDateValidState(true);
                 } else
@@ -719,12 +719,12 @@ namespace Dravitec.Views.Form
                 if (SummaryStmtWAIS4.IsChecked.Value || SummaryStmtWISC5.IsChecked.Value || SummaryStmtWPPSI4.IsChecked.Value)
                 {
                     // check summary assessment date
-                    birthdateMonth = ((ComboBoxItem) SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
-                    birthdateYear = SummaryAssessmentDateYear.SelectedValue.ToString();
-                    birthdateDay = SummaryAssessmentDateDays.SelectedValue.ToString();
+                    assessmentMonth = ((ComboBoxItem) SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    assessmentYear = SummaryAssessmentDateYear.SelectedValue.ToString();
+                    assessmentDay = SummaryAssessmentDateDays.SelectedValue.ToString();
 
                     if (SummaryAssessmentDateYear.SelectedIndex <= 0 || SummaryAssessmentDateMonth.SelectedIndex <= 0 || SummaryAssessmentDateDays.SelectedIndex <= 0 ||
-                        !AgeCalculationHelper.validateAgeDate(birthdateDay, birthdateYear, birthdateMonth, isSaveClick && !invalidAgeDate))
+                        !AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth, isSaveClick && !invalidAgeDate))
                     {
                         SetSummaryAssessmentDateValidState(false);
                         result = false;
@@ -773,11 +773,11 @@ namespace Dravitec.Views.Form
                 bool invalidSummAssessDate = false;
 
                 // validate assessment date
-                string birthdateMonth = AssessmentDateMonth.SelectedIndex.ToString();
-                string birthdateYear = AssessmentDateYear.SelectedValue.ToString();
-                string birthdateDay = AssessmentDateDays.SelectedValue.ToString();
-                if (AgeCalculationHelper.RefreshAge(birthdateMonth, birthdateYear, birthdateDay, out ageYear, out ageMonth) &&
-                    AgeCalculationHelper.validateAgeDate(birthdateDay, birthdateYear, birthdateMonth))
+                string assessmentMonth = AssessmentDateMonth.SelectedIndex.ToString();
+                string assessmentYear = AssessmentDateYear.SelectedValue.ToString();
+                string assessmentDay = AssessmentDateDays.SelectedValue.ToString();
+                if (AgeCalculationHelper.RefreshAge(assessmentMonth, assessmentYear, assessmentDay, out ageYear, out ageMonth) &&
+                    AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth))
                 { 
                     // check age
                     if (ageYear < 0 || ageYear > 5)
@@ -831,7 +831,7 @@ namespace Dravitec.Views.Form
                 {
                     if (showMsg)
                     {
-                        FormValidationHelper.ShowValidationMsg(invalidFieldsNames, invalidAgeYears, invalidAgeDate, birthdateMonth, birthdateDay, birthdateYear,
+                        FormValidationHelper.ShowValidationMsg(invalidFieldsNames, invalidAgeYears, invalidAgeDate, assessmentMonth, assessmentDay, assessmentYear,
                             invalidSummAssessDate, summaryMonth, summaryDay, summaryYear);
                     }
                 }

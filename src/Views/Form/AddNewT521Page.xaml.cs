@@ -148,18 +148,18 @@ namespace Dravitec.Views.Form
                     && AssessmentDateYear.SelectedIndex > 0
                     && AssessmentDateDays.SelectedIndex > 0)
                 {
-                    string year = AssessmentDateMonth.SelectedIndex.ToString();
-                    string month = AssessmentDateYear.SelectedValue.ToString();
+                    string month = AssessmentDateMonth.SelectedIndex.ToString();
+                    string year = AssessmentDateYear.SelectedValue.ToString();
                     string day = AssessmentDateDays.SelectedValue.ToString();
 
-                    bool valid = AgeCalculationHelper.RefreshAge(year, month, day, out ageYear, out ageMonth);
+                    bool valid = AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth);
 
                     // Only do the next part if the above part was successful
 
                     // Validate that the Assessment date is not greater than the current date
                     if (valid)
                     {
-                        valid = AgeCalculationHelper.validateAgeDate(day, month, year);
+                        valid = AgeCalculationHelper.validateAgeDate(day, year, month);
                     }
 
                     ClientAge.Text = AgeCalculationHelper.GetAgeText(ageYear, ageMonth);
@@ -599,16 +599,16 @@ namespace Dravitec.Views.Form
                     FirstNameTextBox.ClearValue(Control.BorderBrushProperty);
                 }
 
-                string year = AssessmentDateMonth.SelectedIndex.ToString();
-                string month = AssessmentDateYear.SelectedValue.ToString();
+                string month = AssessmentDateMonth.SelectedIndex.ToString();
+                string year = AssessmentDateYear.SelectedValue.ToString();
                 string day = AssessmentDateDays.SelectedValue.ToString();
 
                 bool invalidateFSIQ = false;
                 if (AssessmentDateYear.SelectedIndex > 0
                     && AssessmentDateMonth.SelectedIndex > 0
                     && AssessmentDateDays.SelectedIndex > 0
-                    && AgeCalculationHelper.RefreshAge(year, month, day, out ageYear, out ageMonth, true)
-                    && AgeCalculationHelper.validateAgeDate(day, month, year, isSaveClick))
+                    && AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, true)
+                    && AgeCalculationHelper.validateAgeDate(day, year, month, isSaveClick))
                 {
                     SetAssessmentDateValidState(true);
                 }
@@ -630,14 +630,14 @@ namespace Dravitec.Views.Form
                     SummaryStmtWPPSI4.IsChecked.Value)
                 {
                     //Get the age on the assessment date entered
-                    year = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
-                    month = SummaryAssessmentDateYear.SelectedValue.ToString();
+                    month = ((ComboBoxItem)SummaryAssessmentDateMonth.SelectedItem).Content.ToString();
+                    year = SummaryAssessmentDateYear.SelectedValue.ToString();
                     day = SummaryAssessmentDateDays.SelectedValue.ToString();
 
                     if (SummaryAssessmentDateYear.SelectedIndex <= 0 ||
                         SummaryAssessmentDateMonth.SelectedIndex <= 0 ||
                         SummaryAssessmentDateDays.SelectedIndex <= 0 ||
-                        !AgeCalculationHelper.validateAgeDate(day, month, year, (isSaveClick && !invalidateFSIQ)))
+                        !AgeCalculationHelper.validateAgeDate(day, year, month, (isSaveClick && !invalidateFSIQ)))
                     {
                         SetSummaryAssessmentDateValidState(false);
                         isFormComplete = false;
@@ -687,12 +687,12 @@ namespace Dravitec.Views.Form
                 bool invalidAssessmentDate = false;
                 bool invalidAssessmentDateDoB = false;
 
-                string year = AssessmentDateMonth.SelectedIndex.ToString();
-                string month = AssessmentDateYear.SelectedValue.ToString();
+                string month = AssessmentDateMonth.SelectedIndex.ToString();
+                string year = AssessmentDateYear.SelectedValue.ToString();
                 string day = AssessmentDateDays.SelectedValue.ToString();
 
-                if (AgeCalculationHelper.RefreshAge(year, month, day, out ageYear, out ageMonth)
-                   && AgeCalculationHelper.validateAgeDate(day, month, year))
+                if (AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth)
+                   && AgeCalculationHelper.validateAgeDate(day, year, month))
                 {
                     if (ageYear < 5 || ageYear > 21)
                     {
@@ -714,8 +714,8 @@ namespace Dravitec.Views.Form
 
                 //Assessment and FSIQ validation
                 bool invalidateSummaryAssessmentDate = false;
-                string summaryYear = null;
                 string summaryMonth = null;
+                string summaryYear = null;
                 string summaryDay = null;
 
                 if (SummaryStmtWAIS4.IsChecked.Value ||
@@ -723,12 +723,12 @@ namespace Dravitec.Views.Form
                     SummaryStmtWPPSI4.IsChecked.Value)
                 {
                     //Get the age on the assessment date entered                   
-                    summaryYear = SummaryAssessmentDateMonth.SelectedIndex.ToString();
-                    summaryMonth = SummaryAssessmentDateYear.SelectedValue.ToString();
+                    summaryMonth = SummaryAssessmentDateMonth.SelectedIndex.ToString();
+                    summaryYear = SummaryAssessmentDateYear.SelectedValue.ToString();
                     summaryDay = SummaryAssessmentDateDays.SelectedValue.ToString();
 
-                    if (!AgeCalculationHelper.RefreshAge(summaryYear, summaryMonth, summaryDay, out ageYear, out ageMonth)
-                        || !AgeCalculationHelper.validateAgeDate(summaryDay, summaryMonth, summaryYear))
+                    if (!AgeCalculationHelper.RefreshAge(summaryMonth, summaryYear, summaryDay, out ageYear, out ageMonth)
+                        || !AgeCalculationHelper.validateAgeDate(summaryDay, summaryYear, summaryMonth))
                     {
                         invalidateSummaryAssessmentDate = true;
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
@@ -750,7 +750,7 @@ namespace Dravitec.Views.Form
 
                 if (!isValid && showMsg)
                 {
-                    FormValidationHelper.ShowValidationMsg(invalidTextBoxes, invalidAssessmentDateDoB, invalidAssessmentDate, AssessmentDateMonth.SelectedIndex.ToString(), AssessmentDateDays.SelectedValue.ToString(), AssessmentDateYear.SelectedValue.ToString(), invalidateSummaryAssessmentDate, summaryYear, summaryDay, summaryMonth);
+                    FormValidationHelper.ShowValidationMsg(invalidTextBoxes, invalidAssessmentDateDoB, invalidAssessmentDate, AssessmentDateMonth.SelectedIndex.ToString(), AssessmentDateDays.SelectedValue.ToString(), AssessmentDateYear.SelectedValue.ToString(), invalidateSummaryAssessmentDate, summaryMonth, summaryDay, summaryYear);
                 }
             }
             catch (Exception ex)
