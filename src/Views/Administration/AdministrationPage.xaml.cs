@@ -103,22 +103,22 @@ namespace Dravitec.Views
                 Int32 yearsAtAdminStart = 0;
                 Int32 monthsAtAdminStart = 0;
                 Int32 daysAtAdminStart = 0;
-                String AdmintrationClientAgeString = String.Empty;
+                String administrationClientAgeString = String.Empty;
 
                 // get current age for client
                 AgeCalculationHelper.CalculateClientAge(DateTime.Today, Convert.ToDateTime(client.DateOfBirth), out yearsAtAdminStart, out monthsAtAdminStart, out daysAtAdminStart, false);
-                AdmintrationClientAgeString = AgeCalculationHelper.GetAgeText(yearsAtAdminStart, monthsAtAdminStart);
-                Application.Current.Properties["ClientAgeText"] = AdmintrationClientAgeString;
+                administrationClientAgeString = AgeCalculationHelper.GetAgeText(yearsAtAdminStart, monthsAtAdminStart);
+                Application.Current.Properties["ClientAgeText"] = administrationClientAgeString;
 
                 // get age for client at administration start
                 AgeCalculationHelper.CalculateClientAge(Convert.ToDateTime(admin.DateCreated), Convert.ToDateTime(client.DateOfBirth), out yearsAtAdminStart, out monthsAtAdminStart, out daysAtAdminStart, false);
-                AdmintrationClientAgeString = AgeCalculationHelper.GetAgeText(yearsAtAdminStart, monthsAtAdminStart);
+                administrationClientAgeString = AgeCalculationHelper.GetAgeText(yearsAtAdminStart, monthsAtAdminStart);
 
                 // Display Administration Information
                 this.TitleTextBox.Text = admin.Title;
                 this.DescriptionTextBox.Text = admin.Description;
                 this.StartDateTextBox.Text = DateControlHelper.getDateDisplayFormat(admin.DateCreated);
-                this.AgeAtAdministrationStartDateTextBox.Text = AdmintrationClientAgeString;
+                this.AgeAtAdministrationStartDateTextBox.Text = administrationClientAgeString;
 
                 Application.Current.Properties["AdministrationID"] = AdministrationID;
                 RefreshScreen();

@@ -14,14 +14,14 @@ namespace Dravitec.Views.AdministrationForm
 
         private bool RequiredFieldsFilled(bool isSaveClick = false)
         {
-            bool IsEnabled = true;
+            bool isFilled = true;
             try
             {
                 // 3. Reports -Title and First Name. At least 1 character each.
                 if (string.IsNullOrEmpty(this.TitleTextBox.Text.Trim()))
                 {
                     TitleTextBox.BorderBrush = Brushes.Red;
-                    IsEnabled = false;
+                    isFilled = false;
                 }
                 else
                 {
@@ -30,7 +30,7 @@ namespace Dravitec.Views.AdministrationForm
                 if (string.IsNullOrEmpty(this.FirstNameTextBox.Text.Trim()))
                 {
                     FirstNameTextBox.BorderBrush = Brushes.Red;
-                    IsEnabled = false;
+                    isFilled = false;
                 }
                 else
                 {
@@ -57,7 +57,7 @@ namespace Dravitec.Views.AdministrationForm
                 {
                     this.SetAssessmentDateValidState(false);
                     isAssessmentDateChanged = true;
-                    IsEnabled = false;
+                    isFilled = false;
                 }
                 else
                 {
@@ -82,7 +82,7 @@ namespace Dravitec.Views.AdministrationForm
                             isSaveClick && !isAssessmentDateChanged))
                     {
                         this.SetSummaryAssessmentDateValidState(false);
-                        IsEnabled = false;
+                        isFilled = false;
                     }
                     else
                     {
@@ -94,7 +94,7 @@ namespace Dravitec.Views.AdministrationForm
                     {
                         FSIQValidationLabel.Visibility = Visibility.Visible;
                         FSIQText.BorderBrush = Brushes.Red;
-                        IsEnabled = false;
+                        isFilled = false;
                     }
                     else
                     {
@@ -106,9 +106,9 @@ namespace Dravitec.Views.AdministrationForm
             catch (Exception exception)
             {
                 ExceptionHelper.LogException(exception.Message);
-                IsEnabled = false;
+                isFilled = false;
             }
-            return IsEnabled;
+            return isFilled;
         }
 
         private bool IsSaveFormValid(bool showMsg = true)

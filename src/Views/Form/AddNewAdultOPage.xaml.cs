@@ -598,13 +598,13 @@ namespace Dravitec.Views.Form
         /// </summary>
         public bool RequiredFieldsFilled(bool isSaveClick = false)
         {
-            bool isFound = true;
+            bool isFilled = true;
             try
             {
                 if (string.IsNullOrEmpty(TitleTextBox.Text.Trim()))
                 {
                     TitleTextBox.BorderBrush = System.Windows.Media.Brushes.Red;
-                    isFound = false;
+                    isFilled = false;
                 }
                 else
                 {
@@ -614,7 +614,7 @@ namespace Dravitec.Views.Form
                 if (string.IsNullOrEmpty(FirstNameTextBox.Text.Trim()))
                 {
                     FirstNameTextBox.BorderBrush = System.Windows.Media.Brushes.Red;
-                    isFound = false;
+                    isFilled = false;
                 }
                 else
                 {
@@ -635,7 +635,7 @@ namespace Dravitec.Views.Form
                 else
                 {
                     SetAssessmentDateValidState(false);
-                    isFound = false;
+                    isFilled = false;
                     dateChecked = true;
                 }
 
@@ -650,7 +650,7 @@ namespace Dravitec.Views.Form
                         !AgeCalculationHelper.validateAgeDate(assessDays, assessYear, assessMonth, isSaveClick && !dateChecked))
                     {
                         SetSummaryAssessmentDateValidState(false);
-                        isFound = false;
+                        isFilled = false;
                     }
                     else
                     {
@@ -661,7 +661,7 @@ namespace Dravitec.Views.Form
                     {
                         FSIQValidationLabel.Visibility = Visibility.Visible;
                         FSIQText.BorderBrush = System.Windows.Media.Brushes.Red;
-                        isFound = false;
+                        isFilled = false;
                     }
                     else
                     {
@@ -673,10 +673,10 @@ namespace Dravitec.Views.Form
             catch (Exception exc)
             {
                 ExceptionHelper.LogException(exc.Message);
-                isFound = false;
+                isFilled = false;
             }
 
-            return isFound;
+            return isFilled;
         }
 
         /// <summary>
@@ -684,7 +684,7 @@ namespace Dravitec.Views.Form
         /// </summary>
         public bool IsSaveFormValid(bool showMsg = true)
         {
-            bool isFound = true;
+            bool isValid = true;
             try
             {
                 string msg = string.Empty;
@@ -713,7 +713,7 @@ namespace Dravitec.Views.Form
                     SetAssessmentDateValidState(false);
                     msg += string.IsNullOrEmpty(msg) ? string.Empty : ", ";
                     msg += "Assessment Date";
-                    isFound = false;
+                    isValid = false;
                 }
 
                 string summaryAssessMonth = null;
@@ -732,26 +732,26 @@ namespace Dravitec.Views.Form
                         SummaryAssessmentDateValidationLabel.Visibility = Visibility.Visible;
                         msg += string.IsNullOrEmpty(msg) ? string.Empty : ", ";
                         msg += "Summary AssessmentXDate";
-                        isFound = false;
+                        isValid = false;
                     }
                     if (!FSIQValidate(false))
                     {
                         FSIQValidationLabel.Visibility = Visibility.Visible;
                         msg += string.IsNullOrEmpty(msg) ? string.Empty : ", ";
                         msg += "FSIQ";
-                        isFound = false;
+                        isValid = false;
                     }
                 }
 
-                if (!isFound)
+                if (!isValid)
                 {
                     if (showMsg)
                         FormValidationHelper.ShowValidationMsg(msg, invalidAge, invalidDate, assessMonth, assessDays, assessYear, invalidSummaryDate, summaryAssessMonth, summaryAssessDays, summaryAssessYear);
                 }
             }
-            catch (Exception exc) { ExceptionHelper.LogException(exc.Message + "-Invalid form error"); isFound = false; }
+            catch (Exception exc) { ExceptionHelper.LogException(exc.Message + "-Invalid form error"); isValid = false; }
 
-            return isFound;
+            return isValid;
         }
 
         /// <summary>
