@@ -156,7 +156,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txt.Text), out message, "none")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(txt.Text), out message, "none")))
 				{
 					MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -175,7 +175,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txt.Text), out message, "none")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(txt.Text), out message, "none")))
 				{
 					MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -195,7 +195,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txt.Text), out message, "Self-Direction")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(txt.Text), out message, "Self-Direction")))
 				{
 					MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -230,7 +230,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txt.Text), out message, "none")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(txt.Text), out message, "none")))
 				{
 					MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -249,7 +249,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txt.Text), out message, "none")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(txt.Text), out message, "none")))
 				{
 					MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -269,7 +269,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txt.Text), out message, "Social")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(txt.Text), out message, "Social")))
 				{
 					MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -304,7 +304,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(txt.Text), out message, "none")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(txt.Text), out message, "none")))
 				{
 					MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -323,7 +323,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(txt.Text), out message, "none")))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(txt.Text), out message, "none")))
 				{
 					MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;
@@ -343,7 +343,7 @@ namespace Dravitec.Views.AdministrationForm
 				int val;
 				var txt = sender as TextBox;
 				var isNum = int.TryParse(txt.Text, out val);
-				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(txt.Text), out message, WKMO_LBL)))
+				if ((isNum) && (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(txt.Text), out message, WKMO_LBL)))
 				{
 					MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 					txt.Text = string.Empty;

@@ -433,7 +433,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 75, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, COMM_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -456,7 +456,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 75, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, COMM_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -479,7 +479,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 75, System.Convert.ToInt32(tb.Text), out msg, "Communication"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, COMM_MAX, System.Convert.ToInt32(tb.Text), out msg, "Communication"))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -522,7 +522,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -545,7 +545,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -568,7 +568,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "Community Use"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, System.Convert.ToInt32(tb.Text), out msg, "Community Use"))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -611,7 +611,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, FA_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -634,7 +634,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, FA_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -657,7 +657,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, ACADEMICS_LBL))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, FA_MAX, System.Convert.ToInt32(tb.Text), out msg, ACADEMICS_LBL))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -700,7 +700,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -723,7 +723,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, "none"))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, System.Convert.ToInt32(tb.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;
@@ -746,7 +746,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox tb = sender as TextBox;
                 bool bIsNumber = Int32.TryParse(tb.Text, out _);
-                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, 72, System.Convert.ToInt32(tb.Text), out msg, HLSL_LBL))
+                if (bIsNumber && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, System.Convert.ToInt32(tb.Text), out msg, HLSL_LBL))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     tb.Text = string.Empty;

@@ -19,7 +19,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 75,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, SELFDIR_MAX,
                     Convert.ToInt32(txtBox.Text), out message))
                 {
                     MessageBox.Show(message, "Skipped Items out of range",
@@ -43,7 +43,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 75,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, SELFDIR_MAX,
                     Convert.ToInt32(txtBox.Text), out message))
                 {
                     MessageBox.Show(message, "Guessed Items out of range",
@@ -67,7 +67,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 75,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, SELFDIR_MAX,
                     Convert.ToInt32(txtBox.Text), out message ,"Self-Direction"))
                 {
                     MessageBox.Show(message, "Raw Score out of range",
@@ -110,7 +110,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 75,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, SOCIAL_MAX,
                     Convert.ToInt32(txtBox.Text), out message))
                 {
                     MessageBox.Show(message, "Skipped Items out of range",
@@ -134,7 +134,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 75,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, SOCIAL_MAX,
                     Convert.ToInt32(txtBox.Text), out message))
                 {
                     MessageBox.Show(message, "Guessed Items out of range",
@@ -158,7 +158,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 75,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, SOCIAL_MAX,
                     Convert.ToInt32(txtBox.Text), out message,"Social"))
                 {
                     MessageBox.Show(message, "Raw Score out of range",
@@ -201,7 +201,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 72,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, WKMO_MAX,
                     Convert.ToInt32(txtBox.Text), out message))
                 {
                     MessageBox.Show(message, "Skipped Items out of range",
@@ -225,7 +225,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 72,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, WKMO_MAX,
                     Convert.ToInt32(txtBox.Text), out message))
                 {
                     MessageBox.Show(message, "Guessed Items out of range",
@@ -248,7 +248,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 TextBox txtBox = sender as TextBox;
                 bool isParsable = Int32.TryParse(txtBox.Text, out newscore);
-                if (isParsable && !DataValidationHelper.IsRangeValid(0, 72,
+                if (isParsable && !DataValidationHelper.IsRangeValid(0, WKMO_MAX,
                     Convert.ToInt32(txtBox.Text), out message,WKMO_LBL))
                 {
                     MessageBox.Show(message, "Raw Score out of range",

@@ -223,7 +223,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -248,7 +248,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -272,7 +272,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out _message, "Communication"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(textBox.Text), out _message, "Communication"))
                 {
                     MessageBox.Show(_message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -315,7 +315,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -340,7 +340,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -364,7 +364,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "Community Use"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(textBox.Text), out _message, "Community Use"))
                 {
                     MessageBox.Show(_message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -408,7 +408,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -433,7 +433,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -458,7 +458,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, ACADEMICS_LBL))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(textBox.Text), out _message, ACADEMICS_LBL))
                 {
                     MessageBox.Show(_message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -501,7 +501,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -524,7 +524,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(textBox.Text), out _message, "none"))
                 {
                     MessageBox.Show(_message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;
@@ -547,7 +547,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 string _message = string.Empty;
 
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(textBox.Text), out _message, HLSL_LBL))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(textBox.Text), out _message, HLSL_LBL))
                 {
                     MessageBox.Show(_message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = string.Empty;

@@ -26,7 +26,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 60, Convert.ToInt32(textBox.Text), out valMsg, "Leisure"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(textBox.Text), out valMsg, "Leisure"))
                 {
                     MessageBox.Show(valMsg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;
@@ -75,7 +75,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out valMsg, "none"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(textBox.Text), out valMsg, "none"))
                 {
                     MessageBox.Show(valMsg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;
@@ -102,7 +102,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out valMsg, "none"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(textBox.Text), out valMsg, "none"))
                 {
                     MessageBox.Show(valMsg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;
@@ -129,7 +129,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out valMsg, "Self-Care"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(textBox.Text), out valMsg, "Self-Care"))
                 {
                     MessageBox.Show(valMsg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;
@@ -178,7 +178,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out valMsg, "none"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(textBox.Text), out valMsg, "none"))
                 {
                     MessageBox.Show(valMsg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;
@@ -205,7 +205,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out valMsg, "none"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(textBox.Text), out valMsg, "none"))
                 {
                     MessageBox.Show(valMsg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;
@@ -232,7 +232,7 @@ namespace Dravitec.Views.AdministrationForm
                 var textBox = sender as TextBox;
 
                 bool parsed = int.TryParse(textBox.Text, out dumInt);
-                if (parsed && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(textBox.Text), out valMsg, "Self-Direction"))
+                if (parsed && !DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(textBox.Text), out valMsg, "Self-Direction"))
                 {
                     MessageBox.Show(valMsg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     textBox.Text = String.Empty;

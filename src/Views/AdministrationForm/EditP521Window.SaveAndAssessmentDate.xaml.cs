@@ -453,7 +453,7 @@ namespace Dravitec.Views.AdministrationForm
                 string year = AssessmentDateYear.SelectedValue.ToString();
                 string day = AssessmentDateDays.SelectedValue.ToString();
                 ret = AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, false);
-                ret = ret && ageYear >= 5 && !(ageYear > MAX_AGE);
+                ret = ret && ageYear >= MIN_AGE && !(ageYear > MAX_AGE);
                 if (!ret)
                 {
                     if (isGACChecked) 

@@ -129,7 +129,7 @@ namespace Dravitec.Views.AdministrationForm
                 if (AgeCalculationHelper.RefreshAge(assessmentMonth, assessmentYear, assessmentDay, out ageYear, out ageMonth, false) &&
                     AgeCalculationHelper.validateAgeDate(assessmentDay, assessmentYear, assessmentMonth))
                 {
-                    if (ageYear < 5 || ageYear > MAX_AGE)
+                    if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
                         // Rater date is not valid, add to error message to be shown if show message is true
                         isAgeOutOfRange = true;
@@ -472,7 +472,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblSkippedItem = sender as TextBox;
                 bool num = int.TryParse(lblSkippedItem.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblSkippedItem.Text = string.Empty;
@@ -493,7 +493,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblGuessItems = sender as TextBox;
                 bool num = int.TryParse(lblGuessItems.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(lblGuessItems.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(lblGuessItems.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblGuessItems.Text = string.Empty;
@@ -513,7 +513,7 @@ namespace Dravitec.Views.AdministrationForm
                 int temp = 0;
                 var commUseRawScoreTextBox = sender as TextBox;
                 bool num = int.TryParse(commUseRawScoreTextBox.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(commUseRawScoreTextBox.Text), out errMessage, "Community Use"))
+                if (num && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(commUseRawScoreTextBox.Text), out errMessage, "Community Use"))
                 {
                     MessageBox.Show(errMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     commUseRawScoreTextBox.Text = string.Empty;
@@ -552,7 +552,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblSkippedItem = sender as TextBox;
                 bool num = int.TryParse(lblSkippedItem.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblSkippedItem.Text = string.Empty;
@@ -573,7 +573,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblGuessItems = sender as TextBox;
                 bool num = int.TryParse(lblGuessItems.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(lblGuessItems.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(lblGuessItems.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblGuessItems.Text = string.Empty;
@@ -593,7 +593,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var feaRawScoreTextBox = sender as TextBox;
                 bool num = int.TryParse(feaRawScoreTextBox.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(feaRawScoreTextBox.Text), out errMessage, ACADEMICS_LBL))
+                if (num && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(feaRawScoreTextBox.Text), out errMessage, ACADEMICS_LBL))
                 {
                     MessageBox.Show(errMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     feaRawScoreTextBox.Text = string.Empty;
@@ -632,7 +632,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblSkippedItem = sender as TextBox;
                 bool num = int.TryParse(lblSkippedItem.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblSkippedItem.Text = string.Empty;
@@ -653,7 +653,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblGuessItems = sender as TextBox;
                 bool num = int.TryParse(lblGuessItems.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(lblGuessItems.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(lblGuessItems.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblGuessItems.Text = string.Empty;
@@ -673,7 +673,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var hllRawScoreTextBox = sender as TextBox;
                 bool num = int.TryParse(hllRawScoreTextBox.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(hllRawScoreTextBox.Text), out errMessage, HLSL_LBL))
+                if (num && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(hllRawScoreTextBox.Text), out errMessage, HLSL_LBL))
                 {
                     MessageBox.Show(errMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     hllRawScoreTextBox.Text = string.Empty;
@@ -714,7 +714,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblSkippedItem = sender as TextBox;
                 bool num = int.TryParse(lblSkippedItem.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 60, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblSkippedItem.Text = string.Empty;
@@ -735,7 +735,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblGuessItems = sender as TextBox;
                 bool num = int.TryParse(lblGuessItems.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 60, Convert.ToInt32(lblGuessItems.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, Convert.ToInt32(lblGuessItems.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblGuessItems.Text = string.Empty;
@@ -755,7 +755,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var psRawScoreTextBox = sender as TextBox;
                 bool num = int.TryParse(psRawScoreTextBox.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 60, Convert.ToInt32(psRawScoreTextBox.Text), out errMessage, "Health and Safety"))
+                if (num && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, Convert.ToInt32(psRawScoreTextBox.Text), out errMessage, "Health and Safety"))
                 {
                     MessageBox.Show(errMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     psRawScoreTextBox.Text = string.Empty;
@@ -797,7 +797,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblSkippedItem = sender as TextBox;
                 bool num = int.TryParse(lblSkippedItem.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 60, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(lblSkippedItem.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblSkippedItem.Text = string.Empty;
@@ -818,7 +818,7 @@ namespace Dravitec.Views.AdministrationForm
             {
                 var lblGuessItems = sender as TextBox;
                 bool num = int.TryParse(lblGuessItems.Text, out temp);
-                if (num && !DataValidationHelper.IsRangeValid(0, 60, Convert.ToInt32(lblGuessItems.Text), out errMessage))
+                if (num && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(lblGuessItems.Text), out errMessage))
                 {
                     MessageBox.Show(errMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     lblGuessItems.Text = string.Empty;

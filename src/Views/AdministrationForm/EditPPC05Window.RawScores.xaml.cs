@@ -27,7 +27,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -52,7 +52,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "Self-Care"))
+					if (!DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "Self-Care"))
 					{
 						MessageBox.Show(errorText, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -96,7 +96,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -121,7 +121,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -146,7 +146,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "Self-Direction"))
+					if (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "Self-Direction"))
 					{
 						MessageBox.Show(errorText, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -190,7 +190,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -215,7 +215,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -240,7 +240,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(currTextBox.Text), out errorText, "Social"))
+					if (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "Social"))
 					{
 						MessageBox.Show(errorText, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -288,7 +288,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -313,7 +313,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
+					if (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(currTextBox.Text), out errorText, "none"))
 					{
 						MessageBox.Show(errorText, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;
@@ -338,7 +338,7 @@ namespace Dravitec.Views.AdministrationForm
 
 				if (int.TryParse(currTextBox.Text, out n))
 				{
-					if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(currTextBox.Text), out errorText, WKMO_LBL))
+					if (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(currTextBox.Text), out errorText, WKMO_LBL))
 					{
 						MessageBox.Show(errorText, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
 						currTextBox.Text = String.Empty;

@@ -394,7 +394,7 @@ namespace Dravitec.Views.AdministrationForm
                 string day = AssessmentDateDays.SelectedValue.ToString();
 
                 assessDateOK = AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, false);
-                assessDateOK = assessDateOK && ageYear >= 0 && ageYear <= 5;
+                assessDateOK = assessDateOK && ageYear >= MIN_AGE && ageYear <= MAX_AGE;
 
                 if (!assessDateOK)
                 {

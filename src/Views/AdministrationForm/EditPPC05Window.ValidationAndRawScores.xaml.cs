@@ -121,7 +121,7 @@ namespace Dravitec.Views.AdministrationForm
                 if (Helpers.AgeCalculationHelper.RefreshAge(month, year, days, out ageYear, out ageMonth, false) &&
                      Helpers.AgeCalculationHelper.validateAgeDate(days, year, month, false))
                 {
-                    if (ageYear < 0 || ageYear > 5)
+                    if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
                         isAgeOutOfRange = true;
                         wrongFields += string.IsNullOrEmpty(wrongFields) ? string.Empty : ", ";
@@ -330,7 +330,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -350,7 +350,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -370,7 +370,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(senderTextBox.Text), out msg, "Communication"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "Communication"))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -409,7 +409,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 66, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -429,7 +429,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 66, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -449,7 +449,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 66, Convert.ToInt32(senderTextBox.Text), out msg, "Community Use"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "Community Use"))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -488,7 +488,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -508,7 +508,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -528,7 +528,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, ACADEMICS_LBL))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(senderTextBox.Text), out msg, ACADEMICS_LBL))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -647,7 +647,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 66, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -667,7 +667,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 66, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -687,7 +687,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 66, Convert.ToInt32(senderTextBox.Text), out msg, "Health and Safety"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "Health and Safety"))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -726,7 +726,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -746,7 +746,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -766,7 +766,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, "Leisure"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "Leisure"))
                 {
                     MessageBox.Show(msg, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;
@@ -805,7 +805,7 @@ namespace Dravitec.Views.AdministrationForm
                 int i;
                 var senderTextBox = sender as TextBox;
 
-                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
+                if (Int32.TryParse(senderTextBox.Text, out i) && !DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(senderTextBox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     senderTextBox.Text = string.Empty;

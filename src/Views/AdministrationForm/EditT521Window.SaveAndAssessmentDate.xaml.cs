@@ -418,7 +418,7 @@ namespace Dravitec.Views.AdministrationForm
                 string day = AssessmentDateDays.SelectedValue.ToString();
 
                 ok = AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, false);
-                ok = ok && ageYear >= 5 && !(ageYear > MAX_AGE);
+                ok = ok && ageYear >= MIN_AGE && !(ageYear > MAX_AGE);
 
                 if (!ok)
                 {

@@ -148,7 +148,7 @@ namespace Dravitec.Views.AdministrationForm
                 if (AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, false)
               && AgeCalculationHelper.validateAgeDate(day, year, month, false))
                 {
-                    if (ageYear < 5 || ageYear > MAX_AGE)
+                    if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
                         isAgeOutOfRange = true;
                         invalidValue += (string.IsNullOrEmpty(invalidValue) ? string.Empty : ", ") +
@@ -416,7 +416,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isNumberOfSkippedItemsNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isNumberOfSkippedItemsNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isNumberOfSkippedItemsNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -436,7 +436,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isNumberOfGuessedItemsNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isNumberOfGuessedItemsNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isNumberOfGuessedItemsNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -456,7 +456,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isRawScoreNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isRawScoreNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "Communication"))
+                if (isRawScoreNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, System.Convert.ToInt32(textBox.Text), out message, "Communication"))
                 {
                     MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -495,7 +495,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 45, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -515,7 +515,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 45, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -535,7 +535,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 45, System.Convert.ToInt32(textBox.Text), out message, "Community Use"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, System.Convert.ToInt32(textBox.Text), out message, "Community Use"))
                 {
                     MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -574,7 +574,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, FA_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -594,7 +594,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, FA_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -614,7 +614,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, ACADEMICS_LBL))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, FA_MAX, System.Convert.ToInt32(textBox.Text), out message, ACADEMICS_LBL))
                 {
                     MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -653,7 +653,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -673,7 +673,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -693,7 +693,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 66, System.Convert.ToInt32(textBox.Text), out message, HLSL_LBL))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, HLSL_MAX, System.Convert.ToInt32(textBox.Text), out message, HLSL_LBL))
                 {
                     MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -732,7 +732,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 45, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -752,7 +752,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 45, System.Convert.ToInt32(textBox.Text), out message, "none"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, System.Convert.ToInt32(textBox.Text), out message, "none"))
                 {
                     MessageBox.Show(message, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;
@@ -772,7 +772,7 @@ namespace Dravitec.Views.AdministrationForm
                 TextBox textBox = sender as TextBox;
                 int staticBaseVal;
                 bool isTextNumeric = Int32.TryParse(textBox.Text, out staticBaseVal);
-                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, 45, System.Convert.ToInt32(textBox.Text), out message, "Health and Safety"))
+                if (isTextNumeric && !DataValidationHelper.IsRangeValid(0, HEALTH_MAX, System.Convert.ToInt32(textBox.Text), out message, "Health and Safety"))
                 {
                     MessageBox.Show(message, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     textBox.Text = string.Empty;

@@ -21,7 +21,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Skipped.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(Skipped.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(Skipped.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Skipped.Text = string.Empty;
@@ -43,7 +43,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Guessed.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(Guessed.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(Guessed.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Guessed.Text = string.Empty;
@@ -65,7 +65,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(RawScore.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(RawScore.Text), out resultString, "Self-Care"))
+                    if (!DataValidationHelper.IsRangeValid(0, SELFCARE_MAX, Convert.ToInt32(RawScore.Text), out resultString, "Self-Care"))
                     {
                         MessageBox.Show(resultString, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         RawScore.Text = string.Empty;
@@ -103,7 +103,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Skipped.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(Skipped.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(Skipped.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Skipped.Text = string.Empty;
@@ -125,7 +125,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Guessed.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(Guessed.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(Guessed.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Guessed.Text = string.Empty;
@@ -147,7 +147,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(RawScore.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(RawScore.Text), out resultString, "Self-Direction"))
+                    if (!DataValidationHelper.IsRangeValid(0, SELFDIR_MAX, Convert.ToInt32(RawScore.Text), out resultString, "Self-Direction"))
                     {
                         MessageBox.Show(resultString, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         RawScore.Text = string.Empty;
@@ -185,7 +185,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Skipped.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(Skipped.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(Skipped.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Skipped.Text = string.Empty;
@@ -207,7 +207,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Guessed.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(Guessed.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(Guessed.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Guessed.Text = string.Empty;
@@ -229,7 +229,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(RawScore.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(RawScore.Text), out resultString, "Social"))
+                    if (!DataValidationHelper.IsRangeValid(0, SOCIAL_MAX, Convert.ToInt32(RawScore.Text), out resultString, "Social"))
                     {
                         MessageBox.Show(resultString, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         RawScore.Text = string.Empty;
@@ -267,7 +267,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Skipped.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(Skipped.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(Skipped.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Skipped.Text = string.Empty;
@@ -289,7 +289,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(Guessed.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(Guessed.Text), out resultString, "none"))
+                    if (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(Guessed.Text), out resultString, "none"))
                     {
                         MessageBox.Show(resultString, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         Guessed.Text = string.Empty;
@@ -311,7 +311,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool res = int.TryParse(RawScore.Text, out number);
                 if (res)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(RawScore.Text), out resultString, WKMO_LBL))
+                    if (!DataValidationHelper.IsRangeValid(0, WKMO_MAX, Convert.ToInt32(RawScore.Text), out resultString, WKMO_LBL))
                     {
                         MessageBox.Show(resultString, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         RawScore.Text = string.Empty;

@@ -364,8 +364,8 @@ namespace Dravitec.Views.AdministrationForm
                 string day = AssessmentDateDays.SelectedValue.ToString();
 
                 result = AgeCalculationHelper.RefreshAge(monthIdx, year, day, out ageYear, out ageMonth, false);
-                result = result && ageYear >= 2
-                                && ageYear <= 5;
+                result = result && ageYear >= MIN_AGE
+                                && ageYear <= MAX_AGE;
                 if (!result)
                 {
                     if (isGACChecked)

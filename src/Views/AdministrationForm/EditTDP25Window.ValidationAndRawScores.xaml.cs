@@ -113,7 +113,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 if (AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth, false) && AgeCalculationHelper.validateAgeDate(day, year, month, false))
                 {
-                    if (ageYear < 2 || ageYear > 5)
+                    if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
                         isAgeOutOfRange = true;
                         message += string.IsNullOrEmpty(message) ? string.Empty : ", ";
@@ -345,7 +345,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -370,7 +370,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -395,7 +395,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 78, Convert.ToInt32(s.Text), out errorMessage, "Communication"))
+                    if (!DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(s.Text), out errorMessage, "Communication"))
                     {
                         MessageBox.Show(errorMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -528,7 +528,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -553,7 +553,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -578,7 +578,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(s.Text), out errorMessage, ACADEMICS_LBL))
+                    if (!DataValidationHelper.IsRangeValid(0, FA_MAX, Convert.ToInt32(s.Text), out errorMessage, ACADEMICS_LBL))
                     {
                         MessageBox.Show(errorMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -619,7 +619,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -644,7 +644,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -669,7 +669,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 72, Convert.ToInt32(s.Text), out errorMessage, HLSL_LBL))
+                    if (!DataValidationHelper.IsRangeValid(0, HLSL_MAX, Convert.ToInt32(s.Text), out errorMessage, HLSL_LBL))
                     {
                         MessageBox.Show(errorMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -802,7 +802,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -827,7 +827,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(s.Text), out errorMessage))
+                    if (!DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(s.Text), out errorMessage))
                     {
                         MessageBox.Show(errorMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;
@@ -852,7 +852,7 @@ namespace Dravitec.Views.AdministrationForm
                 bool result = Int32.TryParse(s.Text, out val);
                 if (result)
                 {
-                    if (!DataValidationHelper.IsRangeValid(0, 69, Convert.ToInt32(s.Text), out errorMessage, "Leisure"))
+                    if (!DataValidationHelper.IsRangeValid(0, LEISURE_MAX, Convert.ToInt32(s.Text), out errorMessage, "Leisure"))
                     {
                         MessageBox.Show(errorMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                         s.Text = string.Empty;

@@ -949,7 +949,7 @@ namespace Dravitec.Views.Form
                 string msg;
                 var txtbox = sender as TextBox;
                 bool isNumeric = int.TryParse(txtbox.Text, out intValue);
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txtbox.Text), out msg, "none"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(txtbox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     txtbox.Text = string.Empty;
@@ -970,7 +970,7 @@ namespace Dravitec.Views.Form
                 string msg;
                 var txtbox = sender as TextBox;
                 bool isNumeric = int.TryParse(txtbox.Text, out intValue);
-                if ((isNumeric) && !DataValidationHelper.IsRangeValid(0, 75, Convert.ToInt32(txtbox.Text), out msg, "none"))
+                if ((isNumeric) && !DataValidationHelper.IsRangeValid(0, COMM_MAX, Convert.ToInt32(txtbox.Text), out msg, "none"))
                 {
                     MessageBox.Show(msg, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Warning);
                     txtbox.Text = string.Empty;

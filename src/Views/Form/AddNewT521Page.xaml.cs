@@ -694,7 +694,7 @@ namespace Dravitec.Views.Form
                 if (AgeCalculationHelper.RefreshAge(month, year, day, out ageYear, out ageMonth)
                    && AgeCalculationHelper.validateAgeDate(day, year, month))
                 {
-                    if (ageYear < 5 || ageYear > 21)
+                    if (ageYear < MIN_AGE || ageYear > MAX_AGE)
                     {
                         invalidAssessmentDateDoB = true;
                     }
@@ -1051,7 +1051,7 @@ namespace Dravitec.Views.Form
                 var tb = sender as TextBox;
                 int num;
                 var isNumeric = int.TryParse(tb.Text, out num);
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 45, Convert.ToInt32(tb.Text), out errorMessage))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(tb.Text), out errorMessage))
                 {
                     MessageBox.Show(errorMessage, "Skipped Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     tb.Text = string.Empty;
@@ -1076,7 +1076,7 @@ namespace Dravitec.Views.Form
                 var tb = sender as TextBox;
                 int num;
                 var isNumeric = int.TryParse(tb.Text, out num);
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 45, Convert.ToInt32(tb.Text), out errorMessage))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(tb.Text), out errorMessage))
                 {
                     MessageBox.Show(errorMessage, "Guessed Items out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     tb.Text = string.Empty;
@@ -1101,7 +1101,7 @@ namespace Dravitec.Views.Form
                 var tb = sender as TextBox;
                 int num;
                 var isNumeric = int.TryParse(tb.Text, out num);
-                if (isNumeric && !DataValidationHelper.IsRangeValid(0, 45, Convert.ToInt32(tb.Text), out errorMessage, "Community Use"))
+                if (isNumeric && !DataValidationHelper.IsRangeValid(0, COMMUSE_MAX, Convert.ToInt32(tb.Text), out errorMessage, "Community Use"))
                 {
                     MessageBox.Show(errorMessage, "Raw Score out of range", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     tb.Text = string.Empty;
