@@ -115,9 +115,8 @@ namespace Dravitec.Views.Form
                 Application.Current.Properties["FormID"] = formName;
 
                 addNewAdultOPage = new AddNewAdultOPage();
-                AddNewAdultOPage page = addNewAdultOPage;
-                page.AdministrationFormCreatedEvent += ChildFrame_AdministrationFormCreatedEvent;
-                _formFrame.Navigate(page);
+                addNewAdultOPage.AdministrationFormCreatedEvent += ChildFrame_AdministrationFormCreatedEvent;
+                _formFrame.Navigate(addNewAdultOPage);
             }
             catch (Exception ex)
             {
