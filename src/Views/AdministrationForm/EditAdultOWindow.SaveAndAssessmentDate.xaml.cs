@@ -350,7 +350,7 @@ namespace Dravitec.Views.AdministrationForm
 
                 // For column Date (SummaryAssessmentDateMonth/day/Year)
                 form.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text),
-                    Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex), Convert.ToInt32(SummaryAssessmentDateDays.Text));
+                    SummaryAssessmentDateMonth.SelectedIndex, Convert.ToInt32(SummaryAssessmentDateDays.Text));
 
 
                 // For column AdditionalSummary (SummaryStmtWPPSI4)

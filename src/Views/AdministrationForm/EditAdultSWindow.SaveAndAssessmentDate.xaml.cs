@@ -204,7 +204,7 @@ namespace Dravitec.Views.AdministrationForm
             // Basic Information
             model.ReasonForReferral = DataValidationHelper.StringToNull(ReasonForReferralTextBox.Text);
 
-            model.SummaryAssessmentDate = new System.DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex), Convert.ToInt32(SummaryAssessmentDateDays.Text));
+            model.SummaryAssessmentDate = new System.DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex, Convert.ToInt32(SummaryAssessmentDateDays.Text));
             if (SummaryStmtWPPSI4.IsChecked == true && SummaryStmtWPPSI4.IsChecked != null)
             {
                 model.AdditionalSummary = "WPPSI-IV";

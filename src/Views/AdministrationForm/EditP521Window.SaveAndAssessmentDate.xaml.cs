@@ -197,7 +197,7 @@ namespace Dravitec.Views.AdministrationForm
                 model.ReasonForReferral = DataValidationHelper.StringToNull(ReasonForReferralTextBox.Text);
                 model.SummaryAssessmentDate = new DateTime(
                                                 Convert.ToInt32(SummaryAssessmentDateYear.Text),
-                                                Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex),
+                                                SummaryAssessmentDateMonth.SelectedIndex,
                                                 Convert.ToInt32(SummaryAssessmentDateDays.Text));
 
                 if (SummaryStmtWPPSI4.IsChecked == true || SummaryStmtWISC5.IsChecked == true || SummaryStmtWAIS4.IsChecked == true)

@@ -183,7 +183,7 @@ namespace Dravitec.Views.AdministrationForm
                 }
 
                 form.ReasonForReferral = DataValidationHelper.StringToNull(ReasonForReferralTextBox.Text);
-                form.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex), Convert.ToInt32(SummaryAssessmentDateDays.Text));
+                form.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex, Convert.ToInt32(SummaryAssessmentDateDays.Text));
                 if (SummaryStmtWPPSI4.IsChecked==true || SummaryStmtWISC5.IsChecked==true || SummaryStmtWAIS4.IsChecked==true)
                 {
                     if (SummaryStmtWPPSI4.IsChecked==true)

@@ -202,7 +202,7 @@ namespace Dravitec.Views.AdministrationForm
                     model.ComparisonGroup = ((RadioButton)ComparisonGroupDomainMeansRadioButton).Tag.ToString();
 
                 model.ReasonForReferral = DataValidationHelper.StringToNull(ReasonForReferralTextBox.Text);
-                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex), Convert.ToInt32(SummaryAssessmentDateDays.Text));
+                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex, Convert.ToInt32(SummaryAssessmentDateDays.Text));
 
                 if (SummaryStmtWPPSI4.IsChecked == true || SummaryStmtWISC5.IsChecked == true || SummaryStmtWAIS4.IsChecked == true)
                 {

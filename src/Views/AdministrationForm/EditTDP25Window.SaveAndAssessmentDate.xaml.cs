@@ -126,7 +126,7 @@ namespace Dravitec.Views.AdministrationForm
                     model.ComparisonGroup = ComparisonGroupDomainMeansRadioButton.Tag.ToString();
 
                 model.ReasonForReferral = DataValidationHelper.StringToNull(ReasonForReferralTextBox.Text);
-                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex),
+                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex,
                     Convert.ToInt32(SummaryAssessmentDateDays.Text));
 
 

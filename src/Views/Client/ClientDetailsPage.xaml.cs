@@ -171,7 +171,7 @@ namespace Dravitec.Views
                 clientModel.Email = ClientEmailTextBox.Text;
 
                 clientModel.DateOfBirth = new DateTime(Convert.ToInt32(DateOfBirthYear.Text),
-                                                       Convert.ToInt32(DateOfBirthMonth.SelectedIndex),
+                                                       DateOfBirthMonth.SelectedIndex,
                                                        Convert.ToInt32(DateOfBirthDate.Text));
 
                 clientModel.IsActive = true;

@@ -633,7 +633,7 @@ namespace Dravitec.Views
                 }
 
                 cmClient.DateOfBirth = new DateTime(Convert.ToInt32(DateOfBirthYear.Text),
-                                                    Convert.ToInt32(DateOfBirthMonth.SelectedIndex), Convert.ToInt32(DateOfBirthDate.Text));
+                                                    DateOfBirthMonth.SelectedIndex, Convert.ToInt32(DateOfBirthDate.Text));
                 cmClient.IsActive = true;
                 ClientService csClient = new ClientService();
                 isResult = csClient.InsertClient(cmClient);

@@ -335,7 +335,7 @@ namespace Dravitec.Views.Form
                     model.ComparisonGroup = ComparisonGroupDomainMeansRadioButton.Tag.ToString();
 
                 model.ReasonForReferral = ReasonForReferralTextBox.Text;
-                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex), Convert.ToInt32(SummaryAssessmentDateDays.Text));
+                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex, Convert.ToInt32(SummaryAssessmentDateDays.Text));
                 if (SummaryStmtWPPSI4.IsChecked == true || SummaryStmtWISC5.IsChecked == true || SummaryStmtWAIS4.IsChecked == true)
                 {
                     if (SummaryStmtWPPSI4.IsChecked == true)

@@ -269,7 +269,7 @@ namespace Dravitec.Views.Form
 
                 model.ReasonForReferral = ReasonForReferralTextBox.Text;
                 model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text),
-                                    Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex),Convert.ToInt32(SummaryAssessmentDateDays.Text));
+                                    SummaryAssessmentDateMonth.SelectedIndex,Convert.ToInt32(SummaryAssessmentDateDays.Text));
                 if (!(SummaryStmtWPPSI4.IsChecked == false && SummaryStmtWISC5.IsChecked == false && SummaryStmtWAIS4.IsChecked == false))
                 {
                     if (SummaryStmtWPPSI4.IsChecked == true)

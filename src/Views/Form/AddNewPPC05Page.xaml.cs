@@ -405,7 +405,7 @@ namespace Dravitec.Views.Form
 
                 #region Summary statements
 
-                administrationForm.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex), Convert.ToInt32(SummaryAssessmentDateDays.Text));
+                administrationForm.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex, Convert.ToInt32(SummaryAssessmentDateDays.Text));
 
                 if (SummaryStmtWPPSI4.IsChecked == false && SummaryStmtWISC5.IsChecked == false && SummaryStmtWAIS4.IsChecked == false)
                 {

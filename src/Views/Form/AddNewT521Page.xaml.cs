@@ -314,7 +314,7 @@ namespace Dravitec.Views.Form
                     model.ComparisonGroup = ComparisonGroupDomainMeansRadioButton.Tag.ToString();
 
                 model.ReasonForReferral = ReasonForReferralTextBox.Text;              
-                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), Convert.ToInt32(SummaryAssessmentDateMonth.SelectedIndex)
+                model.SummaryAssessmentDate = new DateTime(Convert.ToInt32(SummaryAssessmentDateYear.Text), SummaryAssessmentDateMonth.SelectedIndex
                     , Convert.ToInt32(SummaryAssessmentDateDays.Text));
 
                 if (SummaryStmtWPPSI4.IsChecked == true && SummaryStmtWPPSI4.IsChecked.HasValue
