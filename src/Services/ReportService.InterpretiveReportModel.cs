@@ -208,8 +208,9 @@ namespace Dravitec.Services
                 AgeCalculationHelper.CalculateClientAge(DateTime.Today, dateOfBirth, out ageYearsToday, out ageMonthsToday, out ageDaysToday, false);
                 model.AgeToday = AgeCalculationHelper.GetAgeText(ageYearsToday, ageMonthsToday);
 
-                int testingAgeYears = 0; int testingAgeMonths = 0; int testingAgeDays = 0;
-                AgeCalculationHelper.CalculateClientAge(adminForm.AssessmentDate, dateOfBirth, out testingAgeYears, out testingAgeMonths, out testingAgeDays, false);
+                // Calculate age at testing
+                int ageYears = 0; int ageMonths = 0; int ageDays = 0;
+                AgeCalculationHelper.CalculateClientAge(adminForm.AssessmentDate, dateOfBirth, out ageYears, out ageMonths, out ageDays, false);
 
                 switch (adminForm.FormID) // Each different form type
                 {
@@ -221,7 +222,7 @@ namespace Dravitec.Services
                         model.MOTitle = "Motor";
                         model.ColorCode = "FEDABA";
                         model.ColorCodeLight = "FFF1E4";
-                        if (testingAgeYears == 0) // infant
+                        if (ageYears == 0) // infant
                         {
                             displayAgeGroup = "0-11 mo";
                             model.CUTitle += "*";
@@ -272,9 +273,6 @@ namespace Dravitec.Services
                         break;
                 }
 
-                // Calculate age at testing
-                int ageYears = 0; int ageMonths = 0; int ageDays = 0;
-                AgeCalculationHelper.CalculateClientAge(adminForm.AssessmentDate, dateOfBirth, out ageYears, out ageMonths, out ageDays, false);
                 model.AgeAtTesting = AgeCalculationHelper.GetAgeText(ageYears, ageMonths);
                 model.ClientAgeYears = ageYears;
                 model.ClientAgeMonths = ageMonths;
