@@ -1989,11 +1989,11 @@ namespace Dravitec.Views.Form
                         SummaryAssessmentDateYear.SelectedIndex > 0)
                     {
                         SaveButton.IsEnabled = RequiredFieldsFilled();
-                        SetSummaryAssessmentDateValidState(false);
                     }
                     else
                     {
                         SaveButton.IsEnabled = false;
+                        SetSummaryAssessmentDateValidState(false);
                     }
 
                     SaveButton.Foreground = (SaveButton.IsEnabled) ? Brushes.White : Brushes.Gray;
