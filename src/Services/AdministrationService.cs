@@ -82,9 +82,6 @@ namespace Dravitec.Services {
                     parameters = " WHERE ClientID = " + clientID.ToString() + " AND (Status = @Status) ";
                 }
                 string orderBy = " ORDER BY DateUpdated DESC";
-                if(clientID == 0) {
-                    parameters = string.Empty;
-                }
                 using (SqlConnection conn = new SqlConnection(SqlHelper.GetConnectionString())) {
                     using (SqlCommand comm = new SqlCommand(sql + parameters + orderBy, conn)) {
                         comm.CommandType = CommandType.Text;

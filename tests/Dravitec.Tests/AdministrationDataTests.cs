@@ -61,6 +61,11 @@ namespace Dravitec.Tests
             Assert.Equal("Open one", openList[0].Title);
             Assert.Equal(new[] { closed }, closedList.Select(a => a.AdministrationID));
             Assert.Equal("Closed", closedList[0].Status);
+
+            // without a client: every client's administrations, of that status only
+            var everyClosed = service.GetAdministrations("Closed");
+            Assert.Contains(closed, everyClosed.Select(a => a.AdministrationID));
+            Assert.All(everyClosed, a => Assert.Equal("Closed", a.Status));
         }
 
         [Fact]
